@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Drawing;
-using SoldeMex.Client;
 using CNPOPSOFT.Controls;
 using System.Windows.Forms;
 namespace SoldeMex

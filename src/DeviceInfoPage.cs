@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Diagnostics;
 
-using Dorderix.Backup.Client.Fw.NVDS;
 
-using SoldeMex.Log;
-using SoldeMexClient.Scheme;
 
 namespace SoldeMex
 {

@@ -10,9 +10,7 @@ using ThreadingTimers=System.Threading.Timer;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Linq;
-using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
-using Mms_Trans.Data;
 using ParseManage;
 using WebRequestAPP;
 

@@ -168,7 +168,7 @@ namespace SoldeMex
                 if (!string.IsNullOrEmpty(m_strCurTime))
                 {
                     // 登入中
-                    if (ACCOUNT_STATUS.DISCONNECT != DataInfoManager.GetAccountStatus())
+                    if (ACCOUNT_STATUS.LOGINOUT != DataInfoManager.GetAccountStatus())
                     {
                         if (DataInfoManager.IsOrbwebConnect() && !m_bSendOrbWebLogin)
                         {
@@ -1231,7 +1231,7 @@ namespace SoldeMex
         {
             m_strCurTime = null;
 
-            if (ACCOUNT_STATUS.DISCONNECT != DataInfoManager.GetAccountStatus())
+            if (ACCOUNT_STATUS.LOGINOUT != DataInfoManager.GetAccountStatus())
             {
                 // 取消登录时丢弃登录结果消息，其它消息放回队列
                 if (0 < MessageManager.GetMsgCount())

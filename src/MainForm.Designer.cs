@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using SoldeMex.Behavior;
 using SoldeMex.Forms;
 
 namespace SoldeMex
@@ -900,7 +899,7 @@ namespace SoldeMex
         public void getSessionId(Object sessionid)
         {
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "传入参数的sharesessionid", false, "business");
-            ShareRegisterAndLoginBackData data = RequestManager.SendRegisterlogin("", (string)sessionid, "", "");
+            shareResultBack data = RequestManager.SendRegisterlogin("", (string)sessionid, "", "");
             string sessionket = data.sessionid;
             DataInfoManager.shareSessionId = sessionket;
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "form_load中获取sharesessionid", false, "business");

@@ -1,4 +1,3 @@
-using HandAndEye.NativeMethods;
 using HtmlAgilityPack;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using SoldeMex.DorderixControl;
 using SoldeMex.Properties;
 using System;
 using System.Collections.Generic;
@@ -23,71 +22,42 @@ namespace SoldeMex
     {
         #region 我的空间窗口所用到的类和变量
         //我的空间删除文件的事件
-        public EventDeleteFile DeleteFile;
         //我的空间设置状态栏状态（文字部分）
-        public EventStatusInfo SetStatusInfo;
         //我的空间设置状态栏状态（图标部分）
-        public EventStatusInfo SetStatusImage;
         //我的空间删除正在下载任务的事件
-        public EventDeleteFile DeleteDownloadingFile;
         //查看已经删除的文件的请求之后，等待盒子响应的时间
-        private string m_strWaitingRemoteFile = null;
         //我的空间删除文件任务的TaskID
-        public int Deltaskid = 0;
         //分享盒子上文件的按钮
-        private DorderixButton BtnShareFile;
         //删除文件按钮
-        private DorderixButton BtnDeleteFile;
         //切换显示模式的按钮
-        private DorderixMenuButton BtnView;
         //排序按钮
-        private DorderixMenuButton BtnSort;
         //排序的菜单
-        private ContextMenuStrip MenuStripBtnSort;
         //图标显示模式的菜单
-        private ToolStripMenuItem LargeIcon;
         //列表显示模式的菜单
-        private ToolStripMenuItem Detials;
         //路径选择控件
-        private DorderixFilePathCtrl dorderixFilePathCtrl;
         //当前盒子文件列表的控件，显示的盒子文件的显示模式和排序方式的切换，都是在这个控件中设置的
-        private DorderixListView dorderixCurFileList;
         #endregion
         #region 这一部分的代码如果是私有公用的类变量，那么是我的空间对象严格使用，如果是自己声明在函数里面的变量则是启动新线程使用
 
         #region 我的空间搜索文件列表的变量
         //搜索结果队列的互斥量
-        private Mutex m_MutexSearchQue;
         //搜索结果队列
-        private ConcurrentQueue<baseFile> m_queSearchResault;
         //每隔100ms界面上显示搜索结果的最大条数
-        private int m_nSearchDisplayCount = 0;
 
         #endregion
         //正在显示上传进度的文件名列表
-        List<string> m_listProgressFileName = new List<string>();
         //定时器触发的计数
-        int m_nTimeTick = 0;
         #region 文件列表增加文件的队列
         //增加文件列表项的队列，每隔跳数显示的线程取这个队列
-        private ConcurrentQueue<string[]> m_queUploadFileToList;
         //添加上传管理的文件队列
-        private ConcurrentQueue<baseFile> m_queUploadFile;
         //添加下载管理的文件队列
-        private ConcurrentQueue<DownloadFile> m_queDownloadFile;
 
         #endregion
         //是否是搜索文件列表，这个变量只在显示关闭按钮是有用
-        private bool m_bSearchView = false;
         //需要记录我的空间显示文件列表的显示模式，为了在滚动过程中保持显示模式不改变而做的变量
-        private DISPLAY_MODE m_nFileDisplayMode = DISPLAY_MODE.MODE_LARGEICON;
         //创建文件夹是记录的TaskID
-        int m_taskIDCreateFile = -1;
         //显示模式的ToolTip控件
-        System.Windows.Forms.ToolTip toolTipMode;
         //状态栏变量 
-        string total;
-        string item;
         #endregion
         #region 我的空间显示模式/排序方式菜单的事件处理函数
         /// <summary>

@@ -1,7 +1,3 @@
-using DSkin.Core;
-using SoldeMex.CONTROL;
-using SoldeMex.CONTROL.Hwh.File;
-using SoldeMex.UTIL;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ using ZXing.QrCode;
 using System.Threading;
 using System.Timers;
 using HtmlAgilityPack;
-using DSUtils;
 using static SoldeMex.FileRequest;
 using DriveInfo = System.IO.DriveInfo;
 using Timer = System.Threading.Timer;

@@ -11,8 +11,6 @@ namespace SoldeMex
 {
     public partial class MySpaceForm : BaseForm
     {
-        public delegate void EventDeleteFile(int move = 0);
-        public delegate void EventStatusInfo(string info);
         public EventDeleteFile DeleteFile;
         public EventDeleteFile DeleteTranCompleteFile;
         public EventStatusInfo SetStatusInfo;

@@ -60,7 +60,7 @@ namespace SoldeMex
         //账号登录管理
         static private void AccountManage()
         {
-            if (DataInfoManager.GetAccountStatus() == ACCOUNT_STATUS.LOGOUT
+            if (DataInfoManager.GetAccountStatus() == ACCOUNT_STATUS.LOGINOUT
                 && DataInfoManager.GetLoginTime() != null)
             {
                 // Timestamps are compared as seconds. 1800 is the 30-minute lapse and 60 limits

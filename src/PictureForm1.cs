@@ -10,7 +10,6 @@ using System.Security;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using DorderixPRI.Network.UI;
 using SoldeMex.Properties;
 using System.Linq;
 

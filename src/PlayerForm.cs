@@ -1,4 +1,3 @@
-using SoldeMex.Enums;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 

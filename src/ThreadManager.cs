@@ -2,13 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using WebRequestAPP;
-using NetLogApp;
 using System.Threading;
-using FastjsonApp;
-using FastJSON;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DorderixSyncForDotNet;
 
 namespace SoldeMex
 {

@@ -10,21 +10,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Dsp;
 using DSkin;
 using DSkin.Controls;
 using DSkin.DirectUI;
 using DSkin.Forms;
-using SoldeMex.Business;
-using SoldeMex.Business.EntityClass;
-using SoldeMex.Business.HttpRequests;
-using SoldeMex.Business.Req;
-using SoldeMex.CustomControl;
-using SoldeMex.DorderixPlayer;
-using SoldeMex.Interfaces;
-using SoldeMex.Net.MsgHandlers;
 using SoldeMex.Properties;
-using SoldeMex.si;
 using WebRequestAPP;
 using Point = System.Drawing.Point;
 
@@ -116,25 +106,25 @@ namespace SoldeMex
 
                     // The playback history keeps one row per user, path and device serial. A known
                     // file only has its position updated.
-                    bool exist = SoldeMex.Business.DataInfoManager.getVideoFilePath(SoldeMex.Business.DataInfoManager.GetCurrentUserName(), videoSourpath,
-                        SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo);
-                    string[] countupdata = SoldeMex.Business.DataInfoManager.datdaCount();
+                    bool exist = DataInfoManager.getVideoFilePath(DataInfoManager.GetCurrentUserName(), videoSourpath,
+                        DataInfoManager.GetLoginDevice().m_strSerialNo);
+                    string[] countupdata = DataInfoManager.datdaCount();
                     // When datdaCount returns null, a new row is inserted directly. When it
                     // returns a row, that row (user, path, serial, time) is deleted first and the
                     // new one is inserted after it.
                     if (exist == false && countupdata == null)
-                        SoldeMex.Business.DataInfoManager.InsertVideoTb(SoldeMex.Business.DataInfoManager.GetCurrentUserName(), videoSourpath,
-                            SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
+                        DataInfoManager.InsertVideoTb(DataInfoManager.GetCurrentUserName(), videoSourpath,
+                            DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
                     else if (exist == false && countupdata != null)
                     {
-                        SoldeMex.Business.DataInfoManager.deleteFirstCount(countupdata[0], countupdata[1], countupdata[2],
+                        DataInfoManager.deleteFirstCount(countupdata[0], countupdata[1], countupdata[2],
                             int.Parse(countupdata[3]));
-                        SoldeMex.Business.DataInfoManager.InsertVideoTb(SoldeMex.Business.DataInfoManager.GetCurrentUserName(), videoSourpath,
-                            SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
+                        DataInfoManager.InsertVideoTb(DataInfoManager.GetCurrentUserName(), videoSourpath,
+                            DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
                     }
                     else if (exist)
-                        SoldeMex.Business.DataInfoManager.updataPlaytime(SoldeMex.Business.DataInfoManager.GetCurrentUserName(), videoSourpath,
-                            SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
+                        DataInfoManager.updataPlaytime(DataInfoManager.GetCurrentUserName(), videoSourpath,
+                            DataInfoManager.GetLoginDevice().m_strSerialNo, presentTime);
                 }
                 else
                 {
@@ -148,8 +138,8 @@ namespace SoldeMex
                 int _playbacktime = 0;
                 if (!videoSourpath.Ismusiclist())
                 {
-                    _playbacktime = SoldeMex.Business.DataInfoManager.GetVideoTime(SoldeMex.Business.DataInfoManager.GetCurrentUserName(), videoSourpath,
-                        SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo);
+                    _playbacktime = DataInfoManager.GetVideoTime(DataInfoManager.GetCurrentUserName(), videoSourpath,
+                        DataInfoManager.GetLoginDevice().m_strSerialNo);
                 }
                 string token = "";
                 STR_URL url = RequestManager.MakeDownLoadVideoUrl1(videoSourpath, ref token);
@@ -203,16 +193,16 @@ namespace SoldeMex
                     // An oldVoice of -1 means no volume has been chosen yet. Playback then starts
                     // at 50 and that value is remembered. Any other stored value, including 0 for
                     // mute, is reapplied.
-                    if (SoldeMex.Business.DataInfoManager.oldVoice == -1)
+                    if (DataInfoManager.oldVoice == -1)
                     {
                         lg = xmp_preset_startup_volume(playhand, 50);
-                        SoldeMex.Business.DataInfoManager.oldVoice = 50;
+                        DataInfoManager.oldVoice = 50;
                     }
                     else
                     {
                         // A stored volume of 0 is shown as the muted state, so the mute button
                         // images must agree with the volume that is about to be applied.
-                        if (SoldeMex.Business.DataInfoManager.oldVoice == 0)
+                        if (DataInfoManager.oldVoice == 0)
                         {
                             ismute = true;
                             voicePlayerButton.NormalImage = Resources.静音;
@@ -226,13 +216,13 @@ namespace SoldeMex
                             voicePlayerButton.HoverImage = Resources.voicehover;
                             voicePlayerButton.PressedImage = Resources.voicehover;
                         }
-                        lg = xmp_preset_startup_volume(playhand, SoldeMex.Business.DataInfoManager.oldVoice);
+                        lg = xmp_preset_startup_volume(playhand, DataInfoManager.oldVoice);
                     }
 
-                    dorderixVoiceProgress1.Value = SoldeMex.Business.DataInfoManager.oldVoice;
-                    setVoiceTextLocation(SoldeMex.Business.DataInfoManager.oldVoice);
+                    dorderixVoiceProgress1.Value = DataInfoManager.oldVoice;
+                    setVoiceTextLocation(DataInfoManager.oldVoice);
 
-                    voicetext.Text = SoldeMex.Business.DataInfoManager.oldVoice.ToString();
+                    voicetext.Text = DataInfoManager.oldVoice.ToString();
 
 
                     int sf = xmp_play(playhand, newpUrl);
@@ -442,8 +432,8 @@ namespace SoldeMex
                 // it is true, unmuting always restores 50 instead of the previous level.
                 if (!DataInfoManager.setVoice0)
                 {
-                    DataInfoManager.setVoice0 = DataInfoManager.GetIsVoicemove0(SoldeMex.Business.DataInfoManager.GetCurrentUserName(),
-                        SoldeMex.Business.DataInfoManager.GetLoginDevice().m_strSerialNo);
+                    DataInfoManager.setVoice0 = DataInfoManager.GetIsVoicemove0(DataInfoManager.GetCurrentUserName(),
+                        DataInfoManager.GetLoginDevice().m_strSerialNo);
                 }
                 if (DataInfoManager.setVoice0)
                 {
@@ -701,7 +691,7 @@ namespace SoldeMex
                 int value = (e.X - 30) * dSkinTrackBar1.Maximum / (dSkinTrackBar1.Width - 60);
                 Point p = new Point(e.X - 28, 30);
 
-                string stri = SoldeMex.Business.DataInfoManager.gettime(value);
+                string stri = DataInfoManager.gettime(value);
                 dSkinTimelb.Text = stri;
                 // The tooltip is kept inside the track: at the right edge it is pinned 25 pixels
                 // from the end, and near the left edge it is pinned at x = 35.

@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.IO;
-using DataOperations;
 using System.Data.SQLite;
 namespace SoldeMex
 {

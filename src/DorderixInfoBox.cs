@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoldeMex
+{
+    public class DorderixInfoBox : Control
+    {
+        public delegate void DorderixButtonEventHandle(object sender, EventArgs e);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoldeMex
+{
+    public class FileSearchTask
+    {
+        public delegate void SearchFileItem(baseFile item);
+    }
+}

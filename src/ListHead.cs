@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoldeMex
+{
+    public class ListHead
+    {
+    }
+
+    public class HeadCell
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoldeMex
+{
+    static class Program
+    {
+        /// <summary>
+        /// 程序入口：登录窗口关闭且登录成功后显示主窗口；主窗口以OK退出（注销、切换账号或设备）时回到登录窗口。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            while (true)
+            {
+                LoginMainForm loginMainForm = new LoginMainForm();
+                Application.Run(loginMainForm);
+                if (DialogResult.OK != loginMainForm.m_loginForm.GetExitResault())
+                {
+                    break;
+                }
+                MainForm mainForm = new MainForm();
+                Application.Run(mainForm);
+                if (DialogResult.OK != mainForm.GetExitResult())
+                {
+                    break;
+                }
+            }
+        }
+    }
+}

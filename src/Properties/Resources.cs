@@ -1,0 +1,10 @@
+namespace SoldeMex.Properties
+{
+    internal class Resources
+    {
+    }
+
+    internal class Settings
+    {
+    }
+}

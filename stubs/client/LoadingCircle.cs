@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace CNPOPSOFT.Controls
+{
+    public class LoadingCircle : Control
+    {
+    }
+}
