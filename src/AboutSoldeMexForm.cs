@@ -3,7 +3,11 @@ using System.Windows.Forms;
 
 namespace SoldeMex
 {
-    public class AboutSoldeMexForm : Form
+    /// <summary>
+    /// The "About" window the main window opens; it is the existing about form (version,
+    /// company and copyright).
+    /// </summary>
+    public class AboutSoldeMexForm : about
     {
     }
 }

@@ -1025,6 +1025,7 @@ namespace SoldeMex
             {
                 //create voicetb
                 CreatVideoVoiceTable();
+                addmuteVoice();
             }
             else
             { 

@@ -18,7 +18,7 @@ namespace SoldeMex
         public static void DataInit()
         {
             //数据名字
-            m_strDataDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\SoldeMexData";
+            m_strDataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SoldeMexData");
 
             //创建文件夹
             if (!Directory.Exists(m_strDataDirectory))

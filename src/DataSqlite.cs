@@ -21,7 +21,7 @@ namespace SoldeMex
         {
             bool bRet = false;
             string strPath = DataInfoManager.GetDataDirectory();
-            strPath += "\\data.hsdata";
+            strPath = Path.Combine(strPath, "data.hsdata");
 
             FileStream fs = new FileStream(strPath, FileMode.OpenOrCreate);
             strDBFilePath = strPath;

@@ -3,8 +3,18 @@ using System.Windows.Forms;
 
 namespace SoldeMex
 {
-    public class DorderixConfirmCode : Control
+    /// <summary>
+    /// Confirm-code box: raises ChangeText whenever the typed code changes.
+    /// </summary>
+    public class DorderixConfirmCode : DorderixEditBase
     {
         public delegate void TextChangeHandle(object sender, EventArgs e);
+        public event TextChangeHandle ChangeText;
+
+        protected override void OnEditTextChanged(EventArgs e)
+        {
+            if (ChangeText != null)
+                ChangeText(this, e);
+        }
     }
 }

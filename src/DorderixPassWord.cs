@@ -3,7 +3,15 @@ using System.Windows.Forms;
 
 namespace SoldeMex
 {
-    public class DorderixPassWord : Control
+    /// <summary>
+    /// Password box: shows a mask character for each typed one, while GetText, Text and
+    /// baseTxtBox.Text give back the real text.
+    /// </summary>
+    public class DorderixPassWord : DorderixEditBase
     {
+        public DorderixPassWord()
+        {
+            baseTxtBox.PasswordChar = '●';
+        }
     }
 }

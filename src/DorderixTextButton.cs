@@ -3,7 +3,10 @@ using System.Windows.Forms;
 
 namespace SoldeMex
 {
-    public class DorderixTextButton : Control
+    /// <summary>
+    /// Search box: an input box with a grey tip while empty.
+    /// </summary>
+    public class DorderixTextButton : DorderixEditBase
     {
     }
 }

@@ -306,6 +306,12 @@ namespace SoldeMex
 			{
 				return bDownBtnDown;
 			}
+
+			// The whole bar: arrows, slider area and background.
+			public System.Drawing.Rectangle GetScrollArea()
+			{
+				return new System.Drawing.Rectangle(pointPos, new System.Drawing.Size(nWidth, nHeight));
+			}
 		}
 
 		/// <summary>

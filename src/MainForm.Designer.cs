@@ -979,6 +979,11 @@ namespace SoldeMex
 
             //传函数进去 改变语言
             hiksetting.m_commonset.changeLan += new DataInfoManager.changeLanEventHandle(changeLangeage);
+            hiksetting.ModifyPwdClick += new EventHandler(OnModifyPwdToolStripMenuClick);
+            hiksetting.DeviceInfoClick += new EventHandler(OnDeviceInfoMenuClick);
+            hiksetting.CommonSettingClick += new EventHandler(OnCommonSettingMenuClick);
+            hiksetting.ChangeAccountClick += new EventHandler(OnChangeAccountMenuClick);
+            hiksetting.ChangeDeviceClick += new EventHandler(OnChangeDeviceMenuClick);
         }
 
         protected override void OnPaint(PaintEventArgs e)

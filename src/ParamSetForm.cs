@@ -3,7 +3,11 @@ using System.Windows.Forms;
 
 namespace SoldeMex
 {
-    public class ParamSetForm : Form
+    /// <summary>
+    /// The parameter settings window of the tray menu: the download folder and thumbnail cache
+    /// settings of CommonSettingForm.
+    /// </summary>
+    public class ParamSetForm : CommonSettingForm
     {
     }
 }

@@ -212,7 +212,7 @@ namespace SoldeMex
                 }
                 if (m_nTransmitLen == (long)0)
                 {
-                    STR_URL url = null;
+                    STR_URL url = new STR_URL();
                     if (WinApi.IsVideo(m_strPath))
                     {
                         url = RequestManager.MakeVideoThumbnailUrl(m_strPath);

@@ -830,9 +830,13 @@ namespace SoldeMex
                         // WM_SYSCOMMAND with 61458, which is SC_MOVE + HTCAPTION (61456 + 2), lets
                         // Windows move the borderless window as if its caption were dragged.
                         // Capture has to be released first.
-                        PictureForm1.ReleaseCapture();
                         this.isintltle = true;
-                        PictureForm1.SendMessage(base.Handle, WM_SYSCOMMAND, 61458, 0);
+                        try
+                        {
+                            PictureForm1.ReleaseCapture();
+                            PictureForm1.SendMessage(base.Handle, WM_SYSCOMMAND, 61458, 0);
+                        }
+                        catch (EntryPointNotFoundException) { }
                     }
                 }
             }

@@ -1,9 +1,16 @@
 using System;
-using System.Windows.Forms;
+using System.IO;
+using System.Net;
 
 namespace SoldeMex
 {
+    /// <summary>
+    /// State handed to the asynchronous HttpWebRequest callbacks.
+    /// </summary>
     public class RequestState
     {
+        public HttpWebRequest request;
+        public HttpWebResponse response;
+        public Stream streamResponse;
     }
 }

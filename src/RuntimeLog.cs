@@ -12,6 +12,8 @@ namespace SoldeMex
     /// </summary>
     public class RuntimeLog
     {
+        // Module name that the callers pass as the last argument of WriteLine.
+        public const string LOG_MODULE_BUSINESS = "business";
         //用于标注运行错误发生日志序号
         public  static int lognums = 0;
         /// <summary>

@@ -13,6 +13,8 @@ namespace SoldeMex
     /// </summary>
     class ThumbManage
     {
+        // Thumbnail files are named <file name> + ThumbLable + <time stamp>.
+        public const string ThumbLable = "Th";
         // 获取缩略图缓存容量
         public static long GetThumbFileSize()
         {

@@ -271,8 +271,14 @@ namespace SoldeMex.Forms
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
-            // Strips the last two system menu entries before Load handlers run.
-            RemoveCloseButton();
+            // Strips the last two system menu entries before Load handlers run. Without user32
+            // (Mono on Linux) there is no system menu to strip.
+            try
+            {
+                RemoveCloseButton();
+            }
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
             base.OnLoad(e);
         }
 
@@ -364,9 +370,14 @@ namespace SoldeMex.Forms
             // Capture is released so the system can take the press, and WM_NCLBUTTONDOWN with
             // HTCAPTION then starts its normal title bar move. MaximizedBounds is refreshed before
             // each drag.
-            WinApi.ReleaseCapture();
             this.MaximizedBounds = Screen.PrimaryScreen.WorkingArea;
-            WinApi.SendMessage(this.Handle, WM_NCLBUTTONDOWN, HTCAPTION, 0);
+            try
+            {
+                WinApi.ReleaseCapture();
+                WinApi.SendMessage(this.Handle, WM_NCLBUTTONDOWN, HTCAPTION, 0);
+            }
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
         }
 
         #endregion

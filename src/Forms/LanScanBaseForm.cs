@@ -3,7 +3,11 @@ using System.Windows.Forms;
 
 namespace SoldeMex.Forms
 {
-    public class LanScanBaseForm : Form
+    /// <summary>
+    /// Frame of the LAN scan wizard: the same title bar, close button, managed dragging and
+    /// ReSizable switch as the other dialogs.
+    /// </summary>
+    public class LanScanBaseForm : DorderixBaseForm
     {
     }
 }

@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds the client, the stand-ins and the tests, starts the stand-ins, runs the tests under Mono and Xvfb.
+# Prints the closing line "N passed, N failed"; exits non-zero when a test fails or nothing ran.
+set -u
+cd "$(dirname "$0")/.."
+out=tests/bin/Release
+dotnet build tests/SoldeMex.Tests.csproj -c Release -nologo -v q -p:OutputPath="$PWD/$out/" || exit 1
+bash stubs/xmp/build.sh "$out" || exit 1
+data=$(mktemp -d)
+bash stubs/start.sh "$data" || exit 1
+trap 'bash stubs/stop.sh' EXIT
+export MONO_IOMAP=all HOME="$data/home"
+mkdir -p "$HOME"
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none -xml "$data/results.xml" | tee "$data/results.txt"
+passed=$(grep -o 'result="Pass"' "$data/results.xml" 2>/dev/null | wc -l)
+failed=$(grep -o 'result="Fail"' "$data/results.xml" 2>/dev/null | wc -l)
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ] && [ "$passed" -gt 0 ]
