@@ -60,6 +60,7 @@ namespace SoldeMex
             this.btnCancel.Location = new Point(275, 140);
             this.btnCancel.Size = new Size(90, 30);
             this.btnCancel.Click += new EventHandler(this.OnBtnCancelClick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(400, 190);
             this.Controls.Add(this.labelTip);

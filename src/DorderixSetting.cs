@@ -141,6 +141,7 @@ namespace SoldeMex
             this.btnModifyPwd = NewButton(210, new EventHandler(this.OnBtnModifyPwdClick));
             this.btnChangeAccount = NewButton(245, new EventHandler(this.OnBtnChangeAccountClick));
             this.btnChangeDevice = NewButton(280, new EventHandler(this.OnBtnChangeDeviceClick));
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(600, 390);
             this.StartPosition = FormStartPosition.CenterScreen;

@@ -154,6 +154,7 @@ namespace SoldeMex
             this.btnCancel.Location = new Point(380, 358);
             this.btnCancel.Size = new Size(90, 30);
             this.btnCancel.Click += new EventHandler(this.OnBtnCancelClick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(500, 405);
             this.Controls.Add(this.labelContent);

@@ -13,28 +13,21 @@ namespace SoldeMex
     /// </summary>
     public class FileDownLoadDirectoryTask
     {
-        private int m_nThreadID = 100007;
         private TaskStatus m_taskStatus = TaskStatus.Created;
         private string m_strSrcDirectory;
         private string m_strDestDirectory;
         private bool m_bStop;
-        private int m_nCurrentDownloadTaskID = 0;
-
-        /// <summary>
-        /// Task id of the last file handed over, 0 before the first.
-        /// </summary>
-        public int GetTaskID()
-        {
-            return m_nCurrentDownloadTaskID;
-        }
 
         //开启任务
         public void Start()
         {
             this.m_bStop = false;
             m_taskStatus = TaskStatus.Running;
-            ThreadManager.AddNewthread(this.m_nThreadID, TaskRun);
-            ThreadManager.StartThread(this.m_nThreadID);
+            // A thread of its own, so a folder queued right after the previous one finished
+            // is not refused while that thread is still ending.
+            Thread thread = new Thread(TaskRun);
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         //停止任务：文件已交给传输列表的下载不受影响
@@ -96,7 +89,7 @@ namespace SoldeMex
                         DownloadFile downloadFile = FileFactory.Instance().CreateDownloadFile(file, strSrcPath, true);
                         downloadFile.SetDestPath(strDestPath);
                         downloadFile.SetDirectory(false);
-                        m_nCurrentDownloadTaskID = BehaviorController.Instance().DownloadFile(downloadFile, false);
+                        BehaviorController.Instance().DownloadFile(downloadFile, false);
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "download directory file: " + strSrcPath + " to: " + strDestPath, false, RuntimeLog.LOG_MODULE_BUSINESS);
                     }
                 }

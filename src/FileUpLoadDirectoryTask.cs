@@ -12,7 +12,6 @@ namespace SoldeMex
     /// </summary>
     public class FileUpLoadDirectoryTask
     {
-        private int m_nThreadID = 100006;
         private TaskStatus m_taskStatus = TaskStatus.Created;
         private string m_strSrcDirectory;
         private string m_strDestDirectory;
@@ -34,8 +33,11 @@ namespace SoldeMex
             // Running from here on, so DirectoryTaskManage does not hand over the next folder
             // before this one is walked.
             m_taskStatus = TaskStatus.Running;
-            ThreadManager.AddNewthread(this.m_nThreadID, TaskRun);
-            ThreadManager.StartThread(this.m_nThreadID);
+            // A thread of its own, so a folder queued right after the previous one finished
+            // is not refused while that thread is still ending.
+            Thread thread = new Thread(TaskRun);
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         //停止任务：文件已交给传输列表的上传不受影响

@@ -38,6 +38,7 @@ namespace SoldeMex
             this.btnOK.Location = new Point(320, 195);
             this.btnOK.Size = new Size(90, 30);
             this.btnOK.Click += new EventHandler(this.OnBtnOKClick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(440, 245);
             this.Controls.Add(this.labelHelp);

@@ -76,6 +76,7 @@ namespace SoldeMex
             this.btnUnLock.Location = new Point(60, 165);
             this.btnUnLock.Size = new Size(280, 32);
             this.btnUnLock.Click += new EventHandler(this.OnBtnUnLockClick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(400, 225);
             this.Controls.Add(this.labelUser);

@@ -10,7 +10,7 @@ namespace SoldeMex
     /// firmware has no sharing (tip 2). Its timer watches for the session and then raises
     /// changeForm so the main window shows the share list.
     /// </summary>
-    public class MyshareBindForm : SoldeMex.Forms.DorderixBaseForm
+    public class MyshareBindForm : BaseForm
     {
         public delegate void EventStatusInfo(object sender, EventArgs e);
         public delegate void EventchangeForm(object sender, EventArgs e);

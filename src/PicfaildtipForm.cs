@@ -37,6 +37,7 @@ namespace SoldeMex
             this.btnOK.Location = new Point(275, 140);
             this.btnOK.Size = new Size(90, 30);
             this.btnOK.Click += new EventHandler(this.OnBtnOKClick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(400, 190);
             this.Controls.Add(this.labelTip);

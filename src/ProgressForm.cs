@@ -154,6 +154,7 @@ namespace SoldeMex
             this.btnClose.Click += new EventHandler(this.OnBtnCloseClick);
             this.timerProgress.Interval = 200;
             this.timerProgress.Tick += new EventHandler(this.OnTimerTick);
+            this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(400, 165);
             this.Controls.Add(this.labelTip);

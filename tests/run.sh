@@ -7,8 +7,8 @@ out=tests/bin/Release
 dotnet build tests/SoldeMex.Tests.csproj -c Release -nologo -v q -p:OutputPath="$PWD/$out/" || exit 1
 bash stubs/xmp/build.sh "$out" || exit 1
 data=$(mktemp -d)
-bash stubs/start.sh "$data" || exit 1
-trap 'bash stubs/stop.sh' EXIT
+bash stubs/start.sh "$data/device" >/dev/null || exit 1
+trap 'bash stubs/stop.sh "$data/device"' EXIT
 export MONO_IOMAP=all HOME="$data/home"
 mkdir -p "$HOME"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
