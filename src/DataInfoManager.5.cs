@@ -523,7 +523,7 @@ namespace SoldeMex
             }
         }
         //刷新
-        public static void ClearAllFile(ACTION_FROM from, string filepath)
+        public static void ClearAllFile(ACTION_FROM from, string filepath = "")
         {
             if (ActiveDataSource.DATA_NORMAL == m_dataSource && ACTION_FROM.FORM_PUBLICLIST != from)
             {

@@ -2160,7 +2160,7 @@ namespace SoldeMex
         /// Sets the progress flag on every cell of the first item with that name. An item with no
         /// cells is skipped and the search goes on.
         /// </summary>
-        public void SetItemProgress(string strFileName, bool bProg)
+        public void SetItemProgress(string strFileName, bool bProg = true)
         {
             int i = 0;
             foreach (Item item in m_listItems)

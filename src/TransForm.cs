@@ -149,9 +149,9 @@ namespace SoldeMex
         /// When true, the file name label is shown in the title bar and the title, minimize,
         /// maximize and close controls are hidden. When false, the reverse applies.
         /// </summary>
-        public void Setpanel2NameShow(bool isshow)
+        public void Setpanel2NameShow(bool state)
         {
-            if (isshow)
+            if (state)
             {
                 label1.Visible = true;
                 nanelb.Visible = false;
