@@ -109,7 +109,7 @@ namespace SoldeMex
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(11F, 24F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
+            this.AutoSize = false;
             this.ClientSize = new System.Drawing.Size(356, 451);
             this.Controls.Add(this.btnHelp);
             this.Controls.Add(this.panel);

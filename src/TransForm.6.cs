@@ -144,9 +144,6 @@ namespace SoldeMex
         private static extern int xmp_preset_startup_volume(IntPtr player, int volume);
 
         [DllImport("user32.dll")]
-        private static extern int ShowCursor(bool show);
-
-        [DllImport("user32.dll")]
         private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint flags);
         #endregion
 
@@ -661,6 +658,23 @@ namespace SoldeMex
         #endregion
 
         #region 工具
+        private static int m_cursorCount = 0;
+
+        /// <summary>
+        /// Shows or hides the pointer and returns the display counter, as Win32 ShowCursor does: the
+        /// pointer is hidden while the counter is below zero.
+        /// </summary>
+        private static int ShowCursor(bool show)
+        {
+            if (show)
+            {
+                Cursor.Show();
+                return ++m_cursorCount;
+            }
+            Cursor.Hide();
+            return --m_cursorCount;
+        }
+
         public static long GetTimeStamp()
         {
             return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);

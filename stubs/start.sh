@@ -3,7 +3,7 @@
 # usage: stubs/start.sh [DATA_DIR] [extra args, e.g. --activated admin:Secret123]
 # Settings: args or env vars SOLDEMEX_LAN_IP (127.0.0.2), SOLDEMEX_LAN_HTTPS (20443), SOLDEMEX_LAN_HTTP (80),
 #   SOLDEMEX_REMOTE_IP (127.0.0.1, "none" = off), SOLDEMEX_REMOTE_HTTPS (20444), SOLDEMEX_REMOTE_HTTP (18080),
-#   SOLDEMEX_CLOUD (http://127.0.0.1:18090). Prints the server's pid; its log goes to DATA_DIR/server.log.
+#   SOLDEMEX_CLOUD_SERVER (127.0.0.1:18090, the same setting the client reads). Prints the server's pid; its log goes to DATA_DIR/server.log.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 data=$(realpath -m "${1:-${SOLDEMEX_DATA:-/tmp/soldemex-device}}"); shift || true

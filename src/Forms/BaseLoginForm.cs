@@ -229,7 +229,8 @@ namespace SoldeMex.Forms
             {
                 // The form's Font is reset on every paint with a header, so any other Font given
                 // to the form is replaced at the next paint.
-                this.Font = new Font("微软雅黑", 17, FontStyle.Bold, GraphicsUnit.Pixel, 134);
+                Font headerFont = new Font("微软雅黑", 17, FontStyle.Bold, GraphicsUnit.Pixel, 134);
+                if (!headerFont.Equals(this.Font)) this.Font = headerFont;
                 TextRenderer.DrawText(e.Graphics, this.Text, this.Font, new Point(15, 11), titleTextColor);
             }
         }

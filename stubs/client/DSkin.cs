@@ -221,22 +221,45 @@ namespace DSkin.Controls
     }
 
     /// <summary>
-    /// A TrackBar whose Value is kept inside Minimum..Maximum, that raises LayeredPaintEvent after
-    /// painting and hosts DirectUI labels; the line and point-button looks are kept but not drawn.
+    /// A TrackBar whose Value is kept inside Minimum..Maximum and raises ValueChanged only for
+    /// changes the user makes, not for Value set in code. It raises LayeredPaintEvent after painting
+    /// and hosts DirectUI labels; the line and point-button looks are kept but not drawn.
     /// </summary>
     public class DSkinTrackBar : TrackBar
     {
+        private bool m_setInCode;
+
         public DSkinTrackBar()
         {
             AutoSize = false;
             TickStyle = TickStyle.None;
+            base.ValueChanged += (sender, e) =>
+            {
+                if (!m_setInCode)
+                {
+                    ValueChanged?.Invoke(this, e);
+                }
+            };
         }
 
         public new int Value
         {
             get { return base.Value; }
-            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+            set
+            {
+                m_setInCode = true;
+                try
+                {
+                    base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
+                }
+                finally
+                {
+                    m_setInCode = false;
+                }
+            }
         }
+
+        public new event EventHandler ValueChanged;
 
         public event EventHandler<PaintEventArgs> LayeredPaintEvent;
 

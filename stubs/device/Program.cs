@@ -25,7 +25,8 @@ if (activated.Contains(':') && !Store.S.Activated)
     Store.Save();
 }
 string lanIp = Setting("lan-ip", "127.0.0.2");
-var cloud = new Uri(Setting("cloud", "http://127.0.0.1:18090"));
+string cloudServer = Setting("cloud-server", "127.0.0.1:18090");
+var cloud = new Uri(cloudServer.Contains("://") ? cloudServer : "http://" + cloudServer);
 Device.Init(lanIp, cloud);
 Cloud.Init(cloud);
 
