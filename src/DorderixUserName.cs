@@ -48,7 +48,7 @@ namespace SoldeMex
         protected override void OnEditTextChanged(EventArgs e)
         {
             if (TextChanged != null)
-                TextChanged(this, e);
+                TextChanged(baseTxtBox, e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
