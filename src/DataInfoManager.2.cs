@@ -53,7 +53,7 @@ namespace SoldeMex
             m_imgFileList.Images.Add(Resources.fewfiles);
             m_imgFileList.Images.Add(Resources.fewfiles);
             m_imgFileList.Images.Add(Resources.fewfiles2x);
-            m_icoHash.Add("", (m_imgFileList.Images.Count - 1) / 3);
+            m_icoHash[""] = (m_imgFileList.Images.Count - 1) / 3;
             m_icoHash.Add("多文件", (m_imgFileList.Images.Count - 1) / 3);
             m_imgFileList.Images.Add(Resources.access64);
             m_imgFileList.Images.Add(Resources.access32);

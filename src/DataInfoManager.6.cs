@@ -111,7 +111,7 @@ namespace SoldeMex
         //登录、连接状态
         public static string shareSessionId;
         public static bool relogin = false;
-        public static bool exitlogin = false;
+        public static bool exitlogin = true;
         public static bool loginrestatus = false;
         public static bool backinresult = false;
         public static long backinTime = 0;

@@ -6,13 +6,14 @@ namespace SoldeMex
 {
     /// <summary>
     /// The settings window. It hosts the common settings page (CommonSet, language and start-up
-    /// switches) and the device information page, and offers the account actions. The account
+    /// switches), the device information page and the about page, and offers the account actions. The account
     /// actions close this window and are raised as events for the main window to carry out.
     /// </summary>
     public class DorderixSetting : SoldeMex.Forms.DorderixBaseForm
     {
         public CommonSet m_commonset;
         public DeviceInfoPage m_deviceInfoPage;
+        public about m_about;
 
         public event EventHandler ModifyPwdClick;
         public event EventHandler DeviceInfoClick;
@@ -22,6 +23,7 @@ namespace SoldeMex
 
         private DorderixButton btnCommon;
         private DorderixButton btnDeviceInfo;
+        private DorderixButton btnAbout;
         private DorderixButton btnCommonSetting;
         private DorderixButton btnDeviceDetail;
         private DorderixButton btnModifyPwd;
@@ -44,6 +46,11 @@ namespace SoldeMex
             m_deviceInfoPage.Parent = panelPage;
             m_deviceInfoPage.Dock = DockStyle.Fill;
 
+            m_about = new about();
+            m_about.TopLevel = false;
+            m_about.Parent = panelPage;
+            m_about.Dock = DockStyle.Fill;
+
             ShowPage(m_commonset);
             ApplyResource();
         }
@@ -53,6 +60,7 @@ namespace SoldeMex
             this.Text = LanguageResx.GetLanResx("SettingForm.Text");
             btnCommon.ForText = LanguageResx.GetLanResx("common");
             btnDeviceInfo.ForText = LanguageResx.GetLanResx("deviceinfo");
+            btnAbout.ForText = LanguageResx.GetLanResx("AboutStripMenuItem.Text");
             btnCommonSetting.ForText = LanguageResx.GetLanResx("thisCsf");
             btnDeviceDetail.ForText = LanguageResx.GetLanResx("deviceInfoToolStripMenu.Text");
             btnModifyPwd.ForText = LanguageResx.GetLanResx("headerMpf");
@@ -60,6 +68,7 @@ namespace SoldeMex
             btnChangeDevice.ForText = LanguageResx.GetLanResx("changeDeviceToolStripMenu.Text");
             m_commonset.ApplyResource();
             m_deviceInfoPage.ApplyResource();
+            m_about.ApplyResource();
             this.Refresh();
         }
 
@@ -67,6 +76,19 @@ namespace SoldeMex
         {
             m_commonset.Visible = (page == m_commonset);
             m_deviceInfoPage.Visible = (page == m_deviceInfoPage);
+            m_about.Visible = (page == m_about);
+        }
+
+        /// <summary>
+        /// Mono disables the other forms while a dialog is modal, the hosted pages among them the
+        /// first time; the pages belong to this dialog and take input again.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            m_commonset.Enabled = true;
+            m_deviceInfoPage.Enabled = true;
+            m_about.Enabled = true;
         }
 
         private void OnBtnCommonClick(object sender, EventArgs e)
@@ -77,6 +99,11 @@ namespace SoldeMex
         private void OnBtnDeviceInfoClick(object sender, EventArgs e)
         {
             ShowPage(m_deviceInfoPage);
+        }
+
+        private void OnBtnAboutClick(object sender, EventArgs e)
+        {
+            ShowPage(m_about);
         }
 
         /// <summary>
@@ -136,11 +163,12 @@ namespace SoldeMex
             this.Controls.Add(this.panelPage);
             this.btnCommon = NewButton(50, new EventHandler(this.OnBtnCommonClick));
             this.btnDeviceInfo = NewButton(85, new EventHandler(this.OnBtnDeviceInfoClick));
-            this.btnCommonSetting = NewButton(140, new EventHandler(this.OnBtnCommonSettingClick));
-            this.btnDeviceDetail = NewButton(175, new EventHandler(this.OnBtnDeviceDetailClick));
-            this.btnModifyPwd = NewButton(210, new EventHandler(this.OnBtnModifyPwdClick));
-            this.btnChangeAccount = NewButton(245, new EventHandler(this.OnBtnChangeAccountClick));
-            this.btnChangeDevice = NewButton(280, new EventHandler(this.OnBtnChangeDeviceClick));
+            this.btnAbout = NewButton(120, new EventHandler(this.OnBtnAboutClick));
+            this.btnCommonSetting = NewButton(175, new EventHandler(this.OnBtnCommonSettingClick));
+            this.btnDeviceDetail = NewButton(210, new EventHandler(this.OnBtnDeviceDetailClick));
+            this.btnModifyPwd = NewButton(245, new EventHandler(this.OnBtnModifyPwdClick));
+            this.btnChangeAccount = NewButton(280, new EventHandler(this.OnBtnChangeAccountClick));
+            this.btnChangeDevice = NewButton(315, new EventHandler(this.OnBtnChangeDeviceClick));
             this.ReSizable = false;
             this.BackColor = Color.White;
             this.ClientSize = new Size(600, 390);

@@ -19,6 +19,7 @@ namespace SoldeMex
         private const int RowHeightValue = 48;
         private ListBox m_areaList = new ListBox();
         private bool m_bListOpen = false;
+        private int m_listHeight = 145;
 
         private string m_areatext = "+86";
         public string areatext
@@ -43,7 +44,6 @@ namespace SoldeMex
             m_areaList.Visible = false;
             m_areaList.BorderStyle = BorderStyle.FixedSingle;
             m_areaList.Click += OnAreaListClick;
-            this.Controls.Add(m_areaList);
             this.Size = new Size(306, 193);
             ShowList(false);
         }
@@ -70,8 +70,8 @@ namespace SoldeMex
         }
 
         /// <summary>
-        /// The part below the box takes part in drawing and clicks only while the list is open,
-        /// so the controls under it stay usable.
+        /// The box itself is one row high; the height given beyond the row is the height of the
+        /// area list, which opens on the parent below the box so the controls under it stay usable.
         /// </summary>
         private void ShowList(bool bOpen)
         {
@@ -81,9 +81,12 @@ namespace SoldeMex
                 foreach (string area in LanguageResx.GetLanguage() == LanguageResx.Language.EN ? DataInfoConstData.EN_area : DataInfoConstData.CN_area)
                     m_areaList.Items.Add(DataInfoConstData.GetCountry(area) + " " + DataInfoConstData.GetArea(area));
             }
-            m_areaList.Bounds = new Rectangle(0, RowHeight, this.Width, Math.Max(0, this.Height - RowHeight));
+            if (bOpen && this.Parent != null && m_areaList.Parent != this.Parent)
+                this.Parent.Controls.Add(m_areaList);
+            m_areaList.Bounds = new Rectangle(this.Left, this.Bottom, this.Width, m_listHeight);
             m_areaList.Visible = bOpen;
-            this.Region = bOpen ? null : new Region(new Rectangle(0, 0, this.Width, RowHeight));
+            if (bOpen)
+                m_areaList.BringToFront();
             this.Invalidate();
         }
 
@@ -100,6 +103,12 @@ namespace SoldeMex
 
         protected override void OnSizeChanged(EventArgs e)
         {
+            if (this.Height > RowHeightValue)
+            {
+                m_listHeight = this.Height - RowHeightValue;
+                this.Height = RowHeightValue;
+                return;
+            }
             base.OnSizeChanged(e);
             ShowList(m_bListOpen);
         }

@@ -556,7 +556,6 @@ namespace SoldeMex
 			m_nRowCount = 0;
 			
 			AutoScroll = false;
-			VScroll = true;
 
 			m_imgList.ColorDepth = ColorDepth.Depth32Bit;
 			m_imgList.ImageSize = new Size(32, 32);

@@ -172,9 +172,9 @@ namespace SoldeMex
             this.BtnCreateFile.Font = new System.Drawing.Font("SimSun", 9F);
             this.BtnCreateFile.ForText = "新建文件夹";
             this.BtnCreateFile.ForTextPosition = new System.Drawing.Point(12, 9);
-            this.BtnCreateFile.Location = new System.Drawing.Point(175, 2);
+            this.BtnCreateFile.Location = new System.Drawing.Point(85, 2);
             this.BtnCreateFile.Name = "BtnCreateFile";
-            this.BtnCreateFile.Size = new System.Drawing.Size(100, 30);
+            this.BtnCreateFile.Size = new System.Drawing.Size(90, 30);
             this.BtnCreateFile.TabIndex = 2;
             this.BtnCreateFile.Click += new System.EventHandler(this.OnBtnCreateFileClick);
             // 

@@ -183,14 +183,14 @@ namespace SoldeMex
                     return name1;
                 }
 
-                if (strFileName.Contains("\\"))
+                if (strFileName.IndexOfAny(new char[] { '\\', '/' }) >= 0)
                 {
                     string name1 = System.IO.Path.GetFileName(strFileName);
 
-                    // "%2f" becomes a backslash before splitting, so an encoded separator also
+                    // "%2f" becomes a slash before splitting, so an encoded separator also
                     // splits the name. "%25" is turned back into "%" only after the split, so a
                     // literal "%2f" inside a name is not split.
-                    string strTemp = strDestPath.Replace("%2f", "\\");
+                    string strTemp = strDestPath.Replace("%2f", "/");
                     string name2 = System.IO.Path.GetFileName(strTemp);
                     name2 = name2.Replace("%25", "%");
 

@@ -111,9 +111,6 @@ namespace SoldeMex
         private static extern int xmp_play(IntPtr player, IntPtr url);
 
         [DllImport("xmp", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int xmp_stop(IntPtr player);
-
-        [DllImport("xmp", CallingConvention = CallingConvention.Cdecl)]
         private static extern int xmp_toggle_pause(IntPtr player, int pause);
 
         [DllImport("xmp", CallingConvention = CallingConvention.Cdecl)]
@@ -155,6 +152,8 @@ namespace SoldeMex
         public TransForm(string url, string path, int time, List<string> videolist, Dictionary<string, baseFile> files, List<Item> items, string token)
         {
             InitializeComponent();
+            // The bars take the form's size, which autoscaling may have changed after the designer set it.
+            panelloaction();
             StartPosition = FormStartPosition.CenterScreen;
             videoSourpath = path;
             m_token = token;
@@ -319,14 +318,14 @@ namespace SoldeMex
                 label4.Visible = false;
                 panel3.Visible = false;
                 dorderixPlayerButton4.Visible = true;
-                label2.Text = LanguageResx.GetLanResx("videoCantPlay");
+                label2.Text = LanguageResx.GetLanResx("failTipMsf");
                 label2.Visible = true;
                 return;
             }
             if (!isStartOpen)
             {
                 label3.Visible = true;
-                label4.Text = LanguageResx.GetLanResx("videoLoading");
+                label4.Text = LanguageResx.GetLanResx("openingTipMsf");
                 label4.Visible = true;
                 Loadinglb.Text = loadingProgress + "%";
                 return;
@@ -373,7 +372,8 @@ namespace SoldeMex
                 {
                     isLastMovie = true;
                     dorderixPlayerButton4.Visible = true;
-                    label2.Text = LanguageResx.GetLanResx("videoLastOne");
+                    // No text key names the end of the list: the NoVideo image alone shows it.
+                    label2.Text = "";
                     label2.Visible = true;
                 }
             }
@@ -423,7 +423,7 @@ namespace SoldeMex
             timer1.Stop();
             timer2.Stop();
             timer3.Stop();
-            xmp_stop(playhand);
+            xmp_toggle_pause(playhand, 1);
             if (MySpaceForm.m_videoForm == this)
             {
                 MySpaceForm.m_videoForm = null;

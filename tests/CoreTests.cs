@@ -1,4 +1,10 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
 using SoldeMex;
 using Xunit;
 
@@ -6,11 +12,172 @@ namespace SoldeMex.Tests
 {
     public class CoreTests
     {
+        /// <summary>A field of the stand-in's state.json (e.g. Serial, Mac).</summary>
+        static string DeviceState(string dataDir, string field)
+        {
+            return Regex.Match(File.ReadAllText(Path.Combine(dataDir, "state.json")), "\"" + field + "\":\\s*\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        static readonly MethodInfo dequeue = typeof(RequestManager).Assembly.GetType("SoldeMex.MessageManager").GetMethod("DeQueueMsg");
+
+        /// <summary>Empties the UI message queue (MessageManager is internal).</summary>
+        static void DrainMsgs()
+        {
+            while (((MSG)dequeue.Invoke(null, null)).cmdType != CmdType.INVALID_CMD)
+            {
+            }
+        }
+
+        /// <summary>The first queued UI message of the given action.</summary>
+        static MSG WaitForMsg(ACTION_TYPE action)
+        {
+            MSG found = null;
+            Stand.WaitFor(() =>
+            {
+                MSG msg = (MSG)dequeue.Invoke(null, null);
+                if (msg.actionType == action)
+                {
+                    found = msg;
+                }
+                return found != null;
+            });
+            return found;
+        }
+
         [Fact]
         public void LoginThroughRequestManagerSetsTheAccountStatus()
         {
             Stand.Login();
             Assert.Equal(ACCOUNT_STATUS.LOGIN, DataInfoManager.GetAccountStatus());
+        }
+
+        [Fact]
+        public void AWrongPasswordGivesTheErrorTheParserReports()
+        {
+            Stand.Login();
+            DrainMsgs();
+            RequestManager.Login(Stand.User, "Wrong" + Stand.Password);
+            MSG msg = WaitForMsg(ACTION_TYPE.LOGIN);
+            Assert.NotNull(msg);
+            Assert.Equal(ERR_CODE.OPERATION_PASSWDERR, msg.errCode);
+            Assert.Equal(ACCOUNT_STATUS.LOGIN, DataInfoManager.GetAccountStatus());
+            // a right login resets the stand-in's count of tries left
+            RequestManager.Login(Stand.User, Stand.Password);
+            Assert.Equal(ERR_CODE.OPERATION_SUCCESS, WaitForMsg(ACTION_TYPE.LOGIN).errCode);
+        }
+
+        [Fact]
+        public void TheDiskListFromGetAllDiskListReachesDataInfoManager()
+        {
+            Stand.Login();
+            DataInfoManager.ClearDiskList();
+            RequestManager.GetAllDiskList(ACTION_FROM.FROM_NONE);
+            string uuid = "uuid-" + DeviceState(Stand.Data, "Serial") + "-1";
+            Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoListClone().Any(d => d.strDisk_uuid == uuid)));
+            diskInfo disk = DataInfoManager.GetDiskInfoByUUID(uuid);
+            Assert.Equal("%2fmnt%2fdisk1", disk.strDiskPath.Replace("\\/", "%2f"));
+            Assert.True(disk.nSpace > disk.nUsed);
+            Assert.True(DataInfoManager.CheckShareSpace());
+        }
+
+        [Fact]
+        public void AFolderListFromGetFileListReachesDataInfoManager()
+        {
+            Stand.Login();
+            string name = "list " + Guid.NewGuid().ToString("N").Substring(0, 8) + " a&b#c+d";
+            string local = Path.Combine(Stand.Data, "disks", "disk1", name);
+            Directory.CreateDirectory(Path.Combine(local, "Sub"));
+            File.WriteAllText(Path.Combine(local, "a.txt"), "12345");
+            string path = "%2fmnt%2fdisk1%2f" + name;
+            DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_NORMAL);
+            DataInfoManager.SetPathMove(DataInfoManager.PATHMOVE.Stop);
+            DataInfoManager.SetCurrentPath(path, ACTION_FROM.FROM_FILELIST);
+            RequestManager.GetFileList(path, ACTION_FROM.FROM_FILELIST);
+            Assert.True(Stand.WaitFor(() => DataInfoManager.GetCurrentFilesList().Count == 2));
+            baseFile file = DataInfoManager.GetCurrentFilesList().Single(f => !f.IsDirectory());
+            Assert.Equal("a.txt", file.FileName());
+            Assert.Equal(5, file.Size());
+            Assert.Equal("Sub", DataInfoManager.GetCurrentFilesList().Single(f => f.IsDirectory()).FileName());
+        }
+
+        [Fact]
+        public void TheAccessTokenIsTheMd5OfCodeAndTimeWithTimeAndUser()
+        {
+            string md5 = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("tok1700000000")).Select(b => b.ToString("x2")));
+            Account account = new Account();
+            account.MakeMD5Code();
+            Assert.Null(account.getMD5Code());
+            account.setAccessCode("tok");
+            account.setLoginTime("1700000000");
+            account.MakeMD5Code();
+            Assert.Equal(md5 + "%3A1700000000", account.getMD5Code());
+            account.SetUserID("7");
+            account.SetRole("admin");
+            account.MakeMD5Code();
+            Assert.Equal(md5 + "%3A1700000000%3A7", account.getMD5Code());
+            Assert.Equal(md5 + ":1700000000:7", account.getShareMD5Code());
+        }
+
+        [Fact]
+        public void QueryParamsEscapeOnlyAmpersandHashAndPlus()
+        {
+            PARAMS param = new PARAMS();
+            Assert.Equal("", param.getStringParams());
+            param.AddParam("path", "%2fmnt%2fdisk1%2fa&b#c+d e");
+            param.AddParam("action", "get_list");
+            Assert.Equal("path=%2fmnt%2fdisk1%2fa%26b%23c%2Bd e&action=get_list", param.getStringParams());
+        }
+
+        [Fact]
+        public void IniValuesRoundTripEncryptedThroughWinApi()
+        {
+            DataInfoManager.DataInit();
+            string key = "k" + Guid.NewGuid().ToString("N");
+            DataInfoManager.IniWriteValue("TestSection", key, "first");
+            DataInfoManager.IniWriteValue("TestSection", key + "b", "a=b;c 中文");
+            DataInfoManager.IniWriteValue("TestSection", key, "second");
+            DataInfoManager.IniWriteValue("OtherSection", key, "other");
+            Assert.Equal("second", DataInfoManager.IniReadValue("TestSection", key));
+            Assert.Equal("a=b;c 中文", DataInfoManager.IniReadValue("TestSection", key + "b"));
+            Assert.Equal("other", DataInfoManager.IniReadValue("OtherSection", key));
+            Assert.Equal("", DataInfoManager.IniReadValue("TestSection", key + "missing"));
+            string ini = File.ReadAllText(Path.Combine(DataInfoManager.GetDataDirectory(), "Config.INI"));
+            Assert.Contains(key + "=", ini);
+            Assert.DoesNotContain("second", ini);
+        }
+
+        [Fact]
+        public void DiscoveryFindsTheStandInsWithSerialMacAndActivation()
+        {
+            Environment.SetEnvironmentVariable("SOLDEMEX_SADP_HOSTS", Stand.Ip + "," + Stand.NewIp);
+            try
+            {
+                SadpApi.StartSearch();
+                Assert.True(Stand.WaitFor(() => SadpApi.GetDeviceList().Count == 2));
+                DeviceInfo active = SadpApi.GetDeviceList().Single(d => d.m_strIPv4Address == Stand.Ip);
+                DeviceInfo fresh = SadpApi.GetDeviceList().Single(d => d.m_strIPv4Address == Stand.NewIp);
+                Assert.Equal(DeviceState(Stand.Data, "Serial"), active.m_strSerialNo);
+                Assert.Equal(DeviceState(Stand.Data, "Mac"), active.m_strMAC);
+                Assert.True(active.m_bActived);
+                Assert.False(fresh.m_bActived);
+                Assert.NotEqual(active.m_strSerialNo, fresh.m_strSerialNo);
+            }
+            finally
+            {
+                SadpApi.StopSearch();
+                Environment.SetEnvironmentVariable("SOLDEMEX_SADP_HOSTS", null);
+            }
+        }
+
+        [Fact]
+        public void TheCloudAnswersTheDeviceRegionQuery()
+        {
+            Stand.Login();
+            // the login window hands the logged-in device to ServerMsg
+            ServerMsg.SetDEVInfo("", DeviceState(Stand.Data, "Serial"), "", Stand.Ip, "H100");
+            DataInfoManager.Device_Area = -1;
+            Assert.True(RequestManager.GetDeviceLocal());
+            Assert.Equal(0, DataInfoManager.Device_Area);
         }
     }
 }

@@ -38,7 +38,8 @@ namespace SoldeMex.Tests
         {
             lock (gate)
             {
-                if (DataInfoManager.GetAccountStatus() == ACCOUNT_STATUS.LOGIN)
+                // the status reads LOGIN (the enum's first value) until DataInit, so a token is needed too
+                if (DataInfoManager.GetAccountStatus() == ACCOUNT_STATUS.LOGIN && !string.IsNullOrEmpty(DataInfoManager.GetMD5Code()))
                 {
                     return;
                 }

@@ -1323,14 +1323,13 @@ namespace ParseManage
             strHttpResult = strHttpResult.Replace("\"", "");
             strHttpResult = strHttpResult.Replace("{", "");
             strHttpResult = strHttpResult.Replace("}", "");
-            strHttpResult = strHttpResult.Replace(" ", "");
             String[] arrSplit = strHttpResult.Split(',');
             foreach (string strJson in arrSplit)
             {
                 String[] strPair = strJson.Split(':');
                 if (strPair.Length < 2)
                     continue;
-                switch (strPair[0])
+                switch (strPair[0].Trim())
                 {
                     case "path":
                         nRet = 0;

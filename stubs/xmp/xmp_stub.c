@@ -140,17 +140,6 @@ int xmp_play(xmp_player *p, const char *url)
     return 0;
 }
 
-int xmp_stop(xmp_player *p)
-{
-    if (!p)
-        return -1;
-    free(p->url);
-    p->url = NULL;
-    p->opened = p->paused = p->ended = 0;
-    p->base = 0;
-    return 0;
-}
-
 /* pause 1 pauses, 0 plays on; playing on after the end starts again from 0. */
 int xmp_toggle_pause(xmp_player *p, int pause)
 {

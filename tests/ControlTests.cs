@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SoldeMex;
+using Xunit;
+
+namespace SoldeMex.Tests
+{
+    public class ControlTests
+    {
+        /// <summary>Fills a list as MySpaceForm.SetFileList and UpDateFileList do.</summary>
+        static DorderixListView FileList(Form form)
+        {
+            DorderixListView list = new DorderixListView();
+            list.Size = new System.Drawing.Size(800, 400);
+            form.Controls.Add(list);
+            form.Show();
+            Application.DoEvents();
+            list.BeSort = true;
+            list.m_nListMode = DorderixListView.LIST_MODE.LIST_FILE;
+            list.InitList(new string[] { "Name", "MDate", "Type", "Size", "CTime", "IsDir" });
+            string[] head = { "Name", "Modified", "Type", "Size" };
+            list.InitHead(head);
+            list.SetColumnCount(4);
+            foreach (string cell in head)
+            {
+                list.m_listHead.AddHeadCell(cell);
+            }
+            list.SetDisplayMode(DISPLAY_MODE.MODE_LIST);
+            foreach (string[] row in new[] {
+                new[] { "file10.txt", "3", "TXT", "10", "1", "False" },
+                new[] { "Photos", "1", "Folder", "0", "1", "True" },
+                new[] { "file2.txt", "2", "TXT", "300", "1", "False" },
+                new[] { "b.txt", "4", "TXT", "5", "1", "False" } })
+            {
+                list.AppendFile(row, false);
+            }
+            list.SortTable();
+            return list;
+        }
+
+        static string Names(DorderixListView list)
+        {
+            return string.Join(",", Enumerable.Range(0, list.GetItemCount()).Select(i => list.GetItemValue(i, "Name")));
+        }
+
+        [Fact]
+        public void AFileListSortsFoldersFirstAndKeepsTheSelectionThroughASort()
+        {
+            using (Form form = new Form())
+            {
+                DorderixListView list = FileList(form);
+                Assert.Equal("Photos,b.txt,file2.txt,file10.txt", Names(list));
+                list.SetSortType(DorderixListView.SORT_TYPE.NAME_SORT, true);
+                Assert.Equal("file10.txt,file2.txt,b.txt,Photos", Names(list));
+                list.SetSortType(DorderixListView.SORT_TYPE.SIZE_SORT, true);
+                Assert.Equal("Photos,b.txt,file10.txt,file2.txt", Names(list));
+
+                list.SetSelectFileByName("file10.txt");
+                list.SetSortType(DorderixListView.SORT_TYPE.SIZE_SORT, true);
+                int[] selected = list.GetSelectFileIndex();
+                Assert.Single(selected);
+                Assert.Equal("file10.txt", list.GetItemValue(selected[0], "Name"));
+                Assert.Equal("file10.txt", list.GetSelectFileName());
+            }
+        }
+
+        [Fact]
+        public void APasswordBoxMasksButGivesBackTheRealText()
+        {
+            DorderixPassWord box = new DorderixPassWord();
+            box.EmptyTextTip = "password";
+            Assert.Equal("", box.GetText());
+            box.baseTxtBox.Text = "Ab\"c\\1";
+            Assert.Equal("Ab\"c\\1", box.GetText());
+            Assert.Equal("Ab\"c\\1", box.Text);
+            Assert.NotEqual('\0', box.baseTxtBox.PasswordChar);
+        }
+
+        /// <summary>Shows the program's warning box and presses one of its buttons once it is open.</summary>
+        static DorderixDialogResult Answer(DorderixMessageBoxButtons buttons, Action<DorderixMessageBox> press)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                DorderixMessageBox box = Application.OpenForms.OfType<DorderixMessageBox>().FirstOrDefault(f => f.Visible);
+                if (box != null)
+                {
+                    timer.Stop();
+                    press(box);
+                }
+            };
+            timer.Start();
+            try
+            {
+                return DorderixMessageBox.ShowWarningMessageBox("text", "caption", buttons);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AMessageBoxGivesBackTheButtonPressed()
+        {
+            Assert.Equal(DorderixDialogResult.OK, Answer(DorderixMessageBoxButtons.OKCancel, b => b.OnConfirmClick(null, EventArgs.Empty)));
+            Assert.Equal(DorderixDialogResult.No, Answer(DorderixMessageBoxButtons.YesNo, b => b.OnCancerClick(null, EventArgs.Empty)));
+            Assert.Equal(DorderixDialogResult.Skip, Answer(DorderixMessageBoxButtons.CoverRetainSkip, b => b.OnAbortClick(null, EventArgs.Empty)));
+            Assert.Equal(DorderixDialogResult.Cancel, Answer(DorderixMessageBoxButtons.OKCancel, b => b.Close()));
+        }
+    }
+}
