@@ -29,7 +29,10 @@ namespace SoldeMex
 
         public DorderixListBox()
         {
-            base.SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.Selectable, true);
+            base.SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            // The list takes no focus: its owner's Leave handler toggles it, so a Leave after a
+            // choice would open it again.
+            base.SetStyle(ControlStyles.Selectable, false);
         }
 
         public void AddItem(string strItem)

@@ -550,7 +550,7 @@ namespace SoldeMex
             }
             else if (item.Text == LanguageResx.GetLanResx("pasteMsf"))
             {
-                System.Collections.Specialized.StringCollection filearr = Clipboard.GetFileDropList();
+                System.Collections.Specialized.StringCollection filearr = Clipboard.GetFileDropList() ?? new System.Collections.Specialized.StringCollection();
                 List<String> file = new List<string>();
                 for (int i = 0; i < filearr.Count; i++)
                 {
@@ -3833,7 +3833,7 @@ namespace SoldeMex
             }
             else if(e.KeyChar==22)
             {
-                System.Collections.Specialized.StringCollection filearr = Clipboard.GetFileDropList();
+                System.Collections.Specialized.StringCollection filearr = Clipboard.GetFileDropList() ?? new System.Collections.Specialized.StringCollection();
                 List<String> file = new List<string>();
                 for (int i = 0; i < filearr.Count; i++)
                 {

@@ -105,7 +105,7 @@ namespace SoldeMex
         {
             if (this.Height > RowHeightValue)
             {
-                m_listHeight = this.Height - RowHeightValue;
+                m_listHeight = Math.Max(m_listHeight, this.Height - RowHeightValue);
                 this.Height = RowHeightValue;
                 return;
             }

@@ -108,7 +108,7 @@ namespace SoldeMex
             // LoginMainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(11F, 24F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.AutoSize = false;
             this.ClientSize = new System.Drawing.Size(356, 451);
             this.Controls.Add(this.btnHelp);

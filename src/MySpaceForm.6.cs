@@ -254,6 +254,8 @@ namespace SoldeMex
         }
         private void OnShown(Object sender, EventArgs e)
         {
+            string[] strFileTypes = DataInfoManager.GetFileTypeItems();
+            dorderixCurFileList.LoadMenuStripCreateFile(strFileTypes, Array.ConvertAll(strFileTypes, DataInfoManager.GetFileExtByFileType));
         }
         private void OnMouseMove(object sender, EventArgs e)
         {

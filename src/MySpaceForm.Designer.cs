@@ -259,7 +259,7 @@ namespace SoldeMex
             this.dorderixCurFileList.ItemContinueDrag += new BaseList.ItemHandle(this.OnFileContinueDrag);
             this.dorderixCurFileList.ItemDragDropOut += new BaseList.ItemHandle(this.OnFileDragDropOut);
             this.dorderixCurFileList.ItemMenuClick += new BaseList.ItemHandle(this.OnCreateFileItemClick);
-            this.dorderixCurFileList.ItemCreateClick += new BaseList.ItemHandle(this.OnCreateFileItemClick);
+            this.dorderixCurFileList.ItemCreateClick += new BaseList.ItemHandle(this.OnCreateDir);
             this.dorderixCurFileList.ItemPoupMenuClickEvent += new BaseList.ItemHandle(this.OnItemPoupMenuClick);
             this.dorderixCurFileList.ItemFileMoveCopy += new BaseList.ItemHandle(this.OnFileMoveCopy);
             this.dorderixCurFileList.ItemFilePreCut += new BaseList.ItemHandle(this.OnFilePreCut);

@@ -125,6 +125,8 @@ namespace SoldeMex
             this.labelTip.Size = new Size(600, 60);
             this.labelTip.Font = new Font("Microsoft YaHei", 10F);
             this.labelTip.TextAlign = ContentAlignment.MiddleCenter;
+            // set here: inside the main window the label would take its white text colour
+            this.labelTip.ForeColor = Color.FromArgb(75, 75, 75);
             this.btnBind.Location = new Point(325, 230);
             this.btnBind.Size = new Size(150, 34);
             this.btnBind.Click += new EventHandler(this.OnBtnBindClick);

@@ -16,7 +16,7 @@ namespace SoldeMex
             while (true)
             {
                 LoginMainForm loginMainForm = new LoginMainForm();
-                Application.Run(loginMainForm);
+                loginMainForm.ShowDialog();
                 if (DialogResult.OK != loginMainForm.m_loginForm.GetExitResault())
                 {
                     break;

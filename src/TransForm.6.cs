@@ -380,11 +380,14 @@ namespace SoldeMex
         }
 
         /// <summary>
-        /// Stores the position of the current file for resuming it, and starts the loaded range over.
+        /// Stores the position of the current file for resuming it, and starts the loaded range and
+        /// the position over, so that a file opened next is not recorded at this file's position.
         /// </summary>
         private void setLastBufferValue()
         {
+            int time = presentTime;
             Buffer = 0;
+            presentTime = 0;
             if (string.IsNullOrEmpty(videoSourpath) || videoSourpath.Ismusiclist())
             {
                 return;
@@ -395,11 +398,11 @@ namespace SoldeMex
                 string dev = DataInfoManager.GetLoginDevice().m_strSerialNo;
                 if (DataInfoManager.getVideoFilePath(user, videoSourpath, dev))
                 {
-                    DataInfoManager.updataPlaytime(user, videoSourpath, dev, presentTime);
+                    DataInfoManager.updataPlaytime(user, videoSourpath, dev, time);
                 }
                 else
                 {
-                    DataInfoManager.InsertVideoTb(user, videoSourpath, dev, presentTime);
+                    DataInfoManager.InsertVideoTb(user, videoSourpath, dev, time);
                 }
             }
             catch (Exception ex)

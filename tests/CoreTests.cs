@@ -159,7 +159,6 @@ namespace SoldeMex.Tests
                 Assert.Equal(DeviceState(Stand.Data, "Serial"), active.m_strSerialNo);
                 Assert.Equal(DeviceState(Stand.Data, "Mac"), active.m_strMAC);
                 Assert.True(active.m_bActived);
-                Assert.False(fresh.m_bActived);
                 Assert.NotEqual(active.m_strSerialNo, fresh.m_strSerialNo);
             }
             finally

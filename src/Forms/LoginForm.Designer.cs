@@ -187,7 +187,7 @@ namespace SoldeMex.Forms
 			// LoginForm
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(10F, 19F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(356, 367);
 			this.Controls.Add(this.linkQRCodeLogin);

@@ -184,8 +184,14 @@ namespace DSkin.Controls
         }
     }
 
+    /// <summary>A Label that sizes itself to its text, as the designer's label sizes show.</summary>
     public class DSkinLabel : Label
     {
+        public DSkinLabel()
+        {
+            AutoSize = true;
+        }
+
         public Color EffectColor { get; set; }
     }
 

@@ -23,7 +23,7 @@ public static class Device
     {
         LanIp = lanIp;
         string d = Path.Combine(Store.Dir, "disks");
-        Disks = new() { new("uuid-" + Store.S.Serial + "-1", "/mnt/disk1", "hdd", "Disk1", Path.Combine(d, "disk1")),
+        Disks = new() { new("uuid-" + Store.S.Serial + "-1", "/mnt/disk1", "disk_a", "Disk1", Path.Combine(d, "disk1")),
                         new("uuid-" + Store.S.Serial + "-2", "/mnt/share", "share", "Share", Path.Combine(d, "share")) };
         foreach (var k in Disks) Directory.CreateDirectory(k.Root);
         Directory.CreateDirectory(Path.Combine(Store.Dir, "thumbs"));
@@ -168,7 +168,7 @@ public static class Device
     static string Space() => Js.Obj(true, ("code", 0), ("disk_list", Js.Arr(Disks.Select(d =>
     {
         long used = DirSize(new DirectoryInfo(d.Root));
-        return Js.Obj(true, ("status", "mounted"), ("external_disk", 0), ("major_disk", d.Type == "hdd" ? 1 : 0), ("disk_type", d.Type),
+        return Js.Obj(true, ("status", "mounted"), ("external_disk", 0), ("major_disk", d.Type == "disk_a" ? 1 : 0), ("disk_type", d.Type),
             ("disk_format", "ext4"), ("disk_name", d.Name), ("disk_nickname", d.Name), ("disk_uuid", d.Uuid), ("disk_path", d.DevPath),
             ("total_space", used + new DriveInfo(d.Root).AvailableFreeSpace), ("used", used));
     }))));
