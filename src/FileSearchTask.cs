@@ -86,10 +86,15 @@ namespace SoldeMex
                     }
                     if (name.Replace("%25", "%").IndexOf(strKeyWord, StringComparison.CurrentCultureIgnoreCase) >= 0)
                     {
+                        // The list reply's entries carry the current path, not the folder searched.
+                        string strPath = folder + "%2f" + name;
+                        baseFile hit = file.IsDirectory()
+                            ? (baseFile)FileFactory.Instance().CreateRemoteDirectory(strPath, file.CreateTime(), file.ModifyTime(), file.Size())
+                            : FileFactory.Instance().CreateRemoteFile(strPath, file.CreateTime(), file.ModifyTime(), file.Size());
                         SearchFileItem handler = SearchResaultEvent;
-                        if (handler != null)
+                        if (handler != null && hit != null)
                         {
-                            handler(file);
+                            handler(hit);
                         }
                     }
                     if (file.IsDirectory())

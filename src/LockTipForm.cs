@@ -43,6 +43,19 @@ namespace SoldeMex
             this.labelStatus.Visible = bVisible;
         }
 
+        /// <summary>
+        /// The owner disposes this dialog from its UnLockForm handler once the password is
+        /// accepted; the dialog result ends the modal loop, which Mono does not end on Dispose.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.Modal)
+            {
+                this.DialogResult = DialogResult.OK;
+            }
+            base.Dispose(disposing);
+        }
+
         private void OnBtnUnLockClick(object sender, EventArgs e)
         {
             setLbStatue(false);

@@ -1671,7 +1671,6 @@ namespace SoldeMex
                 {
                     continue;
                 }
-                System.IO.File.AppendAllText("/tmp/settings/dbg.txt", "MSG "+msg.actionType+" "+msg.from+" n="+DataInfoManager.GetDeviceDiskInfoList().Count+" cur="+m_nCurDiskCount+" path="+DataInfoManager.GetCurrentPath()+"\n");
                 m_curParsePath = msg.strParam;
                 if (ACTION_TYPE.FORMAT_DISK == msg.actionType)
                 {

@@ -74,7 +74,12 @@ namespace SoldeMex
             }
             else if (m_nTips == 1)
             {
+                // as the share button does: the code is sent first, the form then counts down
+                string area = DataInfoManager.GetAreaCode(DataInfoManager.GetCurrentUserName(), DataInfoManager.GetLoginDevice().m_strSerialNo);
+                string code = RequestManager.SendVerification(GetShareTel(), area);
                 DorderixConformTelPhone conformForm = new DorderixConformTelPhone();
+                conformForm.ShowerrorMsg(code);
+                conformForm.settimerText();
                 conformForm.StartPosition = FormStartPosition.CenterScreen;
                 conformForm.ShowDialog();
             }

@@ -163,7 +163,9 @@ namespace SoldeMex.Tests
                     login.m_loginForm.SetPerservePasswordCheck(true);
                     login.m_loginForm.OnLoginBtnClick(login, EventArgs.Empty);
                 });
-                Assert.True(ui.Join(30000));
+                bool joined = ui.Join(30000);
+                if (!joined) Console.WriteLine("DBG status=" + DataInfoManager.GetAccountStatus() + " cur=" + Field(login, "m_strCurTime") + " opt=" + DataInfoManager.GetLoginOption() + " dev=" + DataInfoManager.GetLoginDevice().m_strIPv4Address + " forms=" + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " sadp=" + SadpApi.GetDeviceList().Count + " list=" + ((System.Collections.IList)Field(login, "m_listSadpDevice")).Count);
+                Assert.True(joined);
                 Assert.Equal(DialogResult.OK, login.m_loginForm.GetExitResault());
                 Assert.Contains(DataInfoManager.GetAllDeviceFromDataBase(), r => r.Split('|')[1] == Stand.Ip && r.Split('|')[2] == device.m_strSerialNo);
                 Assert.Contains(DataInfoManager.GetAllAccount(), r => r.Split('|')[0] == Stand.User);

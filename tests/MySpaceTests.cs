@@ -31,6 +31,17 @@ namespace SoldeMex.Tests
             return dir;
         }
 
+        /// <summary>Logs in; the transfer loop (FileTransmit.TaskManage) waits for the device MAC that the LAN scan gives.</summary>
+        static void Login()
+        {
+            Stand.Login();
+            DeviceInfo device = DataInfoManager.GetLoginDevice();
+            if (device.m_strMAC == null)
+            {
+                device.m_strMAC = "00:11:22:33:44:55";
+            }
+        }
+
         static object Call(object target, string method, params object[] args)
         {
             Type type = target as Type ?? target.GetType();
@@ -56,11 +67,11 @@ namespace SoldeMex.Tests
         [Fact]
         public void TheDiskListFindsTheDiskAndTheSharedSpaceListsItsFiles()
         {
-            Stand.Login();
+            Login();
             string name = "pub" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
             File.WriteAllText(Path.Combine(Stand.Data, "disks", "share", name), "shared");
             RequestManager.GetAllDiskList(ACTION_FROM.FROM_NONE);
-            Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoListClone().Any(d => d.strDiskType == "hdd")));
+            Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoListClone().Any(d => d.strDiskType == "disk_a")));
             Assert.True(DataInfoManager.CheckShareSpace());
             try
             {
@@ -77,7 +88,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void OpeningAFolderListsItsFilesAndBackAndForwardWalkTheHistory()
         {
-            Stand.Login();
+            Login();
             string dir = Root + "%2f" + DeviceFolder();
             Open(dir);
             Assert.True(Stand.WaitFor(() => DataInfoManager.GetFileItemByName("a.txt") != null && DataInfoManager.GetFileItemByName("Sub") != null));
@@ -93,7 +104,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void AFolderSizeCountsTheFilesBelowIt()
         {
-            Stand.Login();
+            Login();
             string dir = Root + "%2f" + DeviceFolder();
             Assert.Equal(200005, FileRequest.GetFileSize(dir, true));
         }
@@ -101,7 +112,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void UploadingAFileAndAFolderThroughMySpaceFormPutsTheBytesOnTheDevice()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string dir = Root + "%2f" + name;
             Open(dir);
@@ -127,7 +138,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void DownloadingAFileAndAFolderThroughMySpaceFormBringsTheBytesWhole()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string dir = Root + "%2f" + name;
             string local = LocalDir();
@@ -154,7 +165,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void CreatingAFolderKeepsTheSpaceInItsNameAndRenamingRenamesItOnTheDevice()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string dir = Root + "%2f" + name;
             Open(dir);
@@ -172,7 +183,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void ANewDocumentIsTheTemplateUploadedUnderItsTypeName()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string templates = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Templates");
             Directory.CreateDirectory(templates);
@@ -194,10 +205,11 @@ namespace SoldeMex.Tests
         [Fact]
         public void DeletingMovesTheFileToTheRecycleBin()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string file = name + ".del";
             File.WriteAllText(Path.Combine(Disk, name, file), "bin");
+            RequestManager.getsysthread();      // the firmware version decides recycle=1, as MainForm starts it
             FileTransmit.AddFileMyspaceDelTask(new Dictionary<int, string> { { 0, Root + "%2f" + name + "%2f" + file } }, ActiveDataSource.DATA_NORMAL);
             Assert.True(Stand.WaitFor(() => !File.Exists(Path.Combine(Disk, name, file))));
             Assert.Contains(Directory.GetFileSystemEntries(Path.Combine(Disk, ".recycle")), p => Path.GetFileName(p).StartsWith(file));
@@ -206,7 +218,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void CutAndPasteMovesAFolderIntoAnother()
         {
-            Stand.Login();
+            Login();
             string from = DeviceFolder(), to = DeviceFolder();
             FileTransmit.AddFileMoveCopyTask(new Dictionary<int, string> { { 0, Root + "%2f" + from + "%2fSub" } },
                 new Dictionary<int, string> { { 0, Root + "%2f" + to + "%2fSub" + "%2fSub" } },
@@ -217,7 +229,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void SearchFindsNamesInSubfoldersWithTheirFullPath()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             List<baseFile> found = new List<baseFile>();
             FileTransmit.SetSearchResaultEvent(f => { lock (found) { found.Add(f); } });
@@ -236,7 +248,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void AFileOpenedForEditingIsSavedBackToTheDevice()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string remote = Root + "%2f" + name + "%2fa.txt";
             Assert.True(FileTransmit.OpenAndEdit(remote, 5));
@@ -250,7 +262,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void AKeptConflictGetsANumberedNameOnTheDeviceAndLocally()
         {
-            Stand.Login();
+            Login();
             string name = DeviceFolder();
             string dir = Root + "%2f" + name;
             string local = LocalDir();

@@ -1335,7 +1335,7 @@ namespace ParseManage
                         nRet = 0;
                         // Only %2f is turned into '\'. An escaped "\/" path is left as is, and
                         // GetFileName then also splits on that '/'.
-                        strPair[1] = strPair[1].Replace("%2f", "\\");
+                        strPair[1] = strPair[1].Trim().Replace("%2f", "\\");
                         strJsonPath = System.IO.Path.GetFileName(strPair[1]);
                         break;
 
