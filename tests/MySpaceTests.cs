@@ -34,6 +34,11 @@ namespace SoldeMex.Tests
         /// <summary>Logs in; the transfer loop (FileTransmit.TaskManage) waits for the device MAC that the LAN scan gives.</summary>
         static void Login()
         {
+            DeviceInfo login = DataInfoManager.GetLoginDevice();
+            if (login == null || login.m_strIPv4Address != Stand.Ip)
+            {
+                DataInfoManager.SetAccountStatus(ACCOUNT_STATUS.LOGINOUT);
+            }
             Stand.Login();
             DeviceInfo device = DataInfoManager.GetLoginDevice();
             if (device.m_strMAC == null)

@@ -51,6 +51,7 @@ namespace SoldeMex.Tests
             DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_NORMAL);
             DataInfoManager.SetPathMove(DataInfoManager.PATHMOVE.Stop);
             DataInfoManager.SetCurrentPath(folder, ACTION_FROM.FROM_FILELIST);
+            DataInfoManager.ClearAllFile(ACTION_FROM.FROM_FILELIST, folder);
             RequestManager.GetFileList(folder, ACTION_FROM.FROM_FILELIST);
             Assert.True(Stand.WaitFor(() => DataInfoManager.GetCurrentDirFilesCount() == 2));
             // the rows of the file list, as UpDateFileList makes them
