@@ -590,8 +590,8 @@ namespace SoldeMex
                                     // The last folder name must also be unique across different
                                     // parents, so "C:\a\Photos" is refused when "D:\Photos" is
                                     // listed. Rows show only that name.
-                                    string[] s1 = strInfo[0].Split('\\');
-                                    string[] s2 = FSelected.SelectedPath.Split('\\');
+                                    string[] s1 = strInfo[0].Split('\\', '/');
+                                    string[] s2 = FSelected.SelectedPath.Split('\\', '/');
                                     if (s1[s1.Length - 1] == s2[s2.Length - 1])
                                     {
                                         DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("addFailTipFSM"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);

@@ -140,7 +140,7 @@ namespace SoldeMex
                 return;
             }
 
-            string[] destSplit = strDir.Split('\\');
+            string[] destSplit = strDir.Split('\\', '/');
             if (destSplit.Length < 1)
             {
                 return;
@@ -361,7 +361,7 @@ namespace SoldeMex
                 return;
             }
 
-            string[] destSplit = strDir.Split('\\');
+            string[] destSplit = strDir.Split('\\', '/');
             if (destSplit.Length < 1)
             {
                 return;
@@ -585,7 +585,7 @@ namespace SoldeMex
                 return;
             }
 
-            string[] destSplit = strDir.Split('\\');
+            string[] destSplit = strDir.Split('\\', '/');
             if (destSplit.Length < 1)
             {
                 return;
@@ -631,9 +631,9 @@ namespace SoldeMex
             {
                 string file = strFileList[i];
 
-                // Each entry must be a full path containing a backslash; the text before the last
+                // Each entry must be a full path containing a separator; the text before the last
                 // one is its parent folder. For example, "C:\a\b.jpg" gives "C:\a".
-                string fileDir = file.Substring(0, file.LastIndexOf("\\"));
+                string fileDir = file.Substring(0, file.LastIndexOfAny(new[] { '\\', '/' }));
                 // Only entries whose parent is this folder are handled at this level; deeper
                 // entries wait for the recursive call on their own folder.
                 if (strDir != fileDir)
@@ -645,7 +645,7 @@ namespace SoldeMex
                 // dropped from the watch list, and its contents are handled by recursion.
                 if (Directory.Exists(file))
                 {
-                    string[] destSplitsub = file.Split('\\');
+                    string[] destSplitsub = file.Split('\\', '/');
                     if (destSplitsub.Length < 1)
                     {
                         continue;
@@ -833,7 +833,7 @@ namespace SoldeMex
                 return;
             }
 
-            string[] destSplit = strDir.Split('\\');
+            string[] destSplit = strDir.Split('\\', '/');
             if (destSplit.Length < 1)
             {
                 return;
@@ -876,7 +876,7 @@ namespace SoldeMex
             {
                 string file = strFileList[i];
 
-                string fileDir = file.Substring(0, file.LastIndexOf("\\"));
+                string fileDir = file.Substring(0, file.LastIndexOfAny(new[] { '\\', '/' }));
                 // Missing files are removed from the pending list before the parent check, so
                 // stale entries are cleared even when they belong to another folder.
                 if (false == System.IO.File.Exists(file))
@@ -1051,7 +1051,7 @@ namespace SoldeMex
         {
             try
             {
-                string[] destSplit = localfile.Split('\\');
+                string[] destSplit = localfile.Split('\\', '/');
                 if (destSplit.Length < 1)
                 {
                     return;

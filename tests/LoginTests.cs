@@ -26,14 +26,20 @@ namespace SoldeMex.Tests
             return owner.GetType().GetMethod(name, Any).Invoke(owner, args);
         }
 
-        /// <summary>Shows a window modally on its own UI thread, as the program does, once it is on screen.</summary>
-        static Thread ShowModal(Form form)
+        /// <summary>Makes a window and shows it modally on its own UI thread (its timers tick there), as the program does.</summary>
+        static Thread ShowModal<T>(out T form) where T : Form, new()
         {
-            Thread thread = new Thread(() => form.ShowDialog());
+            T made = null;
+            Thread thread = new Thread(() =>
+            {
+                made = new T();
+                made.ShowDialog();
+            });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(Stand.WaitFor(() => form.IsHandleCreated && form.Visible));
+            Assert.True(Stand.WaitFor(() => made != null && made.IsHandleCreated && made.Visible));
+            form = made;
             return thread;
         }
 
@@ -83,8 +89,7 @@ namespace SoldeMex.Tests
         public void TheWizardActivatesANewDeviceAndLogsInWithTheNewPassword()
         {
             string password = "Act" + Guid.NewGuid().ToString("N").Substring(0, 6) + "9z";
-            LANScanForm wizard = new LANScanForm();
-            Thread ui = ShowModal(wizard);
+            Thread ui = ShowModal(out LANScanForm wizard);
             try
             {
                 Assert.False(Discover(Stand.NewIp).m_bActived);
@@ -125,8 +130,7 @@ namespace SoldeMex.Tests
         [Fact]
         public void TryNowInsideTheWizardClosesTheLoginWindowWithOk()
         {
-            LoginMainForm login = new LoginMainForm();
-            Thread ui = ShowModal(login);
+            Thread ui = ShowModal(out LoginMainForm login);
             // the wizard is a modal dialog over the login window, closed before it raises "try now"
             OnUi(login, () =>
             {
@@ -150,8 +154,7 @@ namespace SoldeMex.Tests
             string serialsNo = device.m_strDeviceDesc + "/" + device.m_strSerialNo;
             try
             {
-                LoginMainForm login = new LoginMainForm();
-                Thread ui = ShowModal(login);
+                Thread ui = ShowModal(out LoginMainForm login);
                 Assert.True(((Control)Field(login.m_loginForm, "dorderixPassWord")).Height >= 40);
                 Assert.True(Stand.WaitFor(() => SadpApi.GetDeviceList().Any(d => d.m_strIPv4Address == Stand.Ip)));
                 OnUi(login, () =>
@@ -163,9 +166,7 @@ namespace SoldeMex.Tests
                     login.m_loginForm.SetPerservePasswordCheck(true);
                     login.m_loginForm.OnLoginBtnClick(login, EventArgs.Empty);
                 });
-                bool joined = ui.Join(30000);
-                if (!joined) Console.WriteLine("DBG status=" + DataInfoManager.GetAccountStatus() + " cur=" + Field(login, "m_strCurTime") + " opt=" + DataInfoManager.GetLoginOption() + " dev=" + DataInfoManager.GetLoginDevice().m_strIPv4Address + " forms=" + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " sadp=" + SadpApi.GetDeviceList().Count + " list=" + ((System.Collections.IList)Field(login, "m_listSadpDevice")).Count);
-                Assert.True(joined);
+                Assert.True(ui.Join(30000));
                 Assert.Equal(DialogResult.OK, login.m_loginForm.GetExitResault());
                 Assert.Contains(DataInfoManager.GetAllDeviceFromDataBase(), r => r.Split('|')[1] == Stand.Ip && r.Split('|')[2] == device.m_strSerialNo);
                 Assert.Contains(DataInfoManager.GetAllAccount(), r => r.Split('|')[0] == Stand.User);
@@ -174,8 +175,7 @@ namespace SoldeMex.Tests
 
                 // next start: nothing typed, the window logs in and closes by itself
                 DataInfoManager.SetAccountStatus(ACCOUNT_STATUS.LOGINOUT);
-                LoginMainForm next = new LoginMainForm();
-                ui = ShowModal(next);
+                ui = ShowModal(out LoginMainForm next);
                 Assert.True(ui.Join(30000));
                 Assert.Equal(DialogResult.OK, next.m_loginForm.GetExitResault());
                 Assert.Equal(ACCOUNT_STATUS.LOGIN, DataInfoManager.GetAccountStatus());
@@ -184,14 +184,17 @@ namespace SoldeMex.Tests
             {
                 EndDiscovery();
                 DataInfoManager.IniWriteValue("LoginSetting", "autoLogin", false.ToString());
+                foreach (LoginMainForm open in Application.OpenForms.OfType<LoginMainForm>().ToList())
+                {
+                    OnUi(open, open.Close);
+                }
             }
         }
 
         [Fact]
         public void CancellingALoginUnderWayBringsBackTheLoginBox()
         {
-            LoginMainForm login = new LoginMainForm();
-            Thread ui = ShowModal(login);
+            Thread ui = ShowModal(out LoginMainForm login);
             try
             {
                 OnUi(login, () =>

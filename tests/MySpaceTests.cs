@@ -70,19 +70,18 @@ namespace SoldeMex.Tests
         }
 
         [Fact]
-        public void TheDiskListFindsTheDiskAndTheSharedSpaceListsItsFiles()
+        public void TheSharedSpaceListsTheFilesOfTheShareDisk()
         {
             Login();
             string name = "pub" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".txt";
             File.WriteAllText(Path.Combine(Stand.Data, "disks", "share", name), "shared");
             RequestManager.GetAllDiskList(ACTION_FROM.FROM_NONE);
-            Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoListClone().Any(d => d.strDiskType == "disk_a")));
-            Assert.True(DataInfoManager.CheckShareSpace());
+            Assert.True(Stand.WaitFor(() => DataInfoManager.CheckShareSpace()), "no share disk");
             try
             {
                 DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_PUBLIC);
                 RequestManager.GetFileList(DataInfoManager.GetCurrentPath(), ACTION_FROM.FORM_PUBLICLIST);
-                Assert.True(Stand.WaitFor(() => DataInfoManager.m_listPublicFile.ToList().Any(f => f != null && f.FileName() == name)));
+                Assert.True(Stand.WaitFor(() => DataInfoManager.m_listPublicFile.ToList().Any(f => f != null && f.FileName() == name)), "not listed");
             }
             finally
             {

@@ -389,6 +389,7 @@ public static class Device
         }
         catch (Exception) { return null; }   // the client went away; the temporary file keeps what came, for resuming
         if (len != null && got != len) return null;
+        if (c.Request.Query["mode"] == "1" && File.Exists(p)) File.Delete(p);   // cover, else keep both
         string final = Unique(p);
         File.Move(temp, final);
         if (long.TryParse(mtime, out long mt) && mt > 0) File.SetLastWriteTimeUtc(final, DateTimeOffset.FromUnixTimeSeconds(mt).UtcDateTime);
