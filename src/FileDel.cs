@@ -191,6 +191,10 @@ namespace SoldeMex
                     break;
                 }
             }
+            if (response != null)
+            {
+                response.Close();
+            }
             m_taskStatus = TaskStatus.TASK_DONE;
         }
         

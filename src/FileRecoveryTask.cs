@@ -186,6 +186,10 @@ namespace SoldeMex
                     break;
                 }
             }
+            if (response != null)
+            {
+                response.Close();
+            }
             m_taskStatus = FileTask.TaskStatus.TASK_DONE;
         }
     }

@@ -16,7 +16,7 @@ namespace SoldeMex
         {
             InitializeComponent();
             this.Text = LanguageResx.GetLanResx("promptMsf");
-            this.labelTip.Text = "The picture must not be larger than 10 MB.";
+            this.labelTip.Text = LanguageResx.GetLanResx("fLargeTipMsf");
             this.btnOK.ForText = LanguageResx.GetLanResx("okHmb");
         }
 

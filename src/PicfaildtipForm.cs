@@ -16,7 +16,7 @@ namespace SoldeMex
         {
             InitializeComponent();
             this.Text = LanguageResx.GetLanResx("promptMsf");
-            this.labelTip.Text = "Only JPG, JPEG and PNG pictures can be added.";
+            this.labelTip.Text = LanguageResx.GetLanResx("picture_tips6");
             this.btnOK.ForText = LanguageResx.GetLanResx("okHmb");
         }
 

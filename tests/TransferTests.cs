@@ -123,11 +123,15 @@ namespace SoldeMex.Tests
             Stand.Login();
             string recycleDir = Path.Combine(Disk, ".recycle");
             Func<string[]> binned = () => Directory.Exists(recycleDir) ? Directory.GetFileSystemEntries(recycleDir) : new string[0];
-            string first = NewName(".txt");
-            baseFile file = Recycle(first);
-            FileTransmit.AddFileRecoveryDelTask(Paths(file), Infos(file), ActiveDataSource.DATA_NORMAL);
-            Assert.True(Stand.WaitFor(() => !binned().Any(f => f.Contains(first))));
-            Assert.False(File.Exists(Path.Combine(Disk, first)));
+            // one after another: each delete must give its connection back, or the third one waits for a free one
+            for (int i = 0; i < 3; i++)
+            {
+                string first = NewName(".txt");
+                baseFile file = Recycle(first);
+                FileTransmit.AddFileRecoveryDelTask(Paths(file), Infos(file), ActiveDataSource.DATA_NORMAL);
+                Assert.True(Stand.WaitFor(() => !binned().Any(f => f.Contains(first))));
+                Assert.False(File.Exists(Path.Combine(Disk, first)));
+            }
 
             string second = NewName(".txt");
             Recycle(second);
