@@ -13,6 +13,8 @@ namespace SoldeMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // MainForm sets the same limit, but the login opens the device's connection pool first, and a pool keeps the limit it was made with
+            System.Net.ServicePointManager.DefaultConnectionLimit = 200;
             while (true)
             {
                 LoginMainForm loginMainForm = new LoginMainForm();

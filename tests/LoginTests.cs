@@ -26,7 +26,7 @@ namespace SoldeMex.Tests
             return owner.GetType().GetMethod(name, Any).Invoke(owner, args);
         }
 
-        /// <summary>Makes a window and shows it modally on its own UI thread (its timers tick there), as the program does.</summary>
+        /// <summary>Makes a window and shows it modally on its own UI thread (its timers tick there), as the program does; disposes it once closed.</summary>
         static Thread ShowModal<T>(out T form) where T : Form, new()
         {
             T made = null;
@@ -34,6 +34,7 @@ namespace SoldeMex.Tests
             {
                 made = new T();
                 made.ShowDialog();
+                made.Dispose();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;

@@ -141,6 +141,36 @@ namespace SoldeMex.Tests
         }
 
         [Fact]
+        public void AFolderAddedToAutoBackupArrivesOnTheBackupPath()
+        {
+            Stand.Login();
+            Assert.True(Stand.WaitFor(() => RequestManager.GetAutoBackupPath() && !string.IsNullOrEmpty(DataInfoManager.GetAutoBackupPath())));
+            // the main window learns the MAC from get_sys_info; the backup table records it
+            string mac = DataInfoManager.GetLoginDevice().m_strMAC;
+            DataInfoManager.GetLoginDevice().m_strMAC = mac ?? "";
+            string local = Path.GetDirectoryName(LocalFile("a.txt", 100));
+            File.WriteAllText(Path.Combine(local, "b.txt"), "second");
+            // as AutoBackUpForm.OnBtnAddDirectoryClick does; TaskManage runs CheckBackUpTask every 300 ticks
+            DataInfoManager.InsertDirIntoBackupTable(local, DataInfoManager.GetAutoBackupPath());
+            FileTransmit.AddNewBackupFileToWait(local);
+            string remote = Path.Combine(Disk, "Backup", Path.GetFileName(DataInfoManager.GetAutoBackupPath().Replace("%2f", "/")), Path.GetFileName(local));
+            try
+            {
+                Assert.True(Stand.WaitFor(() =>
+                {
+                    FileTransmit.CheckBackUpTask();
+                    return File.Exists(Path.Combine(remote, "b.txt")) && File.Exists(Path.Combine(remote, "a.txt"));
+                }, 30000));
+                Assert.Equal("second", File.ReadAllText(Path.Combine(remote, "b.txt")));
+            }
+            finally
+            {
+                DataInfoManager.DeleteBackupDirectory(local);
+                DataInfoManager.GetLoginDevice().m_strMAC = mac;
+            }
+        }
+
+        [Fact]
         public void TheBackupWindowDialogRefusesAStartThatIsNotBeforeTheEnd()
         {
             MethodInfo ok = typeof(BackupSettingsForm).GetMethod("OnBtnOKClick", BindingFlags.NonPublic | BindingFlags.Instance);
