@@ -30,6 +30,8 @@ namespace SoldeMex
             m_nStartBackupTime = 0;//默认从0点开始
             m_nEndBackupTime = 24;
             InitializeComponent();
+            // Mono grows an auto-sized form with its anchored list without end; the controls fit this size
+            this.AutoSize = false;
             this.Size = new Size(600,440);
             // The completed image is loaded once and reused for every completed row.
             m_imgCompleted = Properties.Resources.completed;

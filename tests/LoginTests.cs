@@ -26,20 +26,25 @@ namespace SoldeMex.Tests
             return owner.GetType().GetMethod(name, Any).Invoke(owner, args);
         }
 
-        /// <summary>Makes a window and shows it modally on its own UI thread (its timers tick there), as the program does; disposes it once closed.</summary>
+        /// <summary>
+        /// Makes a window and shows it modally on its own UI thread (its timers tick there), as the
+        /// program does, once it has loaded; disposes it once closed.
+        /// </summary>
         static Thread ShowModal<T>(out T form) where T : Form, new()
         {
             T made = null;
+            ManualResetEvent loaded = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
                 made = new T();
+                made.Load += (s, e) => loaded.Set();
                 made.ShowDialog();
                 made.Dispose();
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(Stand.WaitFor(() => made != null && made.IsHandleCreated && made.Visible));
+            Assert.True(loaded.WaitOne(20000));
             form = made;
             return thread;
         }

@@ -53,7 +53,7 @@ namespace SoldeMex.Tests
             DataInfoManager.SetCurrentPath(folder, ACTION_FROM.FROM_FILELIST);
             DataInfoManager.ClearAllFile(ACTION_FROM.FROM_FILELIST, folder);
             RequestManager.GetFileList(folder, ACTION_FROM.FROM_FILELIST);
-            Assert.True(Stand.WaitFor(() => DataInfoManager.GetCurrentDirFilesCount() == 2));
+            Assert.True(Stand.WaitFor(() => DataInfoManager.GetFileItemByName("a.mp4") != null && DataInfoManager.GetFileItemByName("b.mp4") != null));
             // the rows of the file list, as UpDateFileList makes them
             List<Item> items = new List<Item>();
             for (int i = 0; i < DataInfoManager.GetCurrentDirFilesCount(); i++)

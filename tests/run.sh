@@ -15,8 +15,15 @@ SOLDEMEX_LAN_IP=${SOLDEMEX_NEW_LAN_IP:-127.0.0.3} SOLDEMEX_REMOTE_IP=none SOLDEM
 trap 'bash stubs/stop.sh "$data/device"; bash stubs/stop.sh "$data/newdevice"' EXIT
 export MONO_IOMAP=all HOME="$data/home"
 mkdir -p "$HOME"
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none -xml "$data/results.xml" | tee "$data/results.txt"
-passed=$(grep -o 'result="Pass"' "$data/results.xml" 2>/dev/null | wc -l)
-failed=$(grep -o 'result="Fail"' "$data/results.xml" 2>/dev/null | wc -l)
+# One Mono process per test class: the client keeps its state in static classes, as the program
+# itself does for its single session, so each class starts from a fresh program.
+passed=0; failed=0
+for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/*.cs | awk '{print $3}' | sort); do
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none \
+    -class "SoldeMex.Tests.$class" -xml "$data/$class.xml" | tee -a "$data/results.txt"
+  passed=$((passed + $(grep -o 'result="Pass"' "$data/$class.xml" 2>/dev/null | wc -l)))
+  failed=$((failed + $(grep -o 'result="Fail"' "$data/$class.xml" 2>/dev/null | wc -l)))
+  [ -f "$data/$class.xml" ] || failed=$((failed + 1))
+done
 echo "$passed passed, $failed failed"
 [ "$failed" -eq 0 ] && [ "$passed" -gt 0 ]

@@ -118,6 +118,24 @@ namespace SoldeMex.Forms
             get { return new Rectangle(this.Width - GRIP_SIZE, this.Height - GRIP_SIZE, GRIP_SIZE, GRIP_SIZE); }
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // Windows centres a dialog shown without an owner on the active window; Mono leaves it where it is.
+            Form parent = null;
+            foreach (Form form in Application.OpenForms)
+            {
+                if (parent == null && form != this && form.Visible)
+                {
+                    parent = form;
+                }
+            }
+            if (this.Modal && this.StartPosition == FormStartPosition.CenterParent && this.Owner == null && parent != null && parent != this)
+            {
+                this.Location = new Point(parent.Left + (parent.Width - this.Width) / 2, parent.Top + (parent.Height - this.Height) / 2);
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             e.Graphics.Clear(Color.White);
