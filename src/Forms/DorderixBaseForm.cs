@@ -121,7 +121,8 @@ namespace SoldeMex.Forms
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // Windows centres a dialog shown without an owner on the active window; Mono leaves it where it is.
+            // Windows centres a dialog shown without an owner on the active window; Mono leaves it where it is,
+            // so it is centred here on the first visible window (reading Form.ActiveForm here stalled the tests' login window).
             Form parent = null;
             foreach (Form form in Application.OpenForms)
             {
