@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -44,14 +43,15 @@ namespace SoldeMex.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(loaded.WaitOne(20000));
+            Assert.True(loaded.WaitOne(20000) && Stand.WaitFor(() => made.IsHandleCreated && made.Visible));
             form = made;
             return thread;
         }
 
+        /// <summary>Runs an action on the window's UI thread and waits for it.</summary>
         static void OnUi(Form form, Action action)
         {
-            form.Invoke(action);
+            form.EndInvoke(form.BeginInvoke(action));
         }
 
         /// <summary>Discovery asks only the given stand-ins; the device found at ip.</summary>

@@ -19,7 +19,7 @@ mkdir -p "$HOME"
 # itself does for its single session, so each class starts from a fresh program.
 passed=0; failed=0
 for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/*.cs | awk '{print $3}' | sort); do
-  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none \
+  xvfb-run -a -s "-screen 0 1280x1024x24" timeout 420 mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none \
     -class "SoldeMex.Tests.$class" -xml "$data/$class.xml" | tee -a "$data/results.txt"
   passed=$((passed + $(grep -o 'result="Pass"' "$data/$class.xml" 2>/dev/null | wc -l)))
   failed=$((failed + $(grep -o 'result="Fail"' "$data/$class.xml" 2>/dev/null | wc -l)))

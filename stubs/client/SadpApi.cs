@@ -17,6 +17,8 @@ namespace SoldeMex
         private static int m_nHandedOut = 0;
         private static Thread m_searchThread = null;
         private static volatile bool m_bSearching = false;
+        // Set by StartSearch so that a new search asks at once instead of after the pause between rounds.
+        private static readonly AutoResetEvent m_wake = new AutoResetEvent(false);
 
         public static void StartSearch()
         {
@@ -26,6 +28,7 @@ namespace SoldeMex
                 m_listAlive.Clear();
                 m_nHandedOut = 0;
                 m_bSearching = true;
+                m_wake.Set();
                 if (m_searchThread == null)
                 {
                     m_searchThread = new Thread(new System.Threading.ThreadStart(SearchLoop));
@@ -113,7 +116,7 @@ namespace SoldeMex
                         }
                     }
                 }
-                Thread.Sleep(2000);
+                m_wake.WaitOne(2000);
             }
         }
 
