@@ -404,7 +404,7 @@ namespace SoldeMex
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "######### MainThread 结束 ########", false, "business");
             if (m_threads != null)
             {
-                foreach (KeyValuePair<int, DorderixThread> pair in m_threads)
+                foreach (KeyValuePair<int, DorderixThread> pair in new List<KeyValuePair<int, DorderixThread>>(m_threads))
                 {
                     pair.Value.TaskStop();
                 }
@@ -413,7 +413,7 @@ namespace SoldeMex
 
             if (m_MultiTaskThreads != null)
             {
-                foreach (KeyValuePair<int, MultiTaskThread> pair in m_MultiTaskThreads)
+                foreach (KeyValuePair<int, MultiTaskThread> pair in new List<KeyValuePair<int, MultiTaskThread>>(m_MultiTaskThreads))
                 {
                     pair.Value.TaskStop();
                 }
