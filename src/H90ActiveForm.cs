@@ -10,7 +10,7 @@ namespace SoldeMex
     /// </summary>
     public class H90ActiveForm : SoldeMex.Forms.DorderixBaseForm
     {
-        private Label labelTip;
+        protected Label labelTip;
         private DorderixButton btnOK;
 
         public H90ActiveForm()

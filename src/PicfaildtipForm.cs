@@ -1,50 +1,17 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace SoldeMex
 {
     /// <summary>
     /// Tells that a feedback picture was refused because it is not a JPG, JPEG or PNG file.
     /// </summary>
-    public class PicfaildtipForm : SoldeMex.Forms.DorderixBaseForm
+    public class PicfaildtipForm : H90ActiveForm
     {
-        private Label labelTip;
-        private DorderixButton btnOK;
-
         public PicfaildtipForm()
         {
-            InitializeComponent();
             this.Text = LanguageResx.GetLanResx("promptMsf");
             this.labelTip.Text = LanguageResx.GetLanResx("picture_tips6");
-            this.btnOK.ForText = LanguageResx.GetLanResx("okHmb");
-        }
-
-        private void OnBtnOKClick(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-
-        private void InitializeComponent()
-        {
-            this.labelTip = new Label();
-            this.btnOK = new DorderixButton();
-            this.SuspendLayout();
-            this.labelTip.Location = new Point(30, 60);
-            this.labelTip.Size = new Size(340, 60);
-            this.labelTip.Font = new Font("Microsoft YaHei", 9F);
-            this.btnOK.Location = new Point(275, 140);
-            this.btnOK.Size = new Size(90, 30);
-            this.btnOK.Click += new EventHandler(this.OnBtnOKClick);
-            this.ReSizable = false;
-            this.BackColor = Color.White;
-            this.ClientSize = new Size(400, 190);
-            this.Controls.Add(this.labelTip);
-            this.Controls.Add(this.btnOK);
-            this.StartPosition = FormStartPosition.CenterScreen;
             this.Name = "PicfaildtipForm";
-            this.ResumeLayout(false);
         }
     }
 }
