@@ -9,7 +9,7 @@ namespace SoldeMex
     /// </summary>
     public class CloseTipsForm : SoldeMex.Forms.DorderixBaseForm
     {
-        private Label labelTip;
+        protected Label labelTip;
         private DorderixButton btnOK;
         private DorderixButton btnCancel;
 
@@ -33,7 +33,7 @@ namespace SoldeMex
             }
         }
 
-        private void OnBtnOKClick(object sender, EventArgs e)
+        protected virtual void OnBtnOKClick(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -9,7 +9,7 @@ namespace SoldeMex
     /// </summary>
     public class ConnectSuccessPage : Form
     {
-        private Label labelTip;
+        protected Label labelTip;
 
         public ConnectSuccessPage()
         {
@@ -17,7 +17,7 @@ namespace SoldeMex
             ApplyResource();
         }
 
-        public void ApplyResource()
+        public virtual void ApplyResource()
         {
             this.labelTip.Text = LanguageResx.GetLanResx("connectedLsp");
         }
