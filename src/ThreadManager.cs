@@ -178,39 +178,43 @@ namespace SoldeMex
             else
             {
 
-                ///////处理回复指令线程///本地解析处理///////
-                m_threads.Clear();
+                // MainThread takes the same lock to stop the threads of its own session only.
+                lock (m_threads)
+                {
+                    ///////处理回复指令线程///本地解析处理///////
+                    m_threads.Clear();
 
-                DorderixThread thpar = new DorderixThread();
-                DorderixThread thwork = new DorderixThread();
-                DorderixThread thserver = new DorderixThread();
+                    DorderixThread thpar = new DorderixThread();
+                    DorderixThread thwork = new DorderixThread();
+                    DorderixThread thserver = new DorderixThread();
                 
-                DorderixThread baseone = new DorderixThread();//baseone
-                DorderixThread hibit = new DorderixThread();
+                    DorderixThread baseone = new DorderixThread();//baseone
+                    DorderixThread hibit = new DorderixThread();
 
-                thpar.AddTask(new DorderixTask(Parsethread));    
-                thwork.AddTask(new DorderixTask(WorkThread));    
-                thserver.AddTask(new DorderixTask(WorkServerThread));
-                baseone.AddTask(new DorderixTask(threadbaseonetask));//baseone
-                hibit.AddTask(new DorderixTask(threadhibittask));
+                    thpar.AddTask(new DorderixTask(Parsethread));    
+                    thwork.AddTask(new DorderixTask(WorkThread));    
+                    thserver.AddTask(new DorderixTask(WorkServerThread));
+                    baseone.AddTask(new DorderixTask(threadbaseonetask));//baseone
+                    hibit.AddTask(new DorderixTask(threadhibittask));
 
-                thpar.TaskStart(1);
-                thwork.TaskStart(2);
-                thserver.TaskStart(0);
-                baseone.TaskStart(0);//baseone
-                hibit.TaskStart(0);
+                    thpar.TaskStart(1);
+                    thwork.TaskStart(2);
+                    thserver.TaskStart(0);
+                    baseone.TaskStart(0);//baseone
+                    hibit.TaskStart(0);
 
-                // Only ids 1, 2 and 30 are registered. The base-one and habit threads are outside
-                // m_threads, so CloseThread and MainThread's shutdown never stop them.
-                m_threads.Add(1, thpar);
-                m_threads.Add(2, thwork);
-                m_threads.Add(30, thserver);
+                    // Only ids 1, 2 and 30 are registered. The base-one and habit threads are outside
+                    // m_threads, so CloseThread and MainThread's shutdown never stop them.
+                    m_threads.Add(1, thpar);
+                    m_threads.Add(2, thwork);
+                    m_threads.Add(30, thserver);
 
-                // The thread created in the field initializer is replaced here, so every Start
-                // gets a fresh MainThread.
-                m_ManageThread = null;
-                m_ManageThread = new Thread(MainThread);
-                m_ManageThread.Start();
+                    // The thread created in the field initializer is replaced here, so every Start
+                    // gets a fresh MainThread.
+                    m_ManageThread = null;
+                    m_ManageThread = new Thread(MainThread);
+                    m_ManageThread.Start();
+                }
                 m_bMainStart = true;
             }
         }
@@ -388,11 +392,14 @@ namespace SoldeMex
 
         /// <summary>
         /// Polls every 10 ms and runs transfer management only while logged in. Once stopped, it
-        /// stops every registered thread and clears both registries.
+        /// stops every registered thread and clears both registries, unless a later Start has
+        /// already replaced it.
         /// </summary>
         public static void MainThread()
         {
-            while (!m_bThrForceStop)
+            // A login resets the stop flag before this loop may have seen it; the session's
+            // replacement MainThread then ends this one.
+            while (!m_bThrForceStop && m_ManageThread == Thread.CurrentThread)
             {
                 if (DataInfoManager.GetAccountStatus() == ACCOUNT_STATUS.LOGIN)
                 {
@@ -402,22 +409,30 @@ namespace SoldeMex
             }
 
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "######### MainThread 结束 ########", false, "business");
-            if (m_threads != null)
+            lock (m_threads)
             {
-                foreach (KeyValuePair<int, DorderixThread> pair in new List<KeyValuePair<int, DorderixThread>>(m_threads))
+                // A login after this session's stop has already registered its own threads.
+                if (m_ManageThread != Thread.CurrentThread)
                 {
-                    pair.Value.TaskStop();
+                    return;
                 }
-                m_threads.Clear();
-            }
+                if (m_threads != null)
+                {
+                    foreach (KeyValuePair<int, DorderixThread> pair in m_threads)
+                    {
+                        pair.Value.TaskStop();
+                    }
+                    m_threads.Clear();
+                }
 
-            if (m_MultiTaskThreads != null)
-            {
-                foreach (KeyValuePair<int, MultiTaskThread> pair in new List<KeyValuePair<int, MultiTaskThread>>(m_MultiTaskThreads))
+                if (m_MultiTaskThreads != null)
                 {
-                    pair.Value.TaskStop();
+                    foreach (KeyValuePair<int, MultiTaskThread> pair in m_MultiTaskThreads)
+                    {
+                        pair.Value.TaskStop();
+                    }
+                    m_MultiTaskThreads.Clear();
                 }
-                m_MultiTaskThreads.Clear();
             }
 
         }
