@@ -45,10 +45,11 @@ namespace SoldeMex
         {
             this.m_bPause = false;
             this.m_bStop = false;
+            // Set before the thread starts: TaskRun marks the task Running as soon as it runs.
+            m_taskStatus = TaskStatus.WaitingForActivation;
             // Every instance registers its thread under the same fixed id.
             ThreadManager.AddNewthread(this.m_nThreadID, TaskRun);
             ThreadManager.StartThread(this.m_nThreadID);
-            m_taskStatus = TaskStatus.WaitingForActivation;
         }
 
         //停止任务
