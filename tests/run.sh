@@ -3,8 +3,6 @@
 # Prints the closing line "N passed, N failed"; exits non-zero when a test fails or nothing ran.
 set -u
 cd "$(dirname "$0")/.."
-# One X server for the whole run, started before anything else.
-[ -n "${SOLDEMEX_XVFB:-}" ] || SOLDEMEX_XVFB=1 exec xvfb-run -a -s "-screen 0 1280x1024x24" bash "tests/$(basename "$0")" "$@"
 out=tests/bin/Release
 dotnet build tests/SoldeMex.Tests.csproj -c Release -nologo -v q -p:OutputPath="$PWD/$out/" || exit 1
 bash stubs/xmp/build.sh "$out" || exit 1
@@ -24,7 +22,7 @@ for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/*.cs | awk '{print
   # Under load Mono now and then fails to open the X display at all; that class runs again.
   for try in 1 2 3; do
     rm -f "$data/$class.xml"
-    timeout 420 mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none \
+    xvfb-run -a -s "-screen 0 1280x1024x24" timeout 420 mono "$runner" "$out/SoldeMex.Tests.dll" -noshadow -parallel none \
       -class "SoldeMex.Tests.$class" -xml "$data/$class.xml" 2>&1 | tee "$data/$class.out"
     grep -q 'Could not open display' "$data/$class.out" || break
   done
