@@ -19,7 +19,10 @@ namespace SoldeMex
             {
                 LoginMainForm loginMainForm = new LoginMainForm();
                 loginMainForm.ShowDialog();
-                if (DialogResult.OK != loginMainForm.m_loginForm.GetExitResault())
+                DialogResult loginResult = loginMainForm.m_loginForm.GetExitResault();
+                // a closed dialog is not disposed, and its timer would go on taking the main window's messages
+                loginMainForm.Dispose();
+                if (DialogResult.OK != loginResult)
                 {
                     break;
                 }
