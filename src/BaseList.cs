@@ -58,6 +58,8 @@ namespace SoldeMex
         protected bool m_bPreDragDropOut = false;
         protected List<string> m_strItemIndexInfo = new List<string>();  //列对应的 m_ItemInfo 键
         protected string strDateAndSize;
+        Image m_mainImageSource;                    //GetItemMainImage 最近复制的单元图标
+        Image m_mainImageCopy;
 
         private int m_nLastClickItem = -1;
         private int m_nEditItem = -1;
@@ -160,13 +162,23 @@ namespace SoldeMex
             return nRow >= 0 && nRow < m_listItems.Count && m_listItems[nRow].ItemMainIconRefresh();
         }
 
+        /// <summary>
+        /// A copy of the row's icon, made once per icon: the status bar keeps showing it after a
+        /// clear has disposed the cells' own images.
+        /// </summary>
         public Image GetItemMainImage(int nRow)
         {
             if (nRow < 0 || nRow >= m_listItems.Count || m_listItems[nRow].m_listCell.Count == 0)
             {
                 return null;
             }
-            return m_listItems[nRow].m_listCell[0].GetImage();
+            Image image = m_listItems[nRow].m_listCell[0].GetImage();
+            if (image != null && image != m_mainImageSource)
+            {
+                m_mainImageSource = image;
+                m_mainImageCopy = new Bitmap(image);
+            }
+            return image == null ? null : m_mainImageCopy;
         }
 
         public void SetImageTransparency(int nRow, int nCol, float tran)

@@ -469,9 +469,9 @@ namespace SoldeMex
             int maxButtonWidth = 57 + this.m_nTextWidth + 30 > 320 ? 97 + this.m_nTextWidth + 30 : 320;
             int maxButtonHeight;
 
-            // The branch is chosen by non-empty checkbox text before the button set is looked at,
-            // so any button set with checkbox text gets this height.
-            if (!string.IsNullOrEmpty(this.m_strCheckBoxText))
+            // The three stacked buttons of CoverRetainSkipCheckBox take the last branch's height;
+            // any other button set with checkbox text gets this one.
+            if (!string.IsNullOrEmpty(this.m_strCheckBoxText) && this.m_dorderixMessagebutton != DorderixMessageBoxButtons.CoverRetainSkipCheckBox)
             {
                 // Adds 120 to borderWidth plus the text height. Buttons sit at that base + 55 and
                 // end at + 80; the checkbox, placed at Height - 25, starts at + 95 and, being 21

@@ -66,6 +66,27 @@ namespace SoldeMex.Tests
         }
 
         [Fact]
+        public void TheSelectedRowsImageInTheStatusBarStillPaintsAfterTheListIsCleared()
+        {
+            using (Form form = new Form())
+            {
+                DorderixListView list = FileList(form);
+                list.SetSelectFileByName("b.txt");
+                // MySpaceForm.SetStatusBar → MainForm.OnSetStatusBarImage
+                PictureBox statusBar = new PictureBox { Size = new System.Drawing.Size(16, 16) };
+                form.Controls.Add(statusBar);
+                statusBar.Image = list.GetItemMainImage(list.GetSelectFileIndex()[0]);
+                Assert.NotNull(statusBar.Image);
+                // MySpaceForm.ClearFileList on opening a folder, going back or Home
+                list.ClearAllFile();
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(16, 16))
+                {
+                    statusBar.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, 16, 16));
+                }
+            }
+        }
+
+        [Fact]
         public void APasswordBoxMasksButGivesBackTheRealText()
         {
             DorderixPassWord box = new DorderixPassWord();
