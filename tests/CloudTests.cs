@@ -60,8 +60,8 @@ namespace SoldeMex.Tests
         static shareResultBack Share(string session, out string path)
         {
             string name = "share-" + Guid.NewGuid().ToString("N") + ".txt";
-            File.WriteAllText(Path.Combine(Stand.Data, "disks", "disk1", name), name);
-            path = "/mnt/disk1/" + name;
+            File.WriteAllText(Path.Combine(Stand.Data, "disks", "disk_a1", name), name);
+            path = "/mnt/disk_a1/" + name;
             string list = RequestManager.getShareFileList(new List<PARAMS> { RequestManager.getShareJson(path, "0") });
             return RequestManager.GetShareMsg(list, session, "1", path, "0", "7", name);
         }

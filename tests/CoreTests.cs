@@ -75,7 +75,7 @@ namespace SoldeMex.Tests
             string uuid = "uuid-" + DeviceState(Stand.Data, "Serial") + "-1";
             Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoListClone().Any(d => d.strDisk_uuid == uuid)));
             diskInfo disk = DataInfoManager.GetDiskInfoByUUID(uuid);
-            Assert.Equal("%2fmnt%2fdisk1", disk.strDiskPath.Replace("\\/", "%2f"));
+            Assert.Equal("%2fmnt%2fdisk_a1", disk.strDiskPath.Replace("\\/", "%2f"));
             Assert.True(disk.nSpace > disk.nUsed);
             Assert.True(DataInfoManager.CheckShareSpace());
         }
@@ -85,10 +85,10 @@ namespace SoldeMex.Tests
         {
             Stand.Login();
             string name = "list " + Guid.NewGuid().ToString("N").Substring(0, 8) + " a&b#c+d";
-            string local = Path.Combine(Stand.Data, "disks", "disk1", name);
+            string local = Path.Combine(Stand.Data, "disks", "disk_a1", name);
             Directory.CreateDirectory(Path.Combine(local, "Sub"));
             File.WriteAllText(Path.Combine(local, "a.txt"), "12345");
-            string path = "%2fmnt%2fdisk1%2f" + name;
+            string path = "%2fmnt%2fdisk_a1%2f" + name;
             DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_NORMAL);
             DataInfoManager.SetPathMove(DataInfoManager.PATHMOVE.Stop);
             DataInfoManager.SetCurrentPath(path, ACTION_FROM.FROM_FILELIST);
@@ -123,9 +123,9 @@ namespace SoldeMex.Tests
         {
             PARAMS param = new PARAMS();
             Assert.Equal("", param.getStringParams());
-            param.AddParam("path", "%2fmnt%2fdisk1%2fa&b#c+d e");
+            param.AddParam("path", "%2fmnt%2fdisk_a1%2fa&b#c+d e");
             param.AddParam("action", "get_list");
-            Assert.Equal("path=%2fmnt%2fdisk1%2fa%26b%23c%2Bd e&action=get_list", param.getStringParams());
+            Assert.Equal("path=%2fmnt%2fdisk_a1%2fa%26b%23c%2Bd e&action=get_list", param.getStringParams());
         }
 
         [Fact]

@@ -11,8 +11,8 @@ namespace SoldeMex.Tests
     /// <summary>My space (MySpaceForm) jobs against the device stand-in, read back from its folder.</summary>
     public class MySpaceTests
     {
-        const string Root = "%2fmnt%2fdisk1";
-        static string Disk { get { return Path.Combine(Stand.Data, "disks", "disk1"); } }
+        const string Root = "%2fmnt%2fdisk_a1";
+        static string Disk { get { return Path.Combine(Stand.Data, "disks", "disk_a1"); } }
 
         /// <summary>A new folder on the device with a.txt and Sub/b.bin (200 kB); returns its name.</summary>
         static string DeviceFolder()
@@ -260,7 +260,9 @@ namespace SoldeMex.Tests
             Assert.True(Stand.WaitFor(() => File.Exists(local) && File.ReadAllText(local) == "hello", 30000));
             System.Threading.Thread.Sleep(1500);
             File.WriteAllText(local, "edited");
-            Assert.True(Stand.WaitFor(() => File.ReadAllText(Path.Combine(Disk, name, "a.txt")) == "edited", 30000));
+            // the upload first renames the device's copy aside (FileEditTask), so a.txt is missing for a moment
+            string device = Path.Combine(Disk, name, "a.txt");
+            Assert.True(Stand.WaitFor(() => File.Exists(device) && File.ReadAllText(device) == "edited", 30000));
         }
 
         [Fact]

@@ -43,11 +43,11 @@ namespace SoldeMex.Tests
         {
             Stand.Login();
             string name = "player" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string local = Path.Combine(Stand.Data, "disks", "disk1", name);
+            string local = Path.Combine(Stand.Data, "disks", "disk_a1", name);
             Directory.CreateDirectory(local);
             File.WriteAllText(Path.Combine(local, "a.mp4"), "video a");
             File.WriteAllText(Path.Combine(local, "b.mp4"), "video b");
-            folder = "%2fmnt%2fdisk1%2f" + name;
+            folder = "%2fmnt%2fdisk_a1%2f" + name;
             DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_NORMAL);
             DataInfoManager.SetPathMove(DataInfoManager.PATHMOVE.Stop);
             DataInfoManager.SetCurrentPath(folder, ACTION_FROM.FROM_FILELIST);

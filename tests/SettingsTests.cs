@@ -145,8 +145,8 @@ namespace SoldeMex.Tests
             RequestManager.GetAllDiskList(ACTION_FROM.FROM_NONE);
             Assert.True(Stand.WaitFor(() => DataInfoManager.GetDeviceDiskInfoList().Any(d => d.strDiskType == "disk_a")));
             diskInfo disk = DataInfoManager.GetDeviceDiskInfoList().First(d => d.strDiskType == "disk_a");
-            string root = Path.Combine(Stand.Data, "disks", "disk1");
-            string keep = Path.Combine(Path.GetTempPath(), "disk1-" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Stand.Data, "disks", "disk_a1");
+            string keep = Path.Combine(Path.GetTempPath(), "disk_a1-" + Guid.NewGuid().ToString("N"));
             Directory.Move(root, keep);
             try
             {

@@ -10,7 +10,7 @@ namespace SoldeMex.Tests
 {
     public class TransferTests
     {
-        static string Disk { get { return Path.Combine(Stand.Data, "disks", "disk1"); } }
+        static string Disk { get { return Path.Combine(Stand.Data, "disks", "disk_a1"); } }
 
         static string LocalFile(string name, int size)
         {
@@ -30,7 +30,7 @@ namespace SoldeMex.Tests
         static baseFile Recycle(string name)
         {
             File.WriteAllText(Path.Combine(Disk, name), "recycled");
-            RequestManager.DeleteDirFile("%2fmnt%2fdisk1%2f" + name, ACTION_FROM.FROM_DEFAULT, 1);
+            RequestManager.DeleteDirFile("%2fmnt%2fdisk_a1%2f" + name, ACTION_FROM.FROM_DEFAULT, 1);
             Assert.True(Stand.WaitFor(() => !File.Exists(Path.Combine(Disk, name))));
             baseFile found = null;
             DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_RECYCLE);
@@ -62,7 +62,7 @@ namespace SoldeMex.Tests
             string name = NewName(".bin");
             string local = LocalFile(name, 300000);
             UploadFile upload = FileFactory.Instance().CreateUploadFile(local, true);
-            upload.SetDestPath("%2fmnt%2fdisk1%2f" + name);
+            upload.SetDestPath("%2fmnt%2fdisk_a1%2f" + name);
             // BehaviorController is internal: the transfer list's own UploadFile, as MySpaceForm calls it
             Type behavior = typeof(FileTransmit).Assembly.GetType("SoldeMex.BehaviorController");
             object controller = behavior.GetMethod("Instance").Invoke(null, null);
@@ -82,7 +82,7 @@ namespace SoldeMex.Tests
             {
                 string name = NewName(".bin");
                 UploadFile upload = FileFactory.Instance().CreateUploadFile(LocalFile(name, 1000), true);
-                upload.SetDestPath("%2fmnt%2fdisk1%2f" + name);
+                upload.SetDestPath("%2fmnt%2fdisk_a1%2f" + name);
                 ids[i] = FileTransmit.AddUpLoadTask(upload);
                 FileTransmit.SetUploadPause(ids[i], true);
             }

@@ -23,7 +23,7 @@ public static class Device
     {
         LanIp = lanIp;
         string d = Path.Combine(Store.Dir, "disks");
-        Disks = new() { new("uuid-" + Store.S.Serial + "-1", "/mnt/disk1", "disk_a", "Disk1", Path.Combine(d, "disk1")),
+        Disks = new() { new("uuid-" + Store.S.Serial + "-1", "/mnt/disk_a1", "disk_a", "Disk1", Path.Combine(d, "disk_a1")),
                         new("uuid-" + Store.S.Serial + "-2", "/mnt/share", "share", "Share", Path.Combine(d, "share")) };
         foreach (var k in Disks) Directory.CreateDirectory(k.Root);
         Directory.CreateDirectory(Path.Combine(Store.Dir, "thumbs"));
@@ -189,7 +189,7 @@ public static class Device
     }
 
     // ---------- paths ----------
-    /// <summary>Device path (/mnt/disk1/a/b) to the disk and the real path under the data folder; null when outside any disk.</summary>
+    /// <summary>Device path (/mnt/disk_a1/a/b) to the disk and the real path under the data folder; null when outside any disk.</summary>
     public static (Disk disk, string local) Map(string dev)
     {
         if (string.IsNullOrEmpty(dev)) return (null, null);
@@ -300,7 +300,9 @@ public static class Device
     {
         var (d, from) = Map(oldName);
         var (d2, to) = Map(newName);
-        if (!Exists(from) || d2 == null || Exists(to) || from == d.Root || to.StartsWith(from + "/")) return Js.Obj(true, ("code", -2009));
+        // a rename names the entry anew in its own folder; a new name with "/" in it is refused
+        if (!Exists(from) || d2 == null || Exists(to) || from == d.Root || Path.GetDirectoryName(to) != Path.GetDirectoryName(from))
+            return Js.Obj(true, ("code", -2009));
         MoveTo(from, to);
         return Js.Obj(true, new (string, object)[] { ("code", 0) }.Concat(Entry(Fsi(to))).Append(("path", ToDev(d2, to))).ToArray());
     }
