@@ -75,6 +75,9 @@ namespace SoldeMex.Tests
                 for (int session = 0; session < 3; session++)
                 {
                     LoginMainForm login = LoginWindow();
+                    // an address is taken once the window's LAN scan list holds it
+                    List<DeviceInfo> found = (List<DeviceInfo>)typeof(LoginMainForm).GetField("m_listSadpDevice", Any).GetValue(login);
+                    Assert.True(Stand.WaitFor(() => found.ToArray().Any(d => d.m_strIPv4Address == Stand.Ip)));
                     login.Invoke(new Action(() =>
                     {
                         login.m_loginForm.SetDeviceSerialsNo(Stand.Ip);
