@@ -28,22 +28,6 @@ namespace SoldeMex.Tests
             }
         }
 
-        /// <summary>The first queued UI message of the given action.</summary>
-        static MSG WaitForMsg(ACTION_TYPE action)
-        {
-            MSG found = null;
-            Stand.WaitFor(() =>
-            {
-                MSG msg = (MSG)dequeue.Invoke(null, null);
-                if (msg.actionType == action)
-                {
-                    found = msg;
-                }
-                return found != null;
-            });
-            return found;
-        }
-
         [Fact]
         public void LoginThroughRequestManagerSetsTheAccountStatus()
         {
@@ -57,13 +41,13 @@ namespace SoldeMex.Tests
             Stand.Login();
             DrainMsgs();
             RequestManager.Login(Stand.User, "Wrong" + Stand.Password);
-            MSG msg = WaitForMsg(ACTION_TYPE.LOGIN);
+            MSG msg = Stand.WaitForMsg(ACTION_TYPE.LOGIN);
             Assert.NotNull(msg);
             Assert.Equal(ERR_CODE.OPERATION_PASSWDERR, msg.errCode);
             Assert.Equal(ACCOUNT_STATUS.LOGIN, DataInfoManager.GetAccountStatus());
             // a right login resets the stand-in's count of tries left
             RequestManager.Login(Stand.User, Stand.Password);
-            Assert.Equal(ERR_CODE.OPERATION_SUCCESS, WaitForMsg(ACTION_TYPE.LOGIN).errCode);
+            Assert.Equal(ERR_CODE.OPERATION_SUCCESS, Stand.WaitForMsg(ACTION_TYPE.LOGIN).errCode);
         }
 
         [Fact]

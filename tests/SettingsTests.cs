@@ -25,23 +25,6 @@ namespace SoldeMex.Tests
             owner.GetType().GetMethod(name, Any).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
 
-        static readonly MethodInfo dequeue = typeof(RequestManager).Assembly.GetType("SoldeMex.MessageManager").GetMethod("DeQueueMsg");
-
-        static MSG WaitForMsg(ACTION_TYPE action)
-        {
-            MSG found = null;
-            Stand.WaitFor(() =>
-            {
-                MSG msg = (MSG)dequeue.Invoke(null, null);
-                if (msg.actionType == action)
-                {
-                    found = msg;
-                }
-                return found != null;
-            });
-            return found;
-        }
-
         /// <summary>Shows the dialog modally, runs the check once it is open, then closes it.</summary>
         static void WhileShown(Form dialog, Action check)
         {
@@ -173,18 +156,18 @@ namespace SoldeMex.Tests
             try
             {
                 RequestManager.LoginChange(Stand.User, "Wrong" + Stand.Password, Stand.User, changed);
-                Assert.NotEqual(ERR_CODE.OPERATION_SUCCESS, WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT).errCode);
+                Assert.NotEqual(ERR_CODE.OPERATION_SUCCESS, Stand.WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT).errCode);
                 Assert.Equal(0, RequestManager.sendbackin(Stand.User, Stand.Password));
 
                 RequestManager.LoginChange(Stand.User, Stand.Password, Stand.User, changed);
-                Assert.Equal(ERR_CODE.OPERATION_SUCCESS, WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT).errCode);
+                Assert.Equal(ERR_CODE.OPERATION_SUCCESS, Stand.WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT).errCode);
                 Assert.NotEqual(0, RequestManager.sendbackin(Stand.User, Stand.Password));
                 Assert.Equal(0, RequestManager.sendbackin(Stand.User, changed));
             }
             finally
             {
                 RequestManager.LoginChange(Stand.User, changed, Stand.User, Stand.Password);
-                WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT);
+                Stand.WaitForMsg(ACTION_TYPE.CHANGE_ACCOUNT);
                 Stand.Login();
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using SoldeMex;
 
@@ -31,6 +32,23 @@ namespace SoldeMex.Tests
                 Thread.Sleep(50);
             }
             return condition();
+        }
+
+        /// <summary>The first queued UI message of the given action; the others are dropped.</summary>
+        public static MSG WaitForMsg(ACTION_TYPE action)
+        {
+            MethodInfo dequeue = typeof(RequestManager).Assembly.GetType("SoldeMex.MessageManager").GetMethod("DeQueueMsg");
+            MSG found = null;
+            WaitFor(() =>
+            {
+                MSG msg = (MSG)dequeue.Invoke(null, null);
+                if (msg.actionType == action)
+                {
+                    found = msg;
+                }
+                return found != null;
+            });
+            return found;
         }
 
         /// <summary>Logs in to the activated device as the login window does, once per test run.</summary>
