@@ -225,11 +225,11 @@ namespace SoldeMex
                         }
                         catch (Exception)
                         { }
-                        // Field 2 counts seconds from 1970-01-01. That base is shifted to local
-                        // time first, and the elapsed span is added to it afterwards.
-                        DateTime dt = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+                        // Field 2 counts seconds from 1970-01-01. The elapsed span is added to
+                        // that base first, and the result is shifted to local time afterwards.
+                        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                         TimeSpan toNow = new TimeSpan(longvalue);
-                        dt = dt.Add(toNow);
+                        dt = dt.Add(toNow).ToLocalTime();
                         strTexts[1] = dt.ToString("yyyy/MM/dd") + " " + dt.ToShortTimeString();
                     }
                     // A null status means no status is recorded for this row. It shows the waiting
