@@ -183,6 +183,7 @@ namespace SoldeMex
                         SoldeMex.RuntimeLog.WriteLine(SoldeMex.RuntimeLog.LogType.Exception, "class [" + MethodBase.GetCurrentMethod().DeclaringType.FullName + "] -- Funcation : [" + MethodBase.GetCurrentMethod().Name + " Line:" + new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber() + "] : " + Ex.Message, false, "business");
                         // Clearing the worker reference lets MainTask start a new format worker on
                         // a later pass if more disk ids are queued.
+                        disk.SetDiskFormatProgress(-1);
                         m_nFormatDiskTask = null;
                         return;
                     }
@@ -277,10 +278,11 @@ namespace SoldeMex
         /// </summary>
         public void DatabaseTask()
         {
-            // If the transaction cannot be opened the worker field stays set, so MainTask does not
-            // start another database worker after this one returns.
+            // If the transaction cannot be opened the worker field is cleared, so MainTask can
+            // start another database worker on a later pass.
             if(!DataInfoManager.DatabaseDbTranscation())
             {
+                m_nDataBaseThread = null;
                 return;
             }
 
