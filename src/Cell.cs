@@ -143,6 +143,8 @@ namespace SoldeMex
             // The shallow copy would share m_listBtn, so a new list is made. The button controls
             // themselves are still shared between the copies.
             Cell pNew = (Cell)MemberwiseClone();//这个浅表复制不会隆到m_listBtn所以显示的时候会出现错误
+            if (null != m_image)
+                pNew.m_image = (Image)m_image.Clone();
             pNew.m_listBtn = new List<DorderixButton>();
             foreach(DorderixButton item in m_listBtn)
             {
@@ -825,7 +827,7 @@ namespace SoldeMex
             }
             if (m_ItemInfo.ContainsKey(strIndex))
             {
-                if (m_CellMap[strIndex] < m_listCell.Count)
+                if (m_CellMap[strIndex] < m_listCell.Count && m_listCell[m_CellMap[strIndex]].GetImage() != img)
                 {
                     m_listCell[m_CellMap[strIndex]].SetImage(img);
                 }
