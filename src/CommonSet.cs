@@ -243,7 +243,9 @@ namespace SoldeMex
                 }
                 catch (Exception ex)
                 {
-                    checkBoxStartUp.Checked = true;
+                    RegistryKey runRead = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
+                    checkBoxStartUp.Checked = runRead != null && runRead.GetValue("DorderixSrotage") != null;
+                    if (runRead != null) runRead.Close();
                     DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("requireAdmin"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, "class [" + MethodBase.GetCurrentMethod().DeclaringType.FullName + "] -- Funcation : [" + MethodBase.GetCurrentMethod().Name + " Line:" + new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber() + "] : " + ex.Message, false, "business");
                 }

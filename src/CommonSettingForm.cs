@@ -170,7 +170,9 @@ namespace SoldeMex
                 }
                 catch (Exception ex)
                 {
-                    checkBoxStartUp.Checked = true;//获取管理员权限失败时把开机自启按钮状态改为true
+                    RegistryKey runRead = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+                    checkBoxStartUp.Checked = runRead != null && runRead.GetValue("DorderixSrotage") != null;//获取管理员权限失败时把开机自启按钮状态恢复为注册表中的实际状态
+                    if (runRead != null) runRead.Close();
                     DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("requireAdmin"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, "class [" + MethodBase.GetCurrentMethod().DeclaringType.FullName + "] -- Funcation : [" + MethodBase.GetCurrentMethod().Name + " Line:" +
                     new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber().ToString() + "] : " + ex.Message);                 
@@ -243,12 +245,16 @@ namespace SoldeMex
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // At DPI below 96 or above 192 the warning is shown and the controls keep their
+            // At DPI below 96 or above 192 the warning is shown once and the controls keep their
             // designer sizes.
             if (BaseForm.DpiX < 96 || BaseForm.DpiY < 96 || BaseForm.DpiX > 192 || BaseForm.DpiY > 192)
             {
-                DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"),
-                    DorderixMessageBoxButtons.OK);
+                if (!dpiWarningShown)
+                {
+                    dpiWarningShown = true;
+                    DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"),
+                        DorderixMessageBoxButtons.OK);
+                }
                 return;
             }
             // Multiplying before dividing keeps integer precision. At 144 DPI, the width is
@@ -661,6 +667,7 @@ namespace SoldeMex
         }
 
         private IContainer components = null;
+        private bool dpiWarningShown;
        private System.Windows.Forms.CheckBox checkBoxStartUp;
        private System.Windows.Forms.CheckBox checkBoxAutoUpdate;
         private System.Windows.Forms.Label label1;
