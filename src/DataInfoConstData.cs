@@ -77,7 +77,7 @@ namespace SoldeMex
                "斯洛文尼亚&+386", "苏丹&+249", "苏里南&+597", "所罗门群岛&+677", "索马里&+252",
                "塔吉克斯坦&+992", "泰国&+66", "坦桑尼亚&+255", "突尼斯&+216", "图瓦卢&+688", "土耳其&+90",
                "土库曼斯坦&+993", "危地马拉&+502", "委内瑞拉&+58", "乌干达&+256", "乌克兰&+380", "乌拉圭&+598",
-               "乌兹别克斯坦&+233", "西班牙&+34", "希腊&+30", "新加坡&+65", "新西兰&+64", "匈牙利&+36",
+               "乌兹别克斯坦&+998", "西班牙&+34", "希腊&+30", "新加坡&+65", "新西兰&+64", "匈牙利&+36",
                "叙利亚&+963", "牙买加&+1876", "亚美尼亚&+374", "也门&+967", "也门民主人民共和国&+969",
                "伊拉克&+964", "伊朗&+98", "以色列&+972", "意大利&+39", "印度&+91", "印度尼西亚&+62",
                "英国&+44", "约旦&+962", "越南&+84", "赞比亚&+260", "乍得&+235", "直布罗陀&+350", "智利&+56",
@@ -100,7 +100,7 @@ namespace SoldeMex
                "Chad&+235", "Chile&+56", "Cuba&+53", "CentralAfricanRepublic&+236", "Croatia&+385",                                            
                "Denmark&+45", "DominicaRep&+1809",  "Egypt&+20", "Ethiopia&+251", "Estonia&+372",                                          
                "EISalvador&+503", "Ecuador&+593", "France&+33", "Faroe&+298", "FrenchGuiana&+594",                                       
-               "Fiji&+679", "Finland&+358", "FrenchGuiana&+592", "Germany&+49", "Grenada&+1473",                                               
+               "Fiji&+679", "Finland&+358", "Guyana&+592", "Germany&+49", "Grenada&+1473",                                               
                "Greenland&+299", "Guam&+1671","Guinea&+224",  "Ghana&+233", "Gabon&+241",                                                 
                "Guatemala&+502", "Greece&+30", "Gibraltar&+350", "Haiti&+509", "Honduras&+504",                                             
                "Hungary&+36", "Iceland&+354",  "Iraq&+964", "Iran&+98",  "Israel&+972", "Italy&+39", "Ireland&+353",                        
@@ -120,7 +120,7 @@ namespace SoldeMex
                "SolomonIs&+677", "Somali&+252", "Spain&+34", "Singapore&+65", "Syria&+963", "Togo&+228",                                     
                "Tajikstan&+992", "Thailand&+66", "Tanzania&+255", "Tunisia&+216", "Tuvalu&+688", "Turkey&+90",                               
                "Turkmenistan&+993", "The Yemen Rep&+969","United States&+1" ,"UnitedArabEmirates&+971",                
-               "Ugand&+256", "Ukraine&+380", "Uruguay&+598", "Uzbekistan&+233", "United Kingdom&+44", "Vatitan&+3906698",                     
+               "Ugand&+256", "Ukraine&+380", "Uruguay&+598", "Uzbekistan&+998", "United Kingdom&+44", "Vatitan&+3906698",                     
                "Venezuela&+58", "Vietnam&+84", "Yemen&+967", "Zimbabwe&+263", "Zambia&+260"                  };
     }
 }
