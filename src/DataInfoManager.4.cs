@@ -1287,11 +1287,10 @@ namespace SoldeMex
             bool bRet = false;
 
             //insert into sqlite table
-            DataInfoManager.m_db.InsertIntoFileIndexTable(newFileItem.FileName(), newFileItem.CreateTime().ToString(),
+            bRet = DataInfoManager.m_db.InsertIntoFileIndexTable(newFileItem.FileName(), newFileItem.CreateTime().ToString(),
                                                                        newFileItem.ModifyTime().ToString(), newFileItem.IsDirectory().ToString(),
                                                                        newFileItem.Size().ToString(), DataInfoManager.m_accountInfo.getUserName());
 
-            // This always returns false, whatever the insert did.
             return bRet;
         }
 

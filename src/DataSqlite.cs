@@ -36,8 +36,8 @@ namespace SoldeMex
             conn = new SQLiteConnection(strConnect);
             try
             {
-                bRet = true;
                 conn.Open();
+                bRet = true;
                 return bRet;
             }
             catch (Exception ex)
@@ -91,6 +91,7 @@ namespace SoldeMex
                     cmd.Parameters.AddWithValue("@size", size ?? "");
                     cmd.Parameters.AddWithValue("@user", strUser ?? "");
                     cmd.ExecuteNonQuery();
+                    bRet = true;
                 }
             }
             catch (Exception e)
