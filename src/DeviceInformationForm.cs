@@ -30,8 +30,8 @@ namespace SoldeMex
         private Point[] m_arrayButtonPositions = { new Point(320, 40) };
 
         /// <summary>
-        /// Snapshot taken once in OnLoad. The format handler indexes it with the same index it uses
-        /// for m_listDiskInfos, so it relies on both lists keeping the same order.
+        /// Taken in OnLoad and refreshed by the format handler, which finds the clicked disk in it
+        /// by uuid.
         /// </summary>
         private List<diskInfo> m_listDisksInDataInfoMa = new List<diskInfo>() ;
         public List<diskInfo> m_listDiskInfos = new List<diskInfo>();
@@ -42,11 +42,12 @@ namespace SoldeMex
         /// stay fixed until the format result arrives.
         /// </summary>
         private bool m_bDiskIsFormatting = false;
+        private bool m_bDpiWarningShown = false;
 
         private int m_nDiskCount = -1;
         /// <summary>
-        /// Stays -1 until a format button is clicked. OnTimerTick checks for -1 before using it to
-        /// index m_listDiskInfos.
+        /// Stays -1 until a format button is clicked. OnTimerTick checks for -1 before the cleanup
+        /// after a finished format.
         /// </summary>
         private int m_nDiskIndex = -1;
 
@@ -220,11 +221,15 @@ namespace SoldeMex
                 m_arrayImage[0] = GetDiskStatusImage(m_listDiskInfos[i]);
 
                 // Layout supports only 96 to 192 DPI, which is 100% to 200% scaling. Outside that
-                // range a warning is shown and the method returns. Boxes not yet added stay
+                // range a warning is shown once and the method returns. Boxes not yet added stay
                 // missing, and the final Refresh is skipped.
                 if (!(BaseForm.DpiX >= 96 && BaseForm.DpiY >= 96 && BaseForm.DpiX <= 192 && BaseForm.DpiY <= 192))
                 {
-                    DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                    if (!m_bDpiWarningShown)
+                    {
+                        m_bDpiWarningShown = true;
+                        DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                    }
                     return;
                 }
                 // The English layout pushes the detail column and the read-only mark further right
@@ -446,6 +451,7 @@ namespace SoldeMex
                 if (nDiskIndex < 0 || nDiskIndex >= m_listDiskInfos.Count)
                     return;
                 m_nDiskIndex = nDiskIndex;
+                string strUuid = m_listDiskInfos[nDiskIndex].strDisk_uuid;
                 // SD cards and USB disks only get a warning. No format task is queued for them.
                 if (m_listDiskInfos[nDiskIndex].strDiskType == "sd")
                 {
@@ -460,18 +466,19 @@ namespace SoldeMex
                     DorderixDialogResult diResult = DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("sureFmTipDif"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OKCancel);
                     if (diResult == DorderixDialogResult.OK)
                     {
-                        // Set before queueing so the next tick already leaves the disk boxes
-                        // alone.
-                        m_bDiskIsFormatting = true;
-                        // The index is checked again against the load-time snapshot, which can be
-                        // shorter than the current list.
-                        if (nDiskIndex < m_listDisksInDataInfoMa.Count)
+                        // The clicked disk is looked up by uuid in the current device list.
+                        m_listDisksInDataInfoMa = DataInfoManager.GetDeviceDiskInfoList();
+                        diskInfo formatDisk = m_listDisksInDataInfoMa.FirstOrDefault(d => d.strDisk_uuid == strUuid);
+                        if (formatDisk != null)
                         {
-                            BehaviorController.Instance().AddDiskFormatTask(m_listDisksInDataInfoMa[nDiskIndex].strDisk_uuid);
+                            // Set before queueing so the next tick already leaves the disk boxes
+                            // alone.
+                            m_bDiskIsFormatting = true;
+                            BehaviorController.Instance().AddDiskFormatTask(formatDisk.strDisk_uuid);
                             // Contains keeps one tracking entry per disk when the same disk is
                             // formatted twice before it finishes.
-                            if (!m_listDiskFormat.Contains(m_listDisksInDataInfoMa[nDiskIndex]))
-                                m_listDiskFormat.Add(m_listDisksInDataInfoMa[nDiskIndex]);
+                            if (!m_listDiskFormat.Contains(formatDisk))
+                                m_listDiskFormat.Add(formatDisk);
                         }
                     }
                 }
@@ -497,6 +504,7 @@ namespace SoldeMex
                     // item the loop still has to visit. The rest are picked up on later ticks.
                     if (m_listDiskFormat[i].GetFormatProgress() == 100)
                     {
+                        string strDonePath = m_listDiskFormat[i].strDiskPath.Replace(@"\/", "%2f");
                         m_listDiskFormat[i].SetDiskFormatProgress(0);
                         m_listDiskFormat.RemoveAt(i); 
 
@@ -511,8 +519,8 @@ namespace SoldeMex
                             // the transmit delete, the buffer delete and the current-path check
                             // below.
                             if (DeleteTransmit != null)
-                                DeleteTransmit(m_listDiskInfos[m_nDiskIndex].strDiskPath.Replace(@"\/", "%2f"), new EventArgs());
-                            DataInfoManager.DeleteFileFromBuffer("", m_listDiskInfos[m_nDiskIndex].strDiskPath.Replace(@"\/", "%2f"));
+                                DeleteTransmit(strDonePath, new EventArgs());
+                            DataInfoManager.DeleteFileFromBuffer("", strDonePath);
                             // Normal view: when the current path lies on the formatted disk, the
                             // view jumps back to the "drives" list. Otherwise only the disk list
                             // is requested again.
@@ -520,7 +528,7 @@ namespace SoldeMex
                             {
                                 DataInfoManager.ClearAllCurFile(ACTION_FROM.FROM_FILELIST);
                                 // 如果当前正在格式化的硬盘属于当前路径显示的数据，就跳转到硬盘列表
-                                if (DataInfoManager.GetCurrentPath().Contains(m_listDiskInfos[m_nDiskIndex].strDiskPath.Replace(@"\/", "%2f")))
+                                if (DataInfoManager.GetCurrentPath().Contains(strDonePath))
                                 {
                                     SetDiskList("", new EventArgs());
                                     DataInfoManager.SetCurrentPath("drives", ACTION_FROM.FROM_NONE);
@@ -650,7 +658,11 @@ namespace SoldeMex
             e.Graphics.DrawLine(myPen, new Point(20, 225), new Point(100, 225));
             if(!(BaseForm.DpiX >= 96 && BaseForm.DpiY >= 96 && BaseForm.DpiX <= 192 && BaseForm.DpiY <= 192))
             {
-                DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                if (!m_bDpiWarningShown)
+                {
+                    m_bDpiWarningShown = true;
+                    DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                }
                 return;
             }
             // Sizes scale from 96 DPI by integer math. For example, at 144 DPI label2 is 69 * 144
