@@ -262,8 +262,8 @@ namespace SoldeMex
 
                 AddDeviceItem(img, deviceInfo);
                 // The name uses the position within this batch from the SDK.
-                m_listDeviceItems[i].m_deviceCheckBox.Name = "CheckBox" + i;
-                m_listDeviceItems[i].m_deviceCheckBox.MouseClick += new MouseEventHandler(OnCheckBoxMouseClick);
+                m_listDeviceItems[m_listDeviceItems.Count - 1].m_deviceCheckBox.Name = "CheckBox" + i;
+                m_listDeviceItems[m_listDeviceItems.Count - 1].m_deviceCheckBox.MouseClick += new MouseEventHandler(OnCheckBoxMouseClick);
             }
 
             UpdateAllDeviceRect();
