@@ -151,9 +151,11 @@ namespace SoldeMex
             m_bNeedRefresh = false;
 
             //变量初始化
-            m_listPathItem = new List<PathItem>();
-            // The list created just above replaces any list that AddPath made earlier, so segments
-            // added before Load are dropped.
+            if (m_listPathItem == null)
+            {
+                m_listPathItem = new List<PathItem>();
+            }
+            // A list that AddPath made earlier is kept, so segments added before Load stay.
             m_brushTxt = new SolidBrush(Color.FromArgb(255, 140, 140, 160));
             m_brushBk = new SolidBrush(Color.FromArgb(255, 225, 235, 255));
             m_brushBkDown = new SolidBrush(Color.FromArgb(255, 215, 220, 240));
@@ -849,15 +851,15 @@ namespace SoldeMex
                         // before the loop stops.
                         item.m_bBtnSelect = false;
                     }
-                    //如果鼠标单击在刷新按钮上
-                    if (m_rectRefresh.Contains(e.Location))
-                    {
-                        if (RefreshBtnClick != null)
-                        {
-                            RefreshBtnClick(sender,e);
-                        }
-                    }
                     strFullPath += "\\";
+                }
+            }
+            //如果鼠标单击在刷新按钮上
+            if (m_rectRefresh.Contains(e.Location))
+            {
+                if (RefreshBtnClick != null)
+                {
+                    RefreshBtnClick(sender,e);
                 }
             }
         }

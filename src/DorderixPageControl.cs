@@ -68,7 +68,8 @@ namespace SoldeMex
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
 
-            m_listPages = new List<Page>();
+            if (m_listPages == null)
+                m_listPages = new List<Page>();
             SetPageBarHeight(30);
         }
 
