@@ -469,7 +469,7 @@ namespace SoldeMex
             {
                 m_MenuItemPoup.Items[0].Text = LanguageResx.GetLanResx("openMsf");
                 m_MenuItemPoup.Items[2].Text = LanguageResx.GetLanResx("dlMsf");               
-                m_MenuItemPoup.Items[3].Text = LanguageResx.GetLanResx("cutMsf");
+                m_MenuItemPoup.Items[4].Text = LanguageResx.GetLanResx("cutMsf");
                 m_MenuItemPoup.Items[5].Text = LanguageResx.GetLanResx("cpMsf");
                 m_MenuItemPoup.Items[7].Text = LanguageResx.GetLanResx("rnMsf");
                 m_MenuItemPoup.Items[9].Text = LanguageResx.GetLanResx("delMsf");
@@ -3215,6 +3215,10 @@ namespace SoldeMex
                         {
                             SelectAll(true);
                         }
+                        else
+                        {
+                            SelectAll(false);
+                        }
                         Isupdate = false;
                     }
                 }
@@ -3596,8 +3600,8 @@ namespace SoldeMex
                         for (int j = 0; j < nSelIdx.Length; j++)
                         {
                             // The rebuild inside this loop runs on every right click over a
-                            // selected item. It removes the entries added by
-                            // LoadMenuStripCreateFile and flips the name sort flag.
+                            // selected item. The blank-area menu and the name sort flag are
+                            // kept across it.
                             Item tmp = m_listItems[nSelIdx[j]].Clone();
                             tmp.m_rectItem.Y += m_nVViewOfset;
                             tmp.m_rectItem.X += m_nHViewOfset;
@@ -3606,7 +3610,11 @@ namespace SoldeMex
                             if (tmp.m_rectItem.Contains(e.Location))
                             {
                                 bItemMenu = true;
+                                ContextMenuStrip menuPoup = m_MenuPoup;
+                                bool bSortByNameAndIncrease = m_bSortByNameAndIncrease;
                                 InitMenuStrip();
+                                m_MenuPoup = menuPoup;
+                                m_bSortByNameAndIncrease = bSortByNameAndIncrease;
                                 m_MenuItemPoup.Show(this, e.Location);
                                 break;
                             }
