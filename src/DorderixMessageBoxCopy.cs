@@ -500,7 +500,10 @@ namespace SoldeMex
 
             this.Drawtext(e, this.m_strContentText, true);
 
-            this.DrawtextTips(e, this.m_strContentTipsTest, true);
+            if (this.m_strContentTipsTest != "")
+            {
+                this.DrawtextTips(e, this.m_strContentTipsTest, true);
+            }
 
             if (this.m_MessageBoxImage != null)
             {
