@@ -113,9 +113,8 @@ namespace SoldeMex
         /// <param name="maxvalue">值</param>
         public void SetMaxValue(int maxvalue)
         {
-            // Writes the field directly, so a zero or negative value is stored as given, unlike
-            // through Maxvalue.
-            this.maxvalue = maxvalue;
+            // Goes through Maxvalue, so a zero or negative value is stored as int.MaxValue.
+            this.Maxvalue = maxvalue;
         }
 
         public void setVideoState(bool state)
@@ -329,7 +328,7 @@ namespace SoldeMex
                 {
                     // Centers the handle on the press point before the value is read from its left
                     // edge.
-                    dorderixPlayerButton1.Location = new Point(e.X - dorderixPlayerButton1.Width / 2, dorderixPlayerButton1.Location.Y);
+                    dorderixPlayerButton1.Location = new Point(Math.Max(0, e.X - dorderixPlayerButton1.Width / 2), dorderixPlayerButton1.Location.Y);
                     // Example: a press at X 172 puts the handle at 142, and 142 / 285 * 100 is
                     // about 49.8.
                     PlayerValue = Maxvalue * ((float)dorderixPlayerButton1.Location.X / (float)(this.Width - dorderixPlayerButton1.Width));
@@ -410,7 +409,7 @@ namespace SoldeMex
                         {
                             // Moves left by the distance from e.X to center minus 4. Example: e.X
                             // 10 with Height 60 moves it 16 px.
-                            dorderixPlayerButton1.Location = new Point(dorderixPlayerButton1.Location.X - (dorderixPlayerButton1.Height / 2 - 4 - e.X), dorderixPlayerButton1.Location.Y);
+                            dorderixPlayerButton1.Location = new Point(Math.Max(0, dorderixPlayerButton1.Location.X - (dorderixPlayerButton1.Height / 2 - 4 - e.X)), dorderixPlayerButton1.Location.Y);
                             PlayerValue = Maxvalue * (dorderixPlayerButton1.Location.X / (this.Width - dorderixPlayerButton1.Width / 2 * 2 - 3f));
 
                             if (OnValueChanged != null)
