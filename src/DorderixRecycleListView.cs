@@ -2852,14 +2852,14 @@ namespace SoldeMex
                 {
                     enentItem = m_listItems[visableItemIdx[n]].Clone();
                 }
-                if (enentItem.m_listCell[3].m_rectText.Contains(e.Location) && moseMove != year)
+                if (enentItem.m_listCell.Count > 3 && enentItem.m_listCell[3].m_rectText.Contains(e.Location) && moseMove != year)
                 {
                     moseMove = year; int ssum = nVisableItemIdx.Length;
 
                     m_ToolTip1.Show(m_listItems[visableItemIdx[n]].m_listCell[3].m_strText, this);
                     break;
                 }
-                else if (!enentItem.m_listCell[3].m_rectText.Contains(e.Location) && moseMove == year)
+                else if (enentItem.m_listCell.Count > 3 && !enentItem.m_listCell[3].m_rectText.Contains(e.Location) && moseMove == year)
                 {
                     m_ToolTip1.Hide(this);
                     moseMove = moseMove + 1;
