@@ -1113,6 +1113,7 @@ namespace SoldeMex
                 }
                 m_listItems.Clear();
             }
+            choseindex = -1;
             CalRowAndCol();
 
             m_nVViewOfset = 0;
@@ -1441,7 +1442,7 @@ namespace SoldeMex
                 }
                 else if (item.m_ItemInfo.ContainsKey("IsDir"))
                 {
-                    if ("1" == item.m_ItemInfo["FilesNumbers"])
+                    if (!item.m_ItemInfo.ContainsKey("FilesNumbers") || "1" == item.m_ItemInfo["FilesNumbers"])
                     {
                         nIcon = IcoIndex(item.m_ItemInfo["Name"], bool.Parse(item.m_ItemInfo["IsDir"])) * 3 + 2;
                     }
@@ -2163,7 +2164,7 @@ namespace SoldeMex
             String strstatic = "";
             foreach (Item item in m_listItems)
             {
-                if (item.m_bSelect)
+                if (item.m_bSelect && item.m_listCell.Count > 2)
                 {
                     strstatic = item.m_listCell[2].m_strText;
                     break;
@@ -2832,7 +2833,7 @@ namespace SoldeMex
             int[] visableIndex = GetVisableItemIdx();
             for (int n = 0; n < visableIndex.Length; n++)
             {
-                if(m_listItems[visableIndex[n]].m_listCell[7].IsVisible)
+                if(m_listItems[visableIndex[n]].m_listCell.Count > 7 && m_listItems[visableIndex[n]].m_listCell[7].IsVisible)
                 { 
                    if (m_listItems[visableIndex[n]].m_listCell[7].m_rectCell.Contains(e.Location))
                    {
@@ -2862,7 +2863,7 @@ namespace SoldeMex
                         }
                         if (!m_listItems[visableIndex1[n]].m_listCell[0].m_rectcheck.Contains(e.Location) && e.Location.X > 23)
                         {
-                                 if (m_listItems[visableIndex1[n]].m_listCell[2].m_strText != LanguageResx.GetLanResx("shareovertimeAsf"))
+                                 if (m_listItems[visableIndex1[n]].m_listCell.Count > 2 && m_listItems[visableIndex1[n]].m_listCell[2].m_strText != LanguageResx.GetLanResx("shareovertimeAsf"))
                                 {
                                     m_listItems[visableIndex1[n]].m_bChose = true;
                                     if (choseindex != -1)
@@ -3011,7 +3012,7 @@ namespace SoldeMex
                             if (tmpItem.m_rectItem.Contains(e.Location))
                             {
                                 bSelectIn=true;
-                                if (tmpItem.m_listCell[2].m_strText == LanguageResx.GetLanResx("shareovertimeAsf"))
+                                if (tmpItem.m_listCell.Count > 2 && tmpItem.m_listCell[2].m_strText == LanguageResx.GetLanResx("shareovertimeAsf"))
                                 {
                                     bIfShare = true;
                                 }
