@@ -62,7 +62,8 @@ namespace SoldeMex
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
 
-            m_listPages = new List<Page>();
+            if (m_listPages == null)
+                m_listPages = new List<Page>();
             SetPageBarSize(35, 180);
         }
 
@@ -237,7 +238,7 @@ namespace SoldeMex
                     {
                         if(item1 != item)
                             {
-                            if (item1.m_rectPageBar.Contains(e.Location))
+                            if (item1.m_rectPageBar.Contains(e.Location) && (e.Button == MouseButtons.Left))
                             {
                                 item.m_bSelect = false;
                             }
