@@ -23,7 +23,11 @@ namespace SoldeMex
             }
 			// A new thread is built only when none exists or the old one has fully stopped; a
 			// thread that is still running or merely signalled to stop keeps its object.
-			if (m_thread == null || m_thread.ThreadState == System.Threading.ThreadState.Stopped)
+			if (m_thread != null && m_bStop == true && m_thread.IsAlive && m_thread != Thread.CurrentThread)
+			{
+				m_thread.Join();
+			}
+			if (m_thread == null || (!m_thread.IsAlive && (m_thread.ThreadState & System.Threading.ThreadState.Unstarted) == 0))
 			{
 				m_thread = new Thread( new ThreadStart(Run) );
 				if (type == 1)
