@@ -1283,8 +1283,9 @@ namespace SoldeMex
 
 		public void ClearAllFile()
 		{
-			// Only the list is cleared; m_TransMapOfDestToItem keeps its entries.
+			// The list and m_TransMapOfDestToItem are both cleared.
 			m_listItems.Clear();
+			m_TransMapOfDestToItem.Clear();
 			CalcViewParam();
 		}
 
