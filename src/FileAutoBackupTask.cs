@@ -146,7 +146,7 @@ namespace SoldeMex
             {
                 return;
             }
-            string strFileDir = destSplit[destSplit.Length - 1];
+            string strFileDir = destSplit[destSplit.Length - 1].Replace("%", "%25");
 
             string[] files = Directory.GetFiles(strDir, "*.*");
             long nUploadSize = 0;
@@ -192,7 +192,7 @@ namespace SoldeMex
                 {
                     // Opening the file checks that it is not held by another process; a file that
                     // cannot be opened is skipped for this run.
-                    FileStream fs = new FileStream(file, FileMode.Open);
+                    FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
                     fs.Close();
                 }
                 catch (Exception)
@@ -268,7 +268,7 @@ namespace SoldeMex
                     if (destMTime < srcMTime)
                     {
                         // The old remote file is kept under a "bk" suffix while the new copy
-                        // uploads, and that backup is deleted after the wait loop ends.
+                        // uploads, and that backup is deleted once the new copy has completed.
                         FileRequest.RenameFile(fileDest, fileDest + "bk");
                         uploadFile.SetDestPath(strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file));
                         m_nCurrentUploadTaskID = FileTransmit.AddUpLoadTask(uploadFile);
@@ -300,7 +300,10 @@ namespace SoldeMex
                             }
 
                         }
-                        FileRequest.DeleteFileOrDir(fileDest + "bk");
+                        if (!m_bStop && FileTransmit.IsTaskExisted(m_nCurrentUploadTaskID) && FileTransmit.IsTaskCompleted(m_nCurrentUploadTaskID))
+                        {
+                            FileRequest.DeleteFileOrDir(fileDest + "bk");
+                        }
                     }
 
                 }
@@ -419,13 +422,13 @@ namespace SoldeMex
                     return;
                 }
                 FileInfo fi = new FileInfo(file);
-                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file);
+                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file).Replace("%", "%25");
                 long nFileSize = 0;
                 DateTime timelocal;
                 //文件被占用，跳过
                 try
                 {
-                    FileStream fs = new FileStream(file, FileMode.Open);
+                    FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
                     fs.Close();
                 }
                 catch (Exception)
@@ -533,7 +536,7 @@ namespace SoldeMex
                 }
                 // The database entry is marked finished only when the transfer really completed.
                 // Skipped or failed files keep the unfinished record written before the upload.
-                if (FileTransmit.IsTaskCompleted(m_nCurrentUploadTaskID))
+                if (!m_bStop && FileTransmit.IsTaskExisted(m_nCurrentUploadTaskID) && FileTransmit.IsTaskCompleted(m_nCurrentUploadTaskID))
                 {
                     DataInfoManager.updateAutoFile(uploadFile, backupdir, true, DataInfoManager.GetCurrentUserName(), nFileSize);
                 }
@@ -682,7 +685,7 @@ namespace SoldeMex
                 FileInfo fi = new FileInfo(file);
                 try
                 {
-                    FileStream fs = new FileStream(file, FileMode.Open);
+                    FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
                     fs.Close();
                 }
                 catch (Exception e)
@@ -690,7 +693,7 @@ namespace SoldeMex
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, e.ToString(), false, "business");
                     continue;
                 }
-                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file);
+                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file).Replace("%", "%25");
                 long nFileSize = 0;
                 DateTime timelocal;
 
@@ -781,10 +784,13 @@ namespace SoldeMex
                 {
                     m_nStep = 99;
                 }
-                //清除已备份文件
-                FileTransmit.RemoveFileList(m_strSrcDirectory, file);
-                //数据库 update
-                DataInfoManager.updateAutoFile(uploadFile, backupdir, true, DataInfoManager.GetCurrentUserName(), nFileSize);
+                if (!m_bStop && FileTransmit.IsTaskExisted(m_nCurrentUploadTaskID) && FileTransmit.IsTaskCompleted(m_nCurrentUploadTaskID))
+                {
+                    //清除已备份文件
+                    FileTransmit.RemoveFileList(m_strSrcDirectory, file);
+                    //数据库 update
+                    DataInfoManager.updateAutoFile(uploadFile, backupdir, true, DataInfoManager.GetCurrentUserName(), nFileSize);
+                }
                 m_MutexBackup.ReleaseMutex();
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "=================== 备份完成: " + file, false, "business");
                 FileTransmit.DeleteBackUpUploadTask(m_nCurrentUploadTaskID);
@@ -906,7 +912,7 @@ namespace SoldeMex
                 FileInfo fi = new FileInfo(file);
                 try
                 {
-                    FileStream fs = new FileStream(file, FileMode.Open);
+                    FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
                     fs.Close();
                 }
                 catch (Exception e)
@@ -914,7 +920,7 @@ namespace SoldeMex
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, e.ToString(), false, "business");
                     continue;
                 }
-                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file);
+                string fileDest = strDest + "%2f" + strFileDir + "%2f" + Path.GetFileName(file).Replace("%", "%25");
                 long nFileSize = 0;
                 DateTime timelocal;
 
@@ -1007,10 +1013,13 @@ namespace SoldeMex
                 {
                     m_nStep = 99;
                 }
-                //清除已备份文件
-                FileTransmit.RemoveNeedFileList(m_strSrcDirectory, file);
-                //数据库 update
-                DataInfoManager.updateAutoFile(uploadFile, backupdir, true, DataInfoManager.GetCurrentUserName(), nFileSize);
+                if (!m_bStop && FileTransmit.IsTaskExisted(m_nCurrentUploadTaskID) && FileTransmit.IsTaskCompleted(m_nCurrentUploadTaskID))
+                {
+                    //清除已备份文件
+                    FileTransmit.RemoveNeedFileList(m_strSrcDirectory, file);
+                    //数据库 update
+                    DataInfoManager.updateAutoFile(uploadFile, backupdir, true, DataInfoManager.GetCurrentUserName(), nFileSize);
+                }
                 m_MutexBackup.ReleaseMutex();
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "=================== 备份完成: " + file, false, "business");
                 FileTransmit.DeleteBackUpUploadTask(m_nCurrentUploadTaskID);
@@ -1109,8 +1118,11 @@ namespace SoldeMex
                 AutoBackupDirectory_InitBackup(m_strSrcDirectory, m_strSrcDirectory, m_strDestDirectory);
             }
             //写配置文件备份完成时间
-            DataInfoManager.UpdateBackupCompTime(m_strSrcDirectory, FileRequest.GetTimeStamp(DateTime.Now).ToString());
-            RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "写数据库备份时间 " + FileRequest.GetTimeStamp(DateTime.Now).ToString(), false, "business");
+            if (!m_bStop)
+            {
+                DataInfoManager.UpdateBackupCompTime(m_strSrcDirectory, FileRequest.GetTimeStamp(DateTime.Now).ToString());
+                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "写数据库备份时间 " + FileRequest.GetTimeStamp(DateTime.Now).ToString(), false, "business");
+            }
 
             // The directories are cleared after the run, so SetDirectory has to be called again
             // before the next Start.
@@ -1146,7 +1158,8 @@ namespace SoldeMex
         /// </summary>
         private void TaskExitCheck()
         {
-            if (m_bPause)
+            bool bPaused = m_bPause;
+            if (bPaused)
             {
                 FileTransmit.SetUploadPause(m_nCurrentUploadTaskID, true);
             }
@@ -1165,6 +1178,10 @@ namespace SoldeMex
             if (m_bStop)
             {
 
+            }
+            else if (bPaused)
+            {
+                FileTransmit.SetUploadPause(m_nCurrentUploadTaskID, false);
             }
         }
     }
