@@ -282,17 +282,15 @@ namespace SoldeMex
                     {
                         DownloadFile fileTmp = baseFile as DownloadFile;
                         // Retry checks the destination again. If the folder is still there, the
-                        // remember flag is cleared and the whole list is walked again from the
-                        // start by recursion.
+                        // remember flag is cleared and the same item is asked about again.
                         if (Directory.Exists(fileTmp.GetDestPath()))
                         {
                             // 文件夹路径还是存在，再次同样处理
                             m_dirAndFileConflictRem = false;
-                            // The recursive result is ignored, so a Cancel inside the retry does
-                            // not stop this outer loop. The outer loop then goes on with the
-                            // handle left by the inner call. Items before the current one may also
-                            // be re-added by the re-walk.
-                            SelFileConflictProcess();
+                            // The current item is handled again, so a Cancel in the new prompt
+                            // stops this loop.
+                            i--;
+                            continue;
                         }
                         else
                         {
@@ -302,14 +300,15 @@ namespace SoldeMex
                     }
                     else
                     {
-                        // On upload, the item in this bucket is cast to UploadDirectory, although
-                        // AddUpLoadFile puts UploadFile items here.
-                        UploadDirectory fileTmp = baseFile as UploadDirectory;
+                        // On upload, the item in this bucket is an UploadFile, as AddUpLoadFile
+                        // puts UploadFile items here.
+                        UploadFile fileTmp = baseFile as UploadFile;
                         if (FileRequest.FileIsExisted(fileTmp.GetDestPath()))
                         {
                             // 文件夹路径还是存在，再次同样处理
                             m_dirAndFileConflictRem = false;
-                            SelFileConflictProcess();
+                            i--;
+                            continue;
                         }
                         else
                         {
@@ -373,7 +372,8 @@ namespace SoldeMex
                         {
                             // 文件路径还是存在，再次同样处理
                             m_dirAndFileConflictRem = false;
-                            SelDirConflictProcess();
+                            i--;
+                            continue;
                         }
                         else
                         {
@@ -383,12 +383,13 @@ namespace SoldeMex
                     }
                     else
                     {
-                        UploadFile fileTmp = baseFile as UploadFile;
+                        UploadDirectory fileTmp = baseFile as UploadDirectory;
                         if (FileRequest.FileIsExisted(fileTmp.GetDestPath()))
                         {
                             // 文件路径还是存在，再次同样处理
                             m_dirAndFileConflictRem = false;
-                            SelDirConflictProcess();
+                            i--;
+                            continue;
                         }
                         else
                         {
@@ -542,8 +543,10 @@ namespace SoldeMex
                 {
                     try
                     {
-                        // A missing destination is created. The name lists are not cleared, so
-                        // they keep the previous folder's entries.
+                        // A missing destination is created. The name lists are cleared, since
+                        // the new folder holds no entries.
+                        fileNames.Clear();
+                        dirNames.Clear();
                         Directory.CreateDirectory(strDownLoadPath);
                     }
                     catch

@@ -272,8 +272,7 @@ namespace SoldeMex
                     }
                 }
                 // Retry re-checks the destination. If the clash is still there, remember is
-                // cleared and the whole pass restarts from the first item, so earlier items can be
-                // queued again and the inner Cancel result is ignored.
+                // cleared and the same item is asked about again.
                 if (GetDirAndFileConfHandle() == HANDLE.Retry)
                 {
                     if (GetLoadMark() == LOADMARK.Download)
@@ -282,7 +281,8 @@ namespace SoldeMex
                         if(Directory.Exists(down.GetDestPath()))
                         {
                             m_dirAndFileConflictRem = false;
-                            SelFileConflictProcess();
+                            c--;
+                            continue;
                         }
                         else
                         {
@@ -291,14 +291,14 @@ namespace SoldeMex
                     }
                     else
                     {
-                        // For uploads, the item in this bucket is treated as an UploadDirectory
-                        // even though it was filed as a non-directory, and the cast result is used
-                        // without a null check.
-                        UploadDirectory down = file as UploadDirectory;
+                        // For uploads, the item in this bucket is an UploadFile, as AddCopyFile
+                        // puts UploadFile items here.
+                        UploadFile down = file as UploadFile;
                         if(FileRequest.FileIsExisted(down.GetDestPath()))
                         {
                             m_dirAndFileConflictRem = false;
-                            SelFileConflictProcess();
+                            c--;
+                            continue;
                         }
                         else
                         {
@@ -363,8 +363,7 @@ namespace SoldeMex
                             }
                     }
                 }
-                // Retry restarts the pass the same way as in SelFileConflictProcess. For uploads,
-                // the cast here is to UploadFile although the bucket holds directories.
+                // Retry asks about the same item again, as in SelFileConflictProcess.
                 if (GetDirAndFileConfHandle() == HANDLE.Retry)
                 {
                     if (GetLoadMark() == LOADMARK.Download)
@@ -373,7 +372,8 @@ namespace SoldeMex
                         if(File.Exists(down.GetDestPath()))
                         {
                             m_dirAndFileConflictRem = false;
-                            SelDirConflictProcess();
+                            c--;
+                            continue;
                         }
                         else
                         {
@@ -382,11 +382,12 @@ namespace SoldeMex
                     }
                     else
                     {
-                        UploadFile down = file as UploadFile;
+                        UploadDirectory down = file as UploadDirectory;
                         if(FileRequest.FileIsExisted(down.GetDestPath()))
                         {
                             m_dirAndFileConflictRem = false;
-                            SelDirConflictProcess();
+                            c--;
+                            continue;
                         }
                         else
                         {
