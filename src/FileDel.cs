@@ -85,12 +85,14 @@ namespace SoldeMex
             }
             else
             {
+                m_taskStatus = TaskStatus.TASK_DONE;
                 return;
             }
             try
             {
                 if (m_WebRequest == null)
                 {
+                    m_taskStatus = TaskStatus.TASK_DONE;
                     return;
                 }
                 m_WebRequest.Method = "GET";
@@ -123,24 +125,34 @@ namespace SoldeMex
             else
                 DataInfoManager.isRecyDelTask = false;
 
+            StreamReader HttpStreamR = null;
             while (m_taskStatus != TaskStatus.TASK_DONE &&
             m_taskStatus != TaskStatus.TASK_BREAK)
             {
-                StreamReader HttpStreamR = new StreamReader(m_HttpStream);
+                if (HttpStreamR == null)
+                    HttpStreamR = new StreamReader(m_HttpStream);
                 string HttpStr = "";
                 try
                 {
-                    // A read error leaves HttpStr empty, and the loop tries the next pass.
+                    // A read error ends the loop.
                     HttpStr = HttpStreamR.ReadLine();
                 }
                 catch (Exception e)
                 {
-
+                    RuntimeLog.WriteLine(RuntimeLog.LogType.Exception,
+                         "回收站删除结果读取异常：" + e.Message,
+                         false,
+                         "business");
+                    break;
                 }
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal,
                       "回收站删除结果" + HttpStr,
                       false,
                       "business");
+                if (HttpStr == null)
+                {
+                    break;
+                }
 
                 // Empty lines are skipped and the loop reads again.
                 if (!string.IsNullOrEmpty(HttpStr))
@@ -191,10 +203,15 @@ namespace SoldeMex
                     break;
                 }
             }
+            if (HttpStreamR != null)
+            {
+                HttpStreamR.Dispose();
+            }
             if (response != null)
             {
                 response.Close();
             }
+            DataInfoManager.isRecyDelTask = false;
             m_taskStatus = TaskStatus.TASK_DONE;
         }
         

@@ -92,6 +92,7 @@ namespace SoldeMex
             {
                 if (m_WebRequest == null)
                 {
+                    m_taskStatus = TaskStatus.TASK_DONE;
                     return;
                 }
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal,
@@ -134,10 +135,12 @@ namespace SoldeMex
               );
             
 
+            StreamReader HttpStreamR = null;
             while (m_taskStatus != TaskStatus.TASK_DONE &&
             m_taskStatus != TaskStatus.TASK_BREAK)
             {
-                StreamReader HttpStreamR = new StreamReader(m_HttpStream);
+                if (HttpStreamR == null)
+                    HttpStreamR = new StreamReader(m_HttpStream);
                 string HttpStr = "";
                 try
                 {
@@ -145,6 +148,11 @@ namespace SoldeMex
                 }
                 catch (Exception e)
                 {
+                    RuntimeLog.WriteLine(RuntimeLog.LogType.Exception,
+                         "我的空间文件删除结果读取异常：" + e.Message,
+                         false,
+                         "business");
+                    break;
                    
                 }
 
@@ -152,6 +160,10 @@ namespace SoldeMex
                      "我的空间文件删除结果" + HttpStr,
                      false,
                      "business");
+                if (HttpStr == null)
+                {
+                    break;
+                }
 
                 if (!string.IsNullOrEmpty(HttpStr))
                 {
@@ -243,6 +255,15 @@ namespace SoldeMex
                     break;
                 }
             }
+            if (HttpStreamR != null)
+            {
+                HttpStreamR.Dispose();
+            }
+            if (response != null)
+            {
+                response.Close();
+            }
+            DataInfoManager.isMyspaceDelTask = false;
             m_taskStatus = TaskStatus.TASK_DONE;
         }
         
