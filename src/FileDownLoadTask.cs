@@ -384,12 +384,13 @@ namespace SoldeMex
                         try
                         {
                             // A read returns at most m_nTmpFileSize bytes, so the (int) cast below
-                            // cannot overflow. A read of 0 bytes only waits 10 ms and writes
-                            // nothing.
+                            // cannot overflow. A read of 0 bytes means the stream ended early, so
+                            // it is handled like a read error and reconnects.
                             gbread = m_HttpStream.Read(m_fileBuffer, 0, m_nTmpFileSize);
                             if (gbread == 0)
                             {
                                 Thread.Sleep(10);
+                                throw new IOException("Stream ended before the expected size was received");
                             }
                             if (m_fileStream != null)
                             {
@@ -496,6 +497,9 @@ namespace SoldeMex
          + "] -- Funcation : [" + System.Reflection.MethodInfo.GetCurrentMethod().Name
          + " Line:" + new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber() + "] : "
          + e.Message + "", false, "business");
+                            m_taskStatus = FileTask.TaskStatus.TASK_PAUSE;
+                            m_file.SetFileStatus(FileStatus.TRANS_PAUSE);
+                            break;
                         }
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "file状态" + m_file.IsRecorded().ToString(), false, "business");
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, m_file.FileFullPath().ToString() + m_file.GetFileStatus(), false, "business");
