@@ -652,9 +652,9 @@ namespace SoldeMex
                 if (System.IO.File.Exists(FileFullPath()) && GetFileStatus() == FileStatus.TRANS_DONE)
                 {
                     System.IO.Stream filestream = null;
+                    System.Drawing.Image image = null;
                     try
                     {
-                        System.Drawing.Image image = null;
                         filestream = System.IO.File.Open(FileFullPath(), System.IO.FileMode.Open);
                         image = System.Drawing.Image.FromStream(filestream);
                         int tempWidth = 80;
@@ -688,6 +688,8 @@ namespace SoldeMex
                         }
 
                         m_image = image.GetThumbnailImage(tempWidth, tempHeight, null, IntPtr.Zero);
+                        image.Dispose();
+                        image = null;
                         // The stream is closed only after the thumbnail exists. An image read by
                         // Image.FromStream needs its stream open while it is in use.
                         filestream.Close();
@@ -698,6 +700,10 @@ namespace SoldeMex
                     {
                         // A file that opened but could not be decoded is deleted, so the next call
                         // finds no file and returns false. A file that failed to open is kept.
+                        if (image != null)
+                        {
+                            image.Dispose();
+                        }
                         if (filestream != null)
                         {
                             filestream.Close();
