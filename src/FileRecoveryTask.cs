@@ -94,6 +94,7 @@ namespace SoldeMex
             {
                 if (null == m_WebRequest)
                 {
+                    m_taskStatus = FileTask.TaskStatus.TASK_DONE;
                     return;
                 }
 
@@ -124,9 +125,13 @@ namespace SoldeMex
             {
                 DataInfoManager.isRecyRecoverTask = false;
             }
+            StreamReader streamRead = null;
             while (m_taskStatus != FileTask.TaskStatus.TASK_DONE && m_taskStatus != FileTask.TaskStatus.TASK_BREAK)
             {
-                StreamReader streamRead = new StreamReader(m_HttpStream);
+                if (null == streamRead)
+                {
+                    streamRead = new StreamReader(m_HttpStream);
+                }
                 string readStr = "";
                 try
                 {
@@ -142,6 +147,10 @@ namespace SoldeMex
                     break; 
                 }
                 
+                if (null == readStr)
+                {
+                    break;
+                }
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "还原结果" + readStr, false, "business");
                 // Empty lines are skipped. The first line that is not empty ends the loop, unless
                 // its code does not parse, in which case reading continues.
@@ -190,6 +199,7 @@ namespace SoldeMex
             {
                 response.Close();
             }
+            DataInfoManager.isRecyRecoverTask = false;
             m_taskStatus = FileTask.TaskStatus.TASK_DONE;
         }
     }
