@@ -8,11 +8,10 @@ namespace SoldeMex
     public class FileRequest
     {
         /// <summary>
-        /// The epoch start converted to local time, so GetTimeStamp of a local DateTime gives
-        /// seconds since the epoch. For example, one hour past it gives 3600. It is computed once,
-        /// so a later time-zone change is not picked up.
+        /// The epoch start in UTC. GetTimeStamp converts a local DateTime to UTC before
+        /// subtracting, so it gives seconds since the epoch. For example, one hour past it gives 3600.
         /// </summary>
-        private static DateTime m_timeStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+        private static DateTime m_timeStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         /// <summary>
         /// Holds the last numeric "code" seen by FileIsExisted or VideoFileIsExisted. It is static
         /// and shared by every caller.
@@ -20,7 +19,7 @@ namespace SoldeMex
         private static int m_nLastCode = 0;
         public static long GetTimeStamp(DateTime tm)
         {
-            TimeSpan ts = tm - m_timeStart;
+            TimeSpan ts = tm.ToUniversalTime() - m_timeStart;
             // The cast drops fractional seconds.
             return (long)ts.TotalSeconds;
         }
