@@ -1354,7 +1354,7 @@ namespace SoldeMex
                                 // Opening the file with FileMode.Open is a lock test. A file held
                                 // open elsewhere throws, is logged, and is skipped, so it is
                                 // picked up on a later scan instead of being read mid-write.
-                                using (FileStream ff = new FileStream(str, FileMode.Open)) { ff.Close(); }
+                                using (FileStream ff = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.Read)) { ff.Close(); }
                             }
                             catch(Exception)
                             {
@@ -1411,7 +1411,7 @@ namespace SoldeMex
                         }
                         FileInfo info = new FileInfo(strFileOrDirectory);
                         lChangeTime = FileRequest.GetTimeStamp(info.LastWriteTime);
-                        using (FileStream ff = new FileStream(strFileOrDirectory, FileMode.Open)) { ff.Close(); }
+                        using (FileStream ff = new FileStream(strFileOrDirectory, FileMode.Open, FileAccess.Read, FileShare.Read)) { ff.Close(); }
                       
                         if (lChangeTime > lastbackuptime)
                         {
@@ -1509,7 +1509,7 @@ namespace SoldeMex
                         {
                             try
                             {
-                                using (FileStream ff = new FileStream(str, FileMode.Open)) { ff.Close(); }
+                                using (FileStream ff = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.Read)) { ff.Close(); }
                             }
                             catch (Exception e2)
                             {
@@ -1644,7 +1644,7 @@ namespace SoldeMex
                         {
                             try
                             {
-                                using (FileStream ff = new FileStream(str, FileMode.Open)) { ff.Close(); }
+                                using (FileStream ff = new FileStream(str, FileMode.Open, FileAccess.Read, FileShare.Read)) { ff.Close(); }
                             }
                             catch (Exception e2)
                             {
