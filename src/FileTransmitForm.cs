@@ -61,6 +61,7 @@ namespace SoldeMex
         bool m_bUploading = false;
         bool m_bDownloading = false;
         bool m_hasTransmittingFile = false;
+        bool m_bDpiWarned = false;
         private System.ComponentModel.IContainer components = null;
 
         public FileTransmitForm()
@@ -143,8 +144,9 @@ namespace SoldeMex
                 this.dorderixUploadCompleted.SetButtonSize(new System.Drawing.Size(131 * DpiX / 96, 31 * DpiX / 96));
                 this.dorderixPageControl1.SetPageBarHeight(30 * DpiX / 96);
             }
-            else
+            else if (!m_bDpiWarned)
             {
+                m_bDpiWarned = true;
                 DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
             }
         }
@@ -220,7 +222,10 @@ namespace SoldeMex
                 {
                     continue;
                 }
-                if (!m_mapUploadFiles.ContainsKey(strDestAndStamp))
+                m_MutexUpload.WaitOne();
+                bool bTracked = m_mapUploadFiles.ContainsKey(strDestAndStamp);
+                m_MutexUpload.ReleaseMutex();
+                if (!bTracked)
                 {
                     continue;
                 }
@@ -374,7 +379,6 @@ namespace SoldeMex
                 {
                     if (!string.IsNullOrEmpty(strDestPath) && (!m_mapUploadFiles.ContainsKey(strDestPath)))
                     {
-                        m_queueNewUpload.Enqueue(strDestPath);
                         if (m_listUploadFiles == null)
                         {
                             continue;
@@ -386,6 +390,7 @@ namespace SoldeMex
                         // instead.
                         m_mapUploadFiles.Add(strDestPath, m_listUploadFiles.Count);
                         m_listUploadFiles.Add(strDestPath);
+                        m_queueNewUpload.Enqueue(strDestPath);
                     }
                 }
                 catch (Exception)
@@ -515,7 +520,10 @@ namespace SoldeMex
                 {
                     continue;
                 }
-                if (!m_mapDownloadFiles.ContainsKey(strDestAndStamp))
+                m_MutexDownload.WaitOne();
+                bool bTracked = m_mapDownloadFiles.ContainsKey(strDestAndStamp);
+                m_MutexDownload.ReleaseMutex();
+                if (!bTracked)
                 {
                     continue;
                 }
@@ -764,8 +772,10 @@ namespace SoldeMex
                     DataInfoManager.ClearAllTransUpload();
                     // The local map and list are emptied after the manager's buffers, so the next
                     // reconciliation starts from the manager's state alone.
+                    m_MutexUpload.WaitOne();
                     m_mapUploadFiles.Clear();
                     m_listUploadFiles.Clear();
+                    m_MutexUpload.ReleaseMutex();
                     FileTransmit.SetAllUpDelete(true);
                     FileTransmit.SetAllUpPause(true, false);
                     dorderixUpLoadList.SetPauseAllFlag(true);
@@ -838,8 +848,10 @@ namespace SoldeMex
                     this.dorderixDownLoadList.ClearAllFile();
                     DataInfoManager.m_TransDownload.DeleteAllRunningFile();
                     DataInfoManager.ClearAllTransDownload();
+                    m_MutexDownload.WaitOne();
                     m_mapDownloadFiles.Clear();
                     m_listDownloadFiles.Clear();
+                    m_MutexDownload.ReleaseMutex();
                     FileTransmit.SetAllDownDelete(true);
                     FileTransmit.SetAllDownPause(true, false);
                     dorderixDownLoadList.SetPauseAllFlag(true);
@@ -1074,8 +1086,10 @@ namespace SoldeMex
                     if (result == DorderixDialogResult.OK)
                     {
                         this.dorderixUpLoadList.DeleteFileByDestAndStamp(strDestPathAndStamp1);
+                        m_MutexUpload.WaitOne();
                         m_mapUploadFiles.Remove(strDestPathAndStamp1);
                         m_listUploadFiles.Remove(strDestPathAndStamp1);
+                        m_MutexUpload.ReleaseMutex();
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "删除上传列表333" + strDestPathAndStamp1, false, "business");
                         DataInfoManager.m_TransUpload.DeleteFileByDestAndStamp(strDestPathAndStamp1);
                         DataInfoManager.m_AllUploadFile.DeleteFileByDestAndStamp(strDestPathAndStamp1);
@@ -1117,8 +1131,10 @@ namespace SoldeMex
                     if (result == DorderixDialogResult.OK)
                     {
                         this.dorderixUpLoadList.DeleteFileByDestAndStamp(strDestPathAndStamp1);
+                        m_MutexUpload.WaitOne();
                         m_mapUploadFiles.Remove(strDestPathAndStamp1);
                         m_listUploadFiles.Remove(strDestPathAndStamp1);
+                        m_MutexUpload.ReleaseMutex();
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "删除上传列表444" + strDestPathAndStamp1, false, "business");
                         DataInfoManager.m_TransUpload.DeleteFileByDestAndStamp(strDestPathAndStamp1);
                         DataInfoManager.m_AllUploadFile.DeleteFileByDestAndStamp(strDestPathAndStamp1);
@@ -1272,7 +1288,7 @@ namespace SoldeMex
         private void DeleteSingleDownloadingFile(DownloadFile file)
         {
             int TaskID = file.GetTaskID();
-            string strDestAndStamp = file.GetDestPath() + ":" + file.GetTimeStamp();
+            string strDestAndStamp = file.GetDestPath() + "|" + file.GetTimeStamp();
             // A task ID of -1 means there is no live task. Then only the local tracking entries
             // are removed, and the shutdown check still runs.
             if (TaskID != -1)
@@ -1283,8 +1299,10 @@ namespace SoldeMex
                 DataInfoManager.m_AllDownloadFile.DeleteFileBySrcPath(file.GetSrcPath());
                 BehaviorController.Instance().DeleteTransmitTaskAndRecord(file);
             }
-            m_mapDownloadFiles.Remove(file.GetSrcPath());
-            m_listDownloadFiles.Remove(file.GetSrcPath());
+            m_MutexDownload.WaitOne();
+            m_mapDownloadFiles.Remove(strDestAndStamp);
+            m_listDownloadFiles.Remove(strDestAndStamp);
+            m_MutexDownload.ReleaseMutex();
             if (DataInfoManager.m_TransUpload.GetRunningTransmitFile().Count == 0 && DataInfoManager.m_TransDownload.GetRunningTransmitFile().Count == 0)
             {
                 checkBoxAutoShutOff.Checked = false;
@@ -1296,7 +1314,7 @@ namespace SoldeMex
         {
             int taskID = file.GetTaskID();
             string taskPath = FileTransmit.GetFileSrcPathByID(taskID);
-            string strDestAndStamp = file.GetDestPath() + ":" + file.GetTimeStamp();
+            string strDestAndStamp = file.GetDestPath() + "|" + file.GetTimeStamp();
             if (taskID != -1)
             {
                 FileTransmit.SetUploadListPauseByTaskID(taskID, true);
@@ -1305,8 +1323,10 @@ namespace SoldeMex
                 DataInfoManager.m_AllUploadFile.DeleteFileByDestPath(file.GetDestPath());
                 BehaviorController.Instance().DeleteTransmitTaskAndRecord(file);                
             }
-            m_mapUploadFiles.Remove(file.GetDestPath());
-            m_listUploadFiles.Remove(file.GetDestPath());
+            m_MutexUpload.WaitOne();
+            m_mapUploadFiles.Remove(strDestAndStamp);
+            m_listUploadFiles.Remove(strDestAndStamp);
+            m_MutexUpload.ReleaseMutex();
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "删除上传列表555" + file.GetDestPath(), false, "business");
             if (DataInfoManager.m_TransUpload.GetRunningTransmitFile().Count == 0 && DataInfoManager.m_TransDownload.GetRunningTransmitFile().Count == 0)
             {
@@ -1330,8 +1350,10 @@ namespace SoldeMex
                 if (result == DorderixDialogResult.OK)
                 {
                     this.dorderixDownLoadList.DeleteFileByDestAndStamp(strDestPathAndStamp1);
+                    m_MutexDownload.WaitOne();
                     m_mapDownloadFiles.Remove(strDestPathAndStamp1);
                     m_listDownloadFiles.Remove(strDestPathAndStamp1);
+                    m_MutexDownload.ReleaseMutex();
                     BehaviorController.Instance().DeleteTransmitTaskAndRecord(file);
                     DataInfoManager.m_TransDownload.DeleteFileByDestAndStamp(strDestPathAndStamp1);
                     DataInfoManager.m_AllDownloadFile.DeleteFileByDestAndStamp(strDestPathAndStamp1);
@@ -1353,8 +1375,10 @@ namespace SoldeMex
                 if (result == DorderixDialogResult.OK)
                 {
                     this.dorderixDownLoadList.DeleteFileByDestAndStamp(strDestPathAndStamp1);
+                    m_MutexDownload.WaitOne();
                     m_mapDownloadFiles.Remove(strDestPathAndStamp1);
                     m_listDownloadFiles.Remove(strDestPathAndStamp1);
+                    m_MutexDownload.ReleaseMutex();
                     BehaviorController.Instance().DeleteTransmitTaskAndRecord(file);
                     DataInfoManager.m_TransDownload.DeleteFileByDestAndStamp(strDestPathAndStamp1);
                     DataInfoManager.m_AllDownloadFile.DeleteFileByDestAndStamp(strDestPathAndStamp1);
@@ -1440,6 +1464,7 @@ namespace SoldeMex
         //根据上传列表中索引将该项置顶
         private void PlaceUpLoadTaskToMapListTop(int nIdx)
         {
+            m_MutexUpload.WaitOne();
             try
             {
                 if (nIdx < 0 || nIdx >= m_listUploadFiles.Count)
@@ -1465,10 +1490,15 @@ namespace SoldeMex
             {
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, "任务置顶时异常", false, "business");
             }
+            finally
+            {
+                m_MutexUpload.ReleaseMutex();
+            }
         }
 
         private void PlaceDownloadTaskToMapListTop(int nIdx)
         {
+            m_MutexDownload.WaitOne();
             try
             {
                 if (nIdx < 0 || nIdx >= m_listDownloadFiles.Count)
@@ -1495,6 +1525,10 @@ namespace SoldeMex
             }
             catch
             { }
+            finally
+            {
+                m_MutexDownload.ReleaseMutex();
+            }
         }
         //下载列表置顶按钮事件响应函数
         private void OnDownloadItemToTopClick(object sender, System.EventArgs e)
