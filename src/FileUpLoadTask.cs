@@ -280,7 +280,7 @@ namespace SoldeMex
                 m_WebRequest.ContentType = "multipart/form-data;";
                 if (DataInfoManager.TLSAction)
                 {
-                    System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                    System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 }
                 System.Net.ServicePointManager.Expect100Continue = false;
 
@@ -418,6 +418,11 @@ namespace SoldeMex
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, m_file.FileFullPath() + "dccccccccccccccc#:m_nTotalSize=" + m_nTotalSize.ToString() + "  m_nTransmitLen=" + m_nTransmitLen.ToString() + "  m_taskStatus=" + m_taskStatus.ToString(), false, "business");
 
                     ConnectToStream();
+                    if (m_fileStream != null)
+                    {
+                        m_fileStream.Close();
+                        m_fileStream = null;
+                    }
                     m_WebRequest.Abort();
 
                         if (m_HttpStream != null)
@@ -657,8 +662,8 @@ namespace SoldeMex
                                         FileStatus fileStatus = m_file.GetFileStatus();
                                         if (fileStatus != FileStatus.TRANS_PAUSE)
                                         {
-                                            m_taskStatus = TaskStatus.TASK_DONE;
-                                            m_file.SetFileStatus(FileStatus.TRANS_DONE);
+                                            m_taskStatus = TaskStatus.TASK_BREAK;
+                                            m_file.SetFileStatus(FileStatus.TRANS_PAUSE);
                                             
                                         }
                                         m_fileBuffer = null;

@@ -163,7 +163,7 @@ namespace WebRequestAPP
             }
             if(DataInfoManager.TLSAction)
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
             }
         }
 
@@ -564,7 +564,7 @@ namespace WebRequestAPP
             }
             if (DataInfoManager.TLSAction)
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
             }
             UrlCheck(ref url);
             byte[] postData = Encoding.UTF8.GetBytes(param);
@@ -647,7 +647,7 @@ namespace WebRequestAPP
             UrlCheck(ref url, bHttps);
             if (DataInfoManager.TLSAction)
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
              }
              byte[] postData = Encoding.UTF8.GetBytes(param);
 
@@ -804,7 +804,7 @@ namespace WebRequestAPP
 
             if (DataInfoManager.TLSAction)
             {
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;//调试后发现这个语句必须加不然无法TLS1.0
             }
 
             HttpWebResponse response = null;
@@ -944,7 +944,7 @@ namespace WebRequestAPP
             }
             if (DataInfoManager.TLSAction)
             {
-               System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;  //调试后发现这个语句必须加不然无法TLS1.0
+               System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;  //调试后发现这个语句必须加不然无法TLS1.0
             }
             Stream stream = null;
             HttpWebResponse response = null;
