@@ -800,7 +800,7 @@ namespace SoldeMex
             {
                 // Subfolders are visited only while the list still has entries; an empty list ends
                 // the walk at this level.
-                if (0 != strFileList.Count)
+                if (0 != FileTransmit.GetWatchFileList(m_strSrcDirectory).Count)
                 {
                     string[] dirs = Directory.GetDirectories(strDir);
                     foreach (string dir in dirs)

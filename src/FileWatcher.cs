@@ -61,16 +61,17 @@ namespace SoldeMex
             }
         }
         /// <summary>
-        /// Returns the live list. Handlers add to it on the watcher's thread pool threads with no
-        /// lock, so callers that read or change it race with those handlers.
+        /// Returns a snapshot of the list. Handlers add to the live list on the watcher's thread
+        /// pool threads under a lock on it, so the copy is taken under the same lock.
         /// </summary>
         public List<string> GetBackupList()
         {
-            
-            return BackupFileList;
+            lock (BackupFileList)
+            return new List<string>(BackupFileList);
         }
         public void deleteBackupFile(string Filename)
         {
+            lock (BackupFileList)
             if (BackupFileList.Contains(Filename))
             {
                 BackupFileList.Remove(Filename);
@@ -111,6 +112,7 @@ namespace SoldeMex
                 {
                     return;
                 }
+                lock (BackupFileList)
                 if (!BackupFileList.Contains(e.FullPath))
                 {
                     BackupFileList.Add(e.FullPath);
@@ -128,6 +130,7 @@ namespace SoldeMex
             
             // The File.Exists check drops events for folders and for files that have already
             // vanished.
+            lock (BackupFileList)
             if (!BackupFileList.Contains(e.FullPath) && File.Exists(e.FullPath))
             {
                 BackupFileList.Add(e.FullPath);
@@ -154,6 +157,7 @@ namespace SoldeMex
                 {
                     return;
                 }
+                lock (BackupFileList)
                 if (!BackupFileList.Contains(e.FullPath) && File.Exists(e.FullPath))
                 {
                     BackupFileList.Add(e.FullPath);
@@ -180,6 +184,7 @@ namespace SoldeMex
                 // only its descendants.
                 if (strTmpFiles.Length == 0)
                 {
+                    lock (BackupFileList)
                     BackupFileList.Add(strLocalPath);
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "新增文件夹" + strLocalPath, false, "business");
                 }
@@ -191,6 +196,7 @@ namespace SoldeMex
                     {
                         continue;
                     }
+                    lock (BackupFileList)
                     if (!BackupFileList.Contains(f) && File.Exists(f))
                     {
                         BackupFileList.Add(f);
