@@ -336,7 +336,7 @@ namespace SoldeMex.Forms
         {
             // lParam holds the cursor in screen coordinates, with x in the low 16 bits and y in
             // the high 16 bits; PointToClient converts it.
-            Point vPoint = PointToClient(new Point((int)lparam & 0xFFFF, ((int)lparam >> 16) & 0xFFFF));
+            Point vPoint = PointToClient(new Point((short)((int)lparam & 0xFFFF), (short)(((int)lparam >> 16) & 0xFFFF)));
 
 
             // The grip is a square sized by the larger of the right and bottom padding. For
