@@ -385,6 +385,12 @@ namespace SoldeMex
             }
             catch
             {
+                DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("failActiLsp"),
+                    LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+            }
+            finally
+            {
+                m_bIsActiving = false;
             }
         }
 
