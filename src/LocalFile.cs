@@ -84,7 +84,7 @@ namespace SoldeMex
             string retString = string.Empty;
             try
             {
-                FileStream file = new FileStream(FileFullPath(), FileMode.Open);
+                FileStream file = new FileStream(FileFullPath(), FileMode.Open, FileAccess.Read, FileShare.Read);
                 MD5 md5 = new MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
                 file.Close();

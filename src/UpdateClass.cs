@@ -161,7 +161,7 @@ namespace SoldeMex
 		{
 			try
 			{
-				FileStream inputStream = new FileStream(fileName, FileMode.Open);
+				FileStream inputStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 				MD5 mD = new MD5CryptoServiceProvider();
 				byte[] array = mD.ComputeHash(inputStream);
 				inputStream.Close();
