@@ -30,6 +30,7 @@ namespace SoldeMex
         private Dictionary<string, string> m_QRDeviceInfo = new Dictionary<string, string>();
         bool m_bRemoteLogin = false;
         private bool m_bSendOrbWebLogin = false;
+        private volatile bool m_bLoginCancelled = false;
 
         private int m_nLoginTimeLimit = 10;
         public LoginMainForm()
@@ -507,6 +508,7 @@ namespace SoldeMex
         }
         public void loginthread()
         {
+            m_bLoginCancelled = false;
             if (SadpApi.GetDeviceList().Count > 0)
             {
                 AddSadpSearchedDevice();
@@ -710,7 +712,10 @@ namespace SoldeMex
                 }
                 DataInfoManager.SetLoginUserName(m_loginForm.GetUserName());
                 DataInfoManager.SetAccountPasswd(m_loginForm.GetPassword());
-                m_strCurTime = WinApi.GetTimeStamp();
+                if (!m_bLoginCancelled)
+                {
+                    m_strCurTime = WinApi.GetTimeStamp();
+                }
             }
             if (m_loginForm.Autologin)
             {
@@ -1229,6 +1234,7 @@ namespace SoldeMex
         }
         void OnBtnCancelLogin(object sender, EventArgs e)
         {
+            m_bLoginCancelled = true;
             m_strCurTime = null;
 
             if (ACCOUNT_STATUS.LOGINOUT != DataInfoManager.GetAccountStatus())
