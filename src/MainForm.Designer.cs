@@ -2772,7 +2772,7 @@ namespace SoldeMex
             try
             {
                 DeviceInfo device = DataInfoManager.GetLoginDevice();
-                timerView.Enabled = false;
+                this.Invoke((MethodInvoker)delegate { timerView.Enabled = false; });
                 string serverip = WebRequestAPP.HttpUtility.GetServerIP();
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "开始重连", false, "business");
                 if (serverip == "127.0.0.1") 
@@ -2836,13 +2836,16 @@ namespace SoldeMex
                 }
                 else if (errCode == -1103)
                 {
-                    DorderixDialogResult reslut = DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("exit_tips"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
-                    if (reslut == DorderixDialogResult.OK)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        object sender = new object();
-                        EventArgs e = new EventArgs();
-                        OnExitAccountMenuClick(sender, e);
-                    }
+                        DorderixDialogResult reslut = DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("exit_tips"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                        if (reslut == DorderixDialogResult.OK)
+                        {
+                            object sender = new object();
+                            EventArgs e = new EventArgs();
+                            OnExitAccountMenuClick(sender, e);
+                        }
+                    });
                 }
                 else
                 {
@@ -2852,6 +2855,17 @@ namespace SoldeMex
                 this.Invoke(backinloginUI);
             }
             catch (Exception ex) {
+                RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, "重连异常" + ex.Message, true, "business");
+                try
+                {
+                    if (this.IsHandleCreated && !this.IsDisposed)
+                    {
+                        this.BeginInvoke(backinloginUI);
+                    }
+                }
+                catch (Exception)
+                {
+                }
                 return;}
         }
 
