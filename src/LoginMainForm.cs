@@ -1243,7 +1243,7 @@ namespace SoldeMex
                 if (0 < MessageManager.GetMsgCount())
                 {
                     MSG msg = MessageManager.DeQueueMsg();
-                    if (msg.actionType != ACTION_TYPE.LOGIN)//2018-08-15  登录取消需要返回登陆界面
+                    if (msg.cmdType != CmdType.INVALID_CMD && msg.actionType != ACTION_TYPE.LOGIN)//2018-08-15  登录取消需要返回登陆界面
                     {
                         MessageManager.AddMsg(msg);
                     }

@@ -53,7 +53,9 @@ namespace SoldeMex
             {
                 try
                 {
-                    m_queMsg.TryDequeue(out msg);
+                    MSG queued;
+                    if (m_queMsg.TryDequeue(out queued))
+                        msg = queued;
                 }
                 catch (Exception e)
                 {
