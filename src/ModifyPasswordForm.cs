@@ -22,6 +22,8 @@ namespace SoldeMex
         
         private bool bModifySuccess = false;//密码修改是否成功
         private bool bSqlModifySuccess = false;//sql密码修改是否成功
+        private string m_strSentPassword = "";//已发送的新密码
+        private bool m_bDpiWarned = false;//DPI提示是否已显示
         private string m_strCurTime = "";//密码修改开始时间
         private DialogResult m_dialogRet = DialogResult.Cancel;
         private System.ComponentModel.IContainer components = null;
@@ -39,7 +41,11 @@ namespace SoldeMex
 
             if (DpiX < 96 || DpiY < 96 || DpiX > 192 || DpiY > 192)
             {
-                DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                if (!m_bDpiWarned)
+                {
+                    m_bDpiWarned = true;
+                    DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+                }
                 return;
             }
             oldPassWordTextBox.Left = label2.Right + (4 * DpiX) / 96;
@@ -132,7 +138,8 @@ namespace SoldeMex
                                                 if (strOldPassword == splitStringArray[2])
                                                 {
                                                     DataInfoManager.m_bismodifypsw = true;
-                                                    bSqlModifySuccess = DataInfoManager.UpdateAccount(DataInfoManager.GetCurrentUserName(), strNewPassword);
+                                                    bSqlModifySuccess = false;
+                                                    m_strSentPassword = strNewPassword;
 
                                                     RequestManager.LoginChange(DataInfoManager.GetCurrentUserName(),
                                                         strOldPassword,
@@ -214,6 +221,10 @@ namespace SoldeMex
         {
             if (!string.IsNullOrEmpty(m_strCurTime))
             {
+                if (bModifySuccess && !bSqlModifySuccess)
+                {
+                    bSqlModifySuccess = DataInfoManager.UpdateAccount(DataInfoManager.GetCurrentUserName(), m_strSentPassword);
+                }
                 if (bSqlModifySuccess && bModifySuccess)
                 {
                     m_strCurTime = null;
@@ -227,7 +238,7 @@ namespace SoldeMex
                         DataInfoManager.IniWriteValue("FocusControl", "changeAccount", false.ToString());
                         DataInfoManager.IniWriteValue("FocusControl", "exitAccount", false.ToString());
                         DataInfoManager.IniWriteValue("FocusControl", "modifyPassword", true.ToString());
-                        DataInfoManager.IniWriteValue("LoginDetial", "password", newPassWordTextBox.GetText());
+                        DataInfoManager.IniWriteValue("LoginDetial", "password", m_strSentPassword);
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "####写入INI", false, "business");
                     }
 
