@@ -69,6 +69,7 @@ namespace SoldeMex
         /// </summary>
         private string m_nRenameItemName = null;
         private bool m_bSearchView = false;
+        private bool m_bDpiWarned = false;
 
         private DISPLAY_MODE m_nFileDisplayMode = DISPLAY_MODE.MODE_LARGEICON;
         /// <summary>
@@ -221,12 +222,13 @@ namespace SoldeMex
                 e.Graphics.FillRectangle(B, rect);
             }
             // Checked during painting. Values below 96 or above 192 DPI, that is outside 100% to
-            // 200% scaling, show the warning.
-            if (DpiX < 96 ||
+            // 200% scaling, show the warning once.
+            if (!m_bDpiWarned && (DpiX < 96 ||
                 DpiY < 96 ||
                 DpiX > 192 ||
-                DpiY > 192)
+                DpiY > 192))
             {
+                m_bDpiWarned = true;
                 DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
             }
         }
