@@ -35,12 +35,13 @@ namespace SoldeMex
 
 
             RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "####UpDateFileList个数" + nListItemCountDataInfo + "nListItemCount=" + nListItemCount, false, "business");
-            // A menu refresh clears the list first, so nListItemCount read above is stale. This
-            // matters only for the clear inside the first branch.
+            // A menu refresh clears the list first, so nListItemCount is reset to match the empty
+            // list.
             if (m_bMenuRefreshFileList)
             {
                 ClearFileList();
                 m_bMenuRefreshFileList = false;
+                nListItemCount = 0;
             }
             // A list that already has items but fewer than the data is cleared, not topped up, so
             // rows are never duplicated.
@@ -918,7 +919,7 @@ namespace SoldeMex
                 {
                     // Uses the same "local path|remote parent" format as in UpDateFileList.
                     string[] szDirList = szListUploadDir[i].Split('|');
-                    if (szDirList.Length == 0)
+                    if (szDirList.Length < 2)
                     {
                         continue;
                     }
