@@ -3309,8 +3309,8 @@ namespace SoldeMex
                     myProgressForm.SetDeleteFile(nMessageBoxType);
                     myProgressForm.SetTaskThreadID(nRet);
                     myProgressForm.finishClick += new ProgressForm.BtnEventHandle(OnBtncopyfinishclick);
-                    myProgressForm.Location = PointToScreen(new Point(this.Location.X + this.Width / 2 - myProgressForm.Width / 2,
-                        Location.X + this.Height / 2 - myProgressForm.Height / 2));
+                    myProgressForm.Location = PointToScreen(new Point(this.Width / 2 - myProgressForm.Width / 2,
+                        this.Height / 2 - myProgressForm.Height / 2));
                     myProgressForm.Show();
 
                 }

@@ -325,9 +325,9 @@ namespace SoldeMex
                     // task.
                     Deltaskid = taskid;
                     oBox.closeClick += new ProgressForm.BtnEventHandle(OnBtnDelcloseclick);
-                    // The centre is computed from this form's own position and then passed through
-                    // PointToScreen; both the X and Y terms start from Location.X.
-                    oBox.Location = PointToScreen(new Point(Location.X + this.Width / 2 - oBox.Width / 2, Location.X + this.Height / 2 - oBox.Height / 2));
+                    // The centre is computed in this form's client coordinates and then passed
+                    // through PointToScreen.
+                    oBox.Location = PointToScreen(new Point(this.Width / 2 - oBox.Width / 2, this.Height / 2 - oBox.Height / 2));
                     oBox.Show();
                 }
             }

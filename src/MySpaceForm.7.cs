@@ -699,7 +699,7 @@ namespace SoldeMex
                     progressForm.closeClick += OnBtncopycloseclick;
                     // Centers the window on this form. For example, a width of 800 with a progress
                     // width of 400 gives an X offset of 200.
-                    progressForm.Location = this.PointToScreen(new Point(Location.X + this.Width / 2 - progressForm.Width / 2, Location.Y + this.Height / 2 - progressForm.Height / 2));
+                    progressForm.Location = this.PointToScreen(new Point(this.Width / 2 - progressForm.Width / 2, this.Height / 2 - progressForm.Height / 2));
                     progressForm.Show();
                 }
                 //刷新文件列表

@@ -671,7 +671,7 @@ namespace SoldeMex
                         // Kept so OnBtnCloseclick can stop this task.
                         taskid = fileid;
                         progressform.closeClick += OnBtnCloseclick;
-                        progressform.Location = this.PointToScreen(new Point(this.Location.X + this.Width / 2 - progressform.Width / 2, this.Location.X + this.Height / 2 - progressform.Height / 2));
+                        progressform.Location = this.PointToScreen(new Point(this.Width / 2 - progressform.Width / 2, this.Height / 2 - progressform.Height / 2));
                         progressform.Show();
                     }
                 }
@@ -2188,7 +2188,7 @@ namespace SoldeMex
                     progressform.finishClick += OnBtnRecoveryfinishclick;
                     taskRecoverId = fileid;
                     progressform.closeClick += OnBtnRecoverycloseclick;
-                    progressform.Location = this.PointToScreen(new Point(this.Location.X + this.Width / 2 - progressform.Width / 2, this.Location.X + this.Height / 2 - progressform.Height / 2));
+                    progressform.Location = this.PointToScreen(new Point(this.Width / 2 - progressform.Width / 2, this.Height / 2 - progressform.Height / 2));
                     progressform.Show();
                 }
             }
@@ -3405,7 +3405,7 @@ namespace SoldeMex
 
                 progressform.finishClick += OnBtncopyfinishclick;
 
-                progressform.Location = this.PointToScreen(new Point(this.Location.X + this.Width / 2 - progressform.Width / 2, this.Location.X + this.Height / 2 - progressform.Height / 2));
+                progressform.Location = this.PointToScreen(new Point(this.Width / 2 - progressform.Width / 2, this.Height / 2 - progressform.Height / 2));
 
                 progressform.Show();
             }
