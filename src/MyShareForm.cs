@@ -1907,7 +1907,7 @@ namespace SoldeMex
                 {
                     int nRet = FileRequest.GetLastCode();
                     string strErrPath = _str.Replace("%2f", "\\");
-                    // On -2009 the history steps back once more and nothing is reloaded. In the
+                    // On -2009 the history steps forward again to match the shown folder and nothing is reloaded. In the
                     // public source, the share root in the message is replaced by the localized
                     // share space name.
                     if (nRet == -2009)
@@ -1917,7 +1917,7 @@ namespace SoldeMex
                             strErrPath = strErrPath.Replace(DataInfoManager.GetPublicSharePath().Replace("%2f", "\\"), "\\" + LanguageResx.GetLanResx("shareSpaceMsf"));
                         }
                         DorderixMessageBox.ShowWarningMessageBox(strErrPath + LanguageResx.GetLanResx("invalidPathTipMsf"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
-                        _str = DataInfoManager.MoveCurrentPath(true);
+                        _str = DataInfoManager.MoveCurrentPath(false);
                     }
                     else if (nRet == -2025)
                     {

@@ -1961,8 +1961,8 @@ namespace SoldeMex
                 {
                     int code = FileRequest.GetLastCode();
                     string strTemp = strLastPath.Replace("%2f", "\\");
-                    // Code -2009 shows a warning and steps back one more history entry without
-                    // loading it.
+                    // Code -2009 shows a warning and steps the history forward again to match the
+                    // shown folder, without loading it.
                     if (code == -2009)
                     {
                         if (DataInfoManager.GetCurrentDataSource() == ActiveDataSource.DATA_PUBLIC)
@@ -1972,7 +1972,7 @@ namespace SoldeMex
 
                         DorderixMessageBox.ShowWarningMessageBox(strTemp + LanguageResx.GetLanResx("invalidPathTipMsf"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
 
-                        strLastPath = DataInfoManager.MoveCurrentPath(true);
+                        strLastPath = DataInfoManager.MoveCurrentPath(false);
                     }
                     else if (code == -2025)
                     {
