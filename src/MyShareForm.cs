@@ -2535,7 +2535,7 @@ namespace SoldeMex
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, ex.Message, false, "business");
                         // Reached both on real errors and on internal drags. Only the internal
                         // marker string leads to DealDragDrop; anything else is only logged.
-                        string strDropData = (string)e.Data.GetData(DataFormats.FileDrop, false);
+                        string strDropData = e.Data.GetData(DataFormats.FileDrop, false) as string;
                         if ("DorderixFileDrop" == strDropData)
                         {
                             dorderixCurFileList.DealDragDrop();

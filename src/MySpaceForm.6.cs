@@ -191,8 +191,8 @@ namespace SoldeMex
                     // A drag that starts inside the file list apparently carries a plain string
                     // under FileDrop, so the string[] cast above throws. That path is routed to
                     // the list's own drop handling. If the data is neither string[] nor that
-                    // string, this cast throws too, and nothing here catches it.
-                    string strPath = (string)e.Data.GetData(DataFormats.FileDrop, false);
+                    // string, nothing further is done here.
+                    string strPath = e.Data.GetData(DataFormats.FileDrop, false) as string;
                     if ("DorderixFileDrop" == strPath)
                     {
                         this.dorderixCurFileList.DealDragDrop();

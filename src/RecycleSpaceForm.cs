@@ -2618,7 +2618,7 @@ namespace SoldeMex
                 catch (Exception ex)
                 {
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, ex.Message, false, RuntimeLog.LOG_MODULE_BUSINESS);
-                    string strFlag = (string)e.Data.GetData(DataFormats.FileDrop, false);
+                    string strFlag = e.Data.GetData(DataFormats.FileDrop, false) as string;
                     if ("DorderixFileDrop" == strFlag)
                     {
                         dorderixCurFileList.DealDragDrop();
