@@ -332,7 +332,7 @@ namespace SoldeMex
                             if (DataInfoManager.GetCurrentDataSource() == ActiveDataSource.DATA_NORMAL)
                             {
                                 //视频全路径获取
-                                STR_URL url = RequestManager.MakeDownLoadVideoUrl(strLocation);
+                                STR_URL url = RequestManager.MakeDownLoadVideoUrl(strLocation.Replace("\\", "%2f"));
                                 string videoUrl = url.GetUrl(0);
                                 if (HttpUtility.GetBaseOneSta())
                                 {
@@ -350,7 +350,7 @@ namespace SoldeMex
                             else if (ActiveDataSource.DATA_PUBLIC == DataInfoManager.GetCurrentDataSource())
                             {
                                 //视频全路径获取
-                                STR_URL url = RequestManager.MakeDownLoadVideoUrl(strLocation);
+                                STR_URL url = RequestManager.MakeDownLoadVideoUrl(strLocation.Replace("\\", "%2f"));
                                 string videoUrl = url.GetUrl(0);
                                 if (HttpUtility.GetBaseOneSta())
                                 {
