@@ -3559,7 +3559,7 @@ namespace SoldeMex
                         nFileConflict.DeteleTransCompleteList += new FileConflictProcess.EventDeleteTransList(OnDeteleTransCompleteList);
                         nFileConflict.SetLoadMark(FileConflictProcess.LOADMARK.Upload);
                         string nSrcPath = DataInfoManager.GetCurrentPath();
-                        if (string.IsNullOrEmpty(strLocalFilePath))
+                        if (!string.IsNullOrEmpty(strLocalFilePath))
                         {
                             FileTransmit.SetUpLoadFromDatabase(false);
                         }

@@ -177,7 +177,7 @@ namespace SoldeMex
                     fConflictProcess.DeteleTransCompleteList += OnDeteleTransCompleteList;
                     fConflictProcess.SetLoadMark(FileConflictProcess.LOADMARK.Upload);
                     String UploadSrcPath = DataInfoManager.GetCurrentPath();
-                    if (String.IsNullOrEmpty(filename))
+                    if (!String.IsNullOrEmpty(filename))
                     {
                         FileTransmit.SetUpLoadFromDatabase(false);
                     }

@@ -3659,7 +3659,7 @@ namespace SoldeMex
                     conflict.DeteleTransCompleteList += OnDeteleTransCompleteList;
                     conflict.SetLoadMark(FileConflictProcess.LOADMARK.Upload);
                     string srcpath = DataInfoManager.GetCurrentPath();
-                    if (String.IsNullOrEmpty(strPath))
+                    if (!String.IsNullOrEmpty(strPath))
                     {
                         FileTransmit.SetUpLoadFromDatabase(false);           //不从数据库读取上传任务
                     }
