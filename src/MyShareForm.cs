@@ -251,14 +251,13 @@ namespace SoldeMex
             ToolStripItem tsi;
             ImageList nCreateFileImageList = new ImageList();
             nCreateFileImageList.ColorDepth = ColorDepth.Depth32Bit;
-            // Types with no image add nothing here, so the image list can be shorter than
-            // subItemCollection.
+            // Images are stored under their type name; types with no image add nothing here.
             foreach (string type in subItemCollection)
             {
                 Image tempImage = DataInfoManager.GetFileImageByFileType(type);
                 if (tempImage != null)
                 {
-                    nCreateFileImageList.Images.Add(tempImage);
+                    nCreateFileImageList.Images.Add(type, tempImage);
                 }
             }
             // The folder entry always comes first. ApplyResource relabels Items[0] on a language
@@ -272,10 +271,10 @@ namespace SoldeMex
             foreach (string s in subItemCollection)
             {
                 tsi = new ToolStripMenuItem(s);
-                // Types whose index is past the image count get no menu entry.
-                if (imageIndex < nCreateFileImageList.Images.Count)
+                // Types with no image collected get no menu entry.
+                if (nCreateFileImageList.Images.ContainsKey(s))
                 {
-                    tsi.Image = nCreateFileImageList.Images[imageIndex];
+                    tsi.Image = nCreateFileImageList.Images[s];
                     tsi.Click += OnCreateFileItemClick;
                     tsi.Tag = DataInfoManager.GetFileExtByFileType(s);
                     MenuStripBtnCreateFile.Items.Add(tsi);

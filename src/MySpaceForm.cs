@@ -309,8 +309,8 @@ namespace SoldeMex
             ToolStripItem item;
             System.Windows.Forms.ImageList m_MenuStripImageList = new System.Windows.Forms.ImageList();
             m_MenuStripImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            // First pass collects icons only for non-empty type names; a type whose icon lookup
-            // returns null adds no image, so later indices can shift.
+            // First pass collects icons only for non-empty type names, keyed by type name; a type
+            // whose icon lookup returns null adds no image.
             foreach (string strfiletype in subItemCollection)
             {
                 if (String.IsNullOrEmpty(strfiletype))
@@ -320,7 +320,7 @@ namespace SoldeMex
                 Image aa = DataInfoManager.GetFileImageByFileType(strfiletype);
                 if (aa != null)
                 {
-                    m_MenuStripImageList.Images.Add(aa);
+                    m_MenuStripImageList.Images.Add(strfiletype, aa);
                 }
             }
             item = new ToolStripMenuItem(LanguageResx.GetLanResx("folderMsf"));
@@ -329,9 +329,8 @@ namespace SoldeMex
             item.Tag = LanguageResx.GetLanResx("folderMsf");
             this.MenuStripBtnCreateFile.Items.Add(item);
 
-            // id counts every entry of the input array, including skipped ones, and is compared
-            // against the image count; an entry is added only when id is still inside the image
-            // list.
+            // id counts every entry of the input array, including skipped ones; an entry is added
+            // only when an image was collected for its type name.
             foreach (string strfiletype in subItemCollection)
             {
                 if (String.IsNullOrEmpty(strfiletype))
@@ -346,9 +345,9 @@ namespace SoldeMex
                     id++;
                     continue;
                 }
-                if (id < m_MenuStripImageList.Images.Count)
+                if (m_MenuStripImageList.Images.ContainsKey(strfiletype))
                 {
-                    item.Image = m_MenuStripImageList.Images[id];
+                    item.Image = m_MenuStripImageList.Images[strfiletype];
                     item.Click += new System.EventHandler(OnCreateFileItemClick);
                     item.Tag = ext;
                     this.MenuStripBtnCreateFile.Items.Add(item);

@@ -243,9 +243,9 @@ namespace SoldeMex
         }
 
         /// <summary>
-        /// Builds the create menu: a folder entry first, then one entry per type. Types whose icon
-        /// is null add no image, and entries are added only while index is below the number of
-        /// images collected. Sets firstFlag.
+        /// Builds the create menu: a folder entry first, then one entry per type. Images are kept
+        /// under their type name; types whose icon is null add no image and get no entry. Sets
+        /// firstFlag.
         /// </summary>
         private void AddSubToolStripItem(string[] subItemCollection)
         {
@@ -259,7 +259,7 @@ namespace SoldeMex
                 Image img = DataInfoManager.GetFileImageByFileType(item);
                 if (img != null)
                 {
-                    newFolder.Images.Add(img);
+                    newFolder.Images.Add(item, img);
                 }
             }
             subItem = new ToolStripMenuItem(LanguageResx.GetLanResx("folderMsf"));
@@ -271,9 +271,9 @@ namespace SoldeMex
             foreach (var item in subItemCollection)
             {
                 subItem = new ToolStripMenuItem(item);
-                if (index < newFolder.Images.Count)
+                if (newFolder.Images.ContainsKey(item))
                 {
-                    subItem.Image = newFolder.Images[index];
+                    subItem.Image = newFolder.Images[item];
                     subItem.Click += OnCreateFileItemClick;
                     subItem.Tag = DataInfoManager.GetFileExtByFileType(item);
                     MenuStripBtnCreateFile.Items.Add(subItem);
