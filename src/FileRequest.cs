@@ -92,7 +92,7 @@ namespace SoldeMex
                     }
                     if (sLine[0] == "size"||sLine[0]=="total_size")
                     {
-                        nSize = Int64.Parse(sLine[1]);
+                        nSize = (Int64)Double.Parse(sLine[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                     else if (sLine[0] == "code" && sLine[1] == "-2005")
@@ -149,7 +149,7 @@ namespace SoldeMex
                     }
                     if (sLine[0] == "size" || sLine[0] == "total_size")
                     {
-                        nSize = Int64.Parse(sLine[1]);
+                        nSize = (Int64)Double.Parse(sLine[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                     else if (sLine[0] == "code" && sLine[1] == "-2005")
@@ -411,7 +411,7 @@ namespace SoldeMex
                 }
                 if (sLine[0] == "total_size")
                 {
-                    nSize = Int64.Parse(sLine[1]);
+                    nSize = (Int64)Double.Parse(sLine[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 }
             }

@@ -941,9 +941,9 @@ namespace ParseManage
                     case " \"total_size\"":
                         strPair[1] = strPair[1].Replace(" ", "");
                         strPair[1] = strPair[1].Replace("}", "");
-                        // Int64.Parse throws on a value in exponent form, as in the sample reply
-                        // above. Nothing here catches it, so the exception reaches the caller.
-                        nTotoalSize = Int64.Parse(strPair[1]);
+                        // The value is read as a double so the exponent form in the sample reply
+                        // above is accepted.
+                        nTotoalSize = (Int64)Double.Parse(strPair[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         cmd.nParsePos = cmd.strRet.Length;
                         break;
 
@@ -1112,8 +1112,8 @@ namespace ParseManage
                         }
                         else if (strPair[1] == "umounted")
                         {
-                            // "umounted" is mapped to MOUNTED, the same as "mounted".
-                            disk.nStatus = DiskStatus.MOUNTED;
+                            // "umounted" is mapped to UMOUNTED.
+                            disk.nStatus = DiskStatus.UMOUNTED;
                         }
                         else if (strPair[1] == "error")
                         {
@@ -2088,6 +2088,10 @@ namespace ParseManage
                         while ((nParseCount > 0) && (pos < strInfo.Length))
                         {
                             pos = strInfo.IndexOf("{", pos);
+                            if (-1 == pos)
+                            {
+                                break;
+                            }
                             // This splits at the first '}', not at "},". An item that contains a
                             // nested object ends early.
                             int pos1 = strInfo.IndexOf("}", pos);
@@ -2457,10 +2461,9 @@ namespace ParseManage
                 {
                     case "\"code\"":
 
-                        // Removes the single character after the colon, which is expected to be
-                        // one space as in "code": 0. The compact "code":0 becomes an empty string
-                        // and counts as failure.
-                        strPair[1] = strPair[1].Remove(0, 1);
+                        // Removes braces and surrounding spaces, so "code": 0, "code":0 and a
+                        // code given as the last field are all read the same.
+                        strPair[1] = strPair[1].Replace("}", "").Trim();
                         if (strPair[1] == "0")
                         {
                             nRet = ERR_CODE.OPERATION_SUCCESS;
