@@ -336,6 +336,12 @@ namespace SoldeMex
                             m_fileStream.Close();
                             m_taskStatus = TaskStatus.TASK_BREAK;
                         }
+                        else
+                        {
+                            m_fileStream.Close();
+                            m_taskStatus = TaskStatus.TASK_DONE;
+                            m_thumbFile.m_originalImage.SetFileStatus(FileStatus.TRANS_DONE);
+                        }
                         Thread.Sleep(10);
                         continue;
                     }

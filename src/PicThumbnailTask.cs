@@ -306,9 +306,15 @@ namespace SoldeMex
                                 m_fileStream.Close();
                             }
                         }
-                        else if (m_strPath.Contains("%"))
+                        else
                         {
-                            DownloadError(m_strPath);
+                            if (m_strPath.Contains("%"))
+                            {
+                                DownloadError(m_strPath);
+                            }
+                            m_taskStatus = TaskStatus.TASK_DONE;
+                            m_thumbFile.m_originalImage.SetFileStatus(FileStatus.TRANS_DONE);
+                            m_fileStream.Close();
                         }
                         Thread.Sleep(50);
                         continue;
