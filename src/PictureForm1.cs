@@ -282,6 +282,7 @@ namespace SoldeMex
             this.panel2.MouseWheel += this.panel2_MouseWheel;
             this.buttonShowpic.BringToFront();
             this.label1.BringToFront();
+            thread.Join();
             // Starts the preload and task-manager threads. Both run until runstaus is cleared on
             // close.
             this.HighThread();
@@ -1346,7 +1347,7 @@ namespace SoldeMex
                             try
                             {
                                 File.Delete(this.sourcepicpath);
-                                PictureForm1.m_HighThumbMap.Remove(this.sourcepicpath);
+                                this.deletelist(this.sourcepicpath);
                             }
                             catch { }
                             this.buttondownload.Enabled = false;
@@ -1399,7 +1400,12 @@ namespace SoldeMex
                                 this.panel2.BackgroundImageLayout = ImageLayout.Zoom;
                             }
                             this.pictureBox1.Visible = false;
+                            Image oldimage = this.panel2.BackgroundImage;
                             this.panel2.BackgroundImage = image2;
+                            if (oldimage != null && oldimage != image2)
+                            {
+                                oldimage.Dispose();
+                            }
                             this.label1.Visible = false;
                             this.issource = false;
                             this.getpictimes = 0;
@@ -1434,7 +1440,7 @@ namespace SoldeMex
                             try
                             {
                                 File.Delete(this.currentloacalpath);
-                                PictureForm1.m_HighThumbMap.Remove(this.currentloacalpath);
+                                this.deletelist(this.currentloacalpath);
                             }
                             catch { }
                         }
@@ -1697,7 +1703,9 @@ namespace SoldeMex
             this.label1.Location = new Point(this.panel3.Location.X + (this.panel3.Width - this.label1.Width) / 2, this.Panel1.Location.Y + (this.panel3.Location.Y - this.Panel1.Location.Y - this.label1.Height) / 2);
             this.pictureBox1.Location = new Point(this.panel3.Location.X + (this.panel3.Width - this.pictureBox1.Width) / 2, this.Panel1.Location.Y + (this.panel3.Location.Y - this.Panel1.Location.Y - this.pictureBox1.Height) / 2);
             this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-            string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+            Font titlefont = new Font("微软雅黑", 13f, FontStyle.Bold);
+            string text = this.changsinglestring(this.picname.Replace("%25", "%"), titlefont, this.labelpicname.Width);
+            titlefont.Dispose();
             this.labelpicname.Text = text;
         }
 
@@ -2248,7 +2256,7 @@ namespace SoldeMex
                             }
                         }
                     }
-                    catch { }
+                    catch { flag = false; }
                     Thread.Sleep(10);
                 }
             }
@@ -2280,11 +2288,7 @@ namespace SoldeMex
                 {
                     baseFile val = this.thisPicFileDiy[text];
                     string text2 = PictureForm1.m_strCachePath + @"\" + text + "yuantu" + val.ModifyTime();
-                    if (PictureForm1.m_HighThumbMap.ContainsKey(text2))
-                    {
-                        PictureForm1.m_HighThumbMap.Remove(text2);
-                        PictureForm1.m_listHighThumbFile.Remove(text2);
-                    }
+                    this.deletelist(text2);
                 }
             }
             catch
@@ -2625,9 +2629,12 @@ namespace SoldeMex
         public string changsinglestring(string strstring, Font ft, int length)
         {
             string result = "";
-            Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
+            Bitmap bitmap = new Bitmap(1, 1);
+            Graphics graphics = Graphics.FromImage(bitmap);
             Font font = ft;
-            SizeF sizeF = graphics.MeasureString(strstring, font, new PointF(0f, 0f), new StringFormat(StringFormatFlags.MeasureTrailingSpaces));
+            StringFormat format = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
+            SizeF sizeF = graphics.MeasureString(strstring, font, new PointF(0f, 0f), format);
+            format.Dispose();
             string text = "";
             int num = 0;
             if (sizeF.Width <= (float)length)
@@ -2647,6 +2654,8 @@ namespace SoldeMex
                 }
                 result = text + "...";
             }
+            graphics.Dispose();
+            bitmap.Dispose();
             return result;
         }
 
@@ -2657,10 +2666,13 @@ namespace SoldeMex
             try
             {
                 // Removes a key from both the map and the list. Absent keys are ignored.
-                if (PictureForm1.m_HighThumbMap.ContainsKey(path))
+                lock (PictureForm1.m_HighlockList)
                 {
-                    PictureForm1.m_HighThumbMap.Remove(path);
-                    PictureForm1.m_listHighThumbFile.Remove(path);
+                    if (PictureForm1.m_HighThumbMap.ContainsKey(path))
+                    {
+                        PictureForm1.m_HighThumbMap.Remove(path);
+                        PictureForm1.m_listHighThumbFile.Remove(path);
+                    }
                 }
             }
             catch (Exception exceptionr)
