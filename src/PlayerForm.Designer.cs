@@ -78,6 +78,7 @@ namespace SoldeMex
         public ShowFormAndBright showBroght;
 
         private mypanel panel1;
+        private System.Drawing.Image musicImage = SoldeMex.Properties.Resources.music;
         public const Int32 WM_SYSCOMMAND = 0x112;
         public const Int32 SC_MOVE = 0xF010;
         public const Int32 HTCAPTION = 0x0002;
@@ -138,13 +139,13 @@ namespace SoldeMex
 
         public void setmusicbackup()
         {
-            this.panel1.BackgroundImage = SoldeMex.Properties.Resources.music;
-            this.BackgroundImage = SoldeMex.Properties.Resources.music;
+            this.panel1.BackgroundImage = musicImage;
+            this.BackgroundImage = musicImage;
         }
         public bool isBackMusic()
         {
             bool isback = false;
-            if (this.panel1.BackgroundImage == SoldeMex.Properties.Resources.music && this.BackgroundImage == SoldeMex.Properties.Resources.music)
+            if (this.panel1.BackgroundImage == musicImage && this.BackgroundImage == musicImage)
             {
                 isback = true;
             }
