@@ -39,10 +39,10 @@ namespace SoldeMex
             res += "\"role\":\"1\",";
 
             res += "\"info\":\"" + strInfo + "\",";
-            res += "\"source\":\"soldemex\",";
+            res += "\"source\":\"soldemex\"";
             if (!string.IsNullOrEmpty(strWifi))
             {
-                res += "\"w\":\"" + strWifi + "\"";
+                res += ",\"w\":\"" + strWifi + "\"";
             }
 
             res += " }";
