@@ -1220,8 +1220,8 @@ namespace SoldeMex
         }
 
         /// <summary>
-        /// With an empty list, Copy, Cancel, Sort and Clear are disabled. Otherwise Clear is
-        /// enabled. Cancel needs at least one selected row. Copy needs exactly one selected row
+        /// With an empty list, Copy, Cancel, Sort and Clear are disabled. Otherwise Clear and Sort
+        /// are enabled. Cancel needs at least one selected row. Copy needs exactly one selected row
         /// whose status is not the expired text.
         /// </summary>
         private void EnableButton()
@@ -1236,6 +1236,7 @@ namespace SoldeMex
             else
             {
                 BtnClearFile.Enabled = true;
+                BtnSort.Enabled = true;
                 if (dorderixCurFileList.GetSelectCount() > 0)
                 {
                     if (dorderixCurFileList.GetSelectCount() == 1)

@@ -37,6 +37,7 @@ namespace SoldeMex
         /// </summary>
         private List<string> m_listProgressFileName = new List<string>();
         bool firstFlag = false;
+        private bool m_bDpiWarningShown = false;
 
         public EventDeleteFile DeleteFile;
         public EventRecoveryFile RecoverFile;
@@ -228,10 +229,13 @@ namespace SoldeMex
                 var rt = new Rectangle(0, 35, this.ClientRectangle.Width, 1);
                 e.Graphics.FillRectangle(brush, rt);
             }
-            // 96 DPI is 100% scaling and 192 DPI is 200%. A warning box is shown when either axis
-            // falls outside that range.
-            if (DpiX < 96 || DpiY < 96 || DpiX > 192 || DpiY > 192)
+            // 96 DPI is 100% scaling and 192 DPI is 200%. A warning box is shown once when either
+            // axis falls outside that range.
+            if (!m_bDpiWarningShown && (DpiX < 96 || DpiY < 96 || DpiX > 192 || DpiY > 192))
+            {
+                m_bDpiWarningShown = true;
                 DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("DPIError"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
+            }
         }
 
         private void OnBtnCreateFileClick(object sender, EventArgs e)
@@ -1310,6 +1314,7 @@ namespace SoldeMex
             else
             {
                 BtnClearFile.Enabled = true;
+                BtnSort.Enabled = true;
                 if (dorderixCurFileList.GetSelectCount() > 0)
                 {
                     BtnRecoverFile.Enabled = true;
