@@ -1193,7 +1193,7 @@ namespace SoldeMex
                 url.strFile = "quota";
                 url.urlparams.AddParam("access_token", DataInfoManager.GetMD5Code());
                 url.urlparams.AddParam("path", strPath);
-                url.urlparams.AddParam("path", "get_space");
+                url.urlparams.AddParam("action", "get_space");
 
                 Cmd.nMethod = ReqType.GET;
                 Cmd.strParam = url.GetUrl(1);
