@@ -62,7 +62,26 @@ namespace SoldeMex
             // Only the send and reply queues are emptied. Commands already in m_listCmd are left
             // in place.
             ClearCmdQueue();
+            m_bThrForceStop = true;
+            for (int nWait = 0; (m_bWorkThreadRunning || m_bWorkServerThreadRunning) && nWait < 300; nWait++)
+            {
+                Thread.Sleep(10);
+            }
+            m_bWorkThreadRunning = false;
+            m_bWorkServerThreadRunning = false;
+            if (m_ManageThread != null && m_ManageThread.IsAlive && m_ManageThread != Thread.CurrentThread)
+            {
+                m_ManageThread.Join(3000);
+            }
+            foreach (KeyValuePair<int, DorderixThread> pair in m_threads)
+            {
+                pair.Value.TaskStop();
+            }
             m_threads.Clear();
+            foreach (KeyValuePair<int, MultiTaskThread> pair in m_MultiTaskThreads)
+            {
+                pair.Value.TaskStop();
+            }
             m_MultiTaskThreads.Clear();
             StopViewThread();
             StopRecViewThread();
@@ -315,18 +334,30 @@ namespace SoldeMex
         {
             if ((cmd.actionFrom == ACTION_FROM.FROM_FILELIST||cmd.actionFrom==ACTION_FROM.FORM_PUBLICLIST||cmd.actionFrom==ACTION_FROM.FROM_PATHITEM)|| cmd.actionFrom == ACTION_FROM.FROM_RECYCLE)
             {
-                // For list-style sources, older pending commands are dequeued and discarded before
-                // the new one is queued. The discarded commands are only logged, so stale listing
+                // For list-style sources, older pending list-style commands are dequeued and discarded
+                // before the new one is queued; other commands are queued again in their order. The
+                // discarded commands are only logged, so stale listing
                 // requests are not sent.
                 if (m_queCmd.Count > 1)
                 {
                     m_MutexcmdQue.WaitOne();
 
-                    for (int i = 0; i < m_queCmd.Count - 1; i++)
+                    int nCount = m_queCmd.Count;
+                    for (int i = 0; i < nCount; i++)
                     {
                         WorkCmd tempcmd = null;
-                        m_queCmd.TryDequeue(out tempcmd);
-                        RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, i.ToString() + "  ## m_queCmd.Enqueue222+: " + tempcmd.strParam, false, "business");
+                        if (!m_queCmd.TryDequeue(out tempcmd))
+                        {
+                            break;
+                        }
+                        if ((tempcmd.actionFrom == ACTION_FROM.FROM_FILELIST || tempcmd.actionFrom == ACTION_FROM.FORM_PUBLICLIST || tempcmd.actionFrom == ACTION_FROM.FROM_PATHITEM) || tempcmd.actionFrom == ACTION_FROM.FROM_RECYCLE)
+                        {
+                            RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, i.ToString() + "  ## m_queCmd.Enqueue222+: " + tempcmd.strParam, false, "business");
+                        }
+                        else
+                        {
+                            m_queCmd.Enqueue(tempcmd);
+                        }
                     }
                     m_queCmd.Enqueue(cmd);
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "## m_queCmd.Enqueue111111111111111: " + m_queCmd.Count, false, "business");
@@ -364,7 +395,10 @@ namespace SoldeMex
             {
                 m_MutexcmdQueRet.WaitOne();
                 WorkCmd cmd = null;
-                m_queRet.TryDequeue(out cmd);
+                if (!m_queRet.TryDequeue(out cmd))
+                {
+                    cmd = new WorkCmd();
+                }
                 m_MutexcmdQueRet.ReleaseMutex();
                 return cmd;
             }
@@ -564,6 +598,10 @@ namespace SoldeMex
                     WorkCmd cmd = null;
                     m_queCmd.TryDequeue(out cmd);
                     m_MutexcmdQue.ReleaseMutex();
+                    if (cmd == null)
+                    {
+                        continue;
+                    }
 
                     // List requests go to sendgetlist, which keeps the open stream for Parsethread
                     // to read. Every other request goes to sendother, which waits for the full
@@ -591,6 +629,8 @@ namespace SoldeMex
         }
         public static void sendgetlist(object o)
         {
+            bool bQueHeld = false;
+            bool bRetHeld = false;
             try
             {
                 WorkCmd cmd = (WorkCmd)o;
@@ -623,12 +663,14 @@ namespace SoldeMex
                     if (!cmd.IsActive() && cmd.nRetry < 5)
                     {
                         m_MutexcmdQue.WaitOne();
+                        bQueHeld = true;
                         if (cmd.httpStream != null)
                         {
                             cmd.httpStream.Close();
                         }
                         m_queCmd.Enqueue(cmd);
                         m_MutexcmdQue.ReleaseMutex();
+                        bQueHeld = false;
                         cmd.nRetry++;
 
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "nRetry: " + cmd.strParam, false, "business");
@@ -636,6 +678,7 @@ namespace SoldeMex
                     else
                     {
                         m_MutexcmdQueRet.WaitOne();
+                        bRetHeld = true;
                         if (m_listCmd.Count > 0)
                         {
                             //删除文件列表指令
@@ -644,6 +687,7 @@ namespace SoldeMex
                                 if ((ACTION_FROM.FROM_DEFAULT == temp.Value.actionFrom || ACTION_FROM.FROM_FILELIST == temp.Value.actionFrom || ACTION_FROM.FORM_PUBLICLIST == temp.Value.actionFrom)
                                     && (ACTION_FROM.FROM_DEFAULT == cmd.actionFrom || ACTION_FROM.FROM_FILELIST == cmd.actionFrom || ACTION_FROM.FORM_PUBLICLIST == cmd.actionFrom))
                                 {
+                                    temp.Value.Dispose();
                                     m_listCmd.Remove(temp.Value);
                                     break;
                                 }
@@ -652,17 +696,27 @@ namespace SoldeMex
                         }
                         m_listCmd.AddLast(cmd);
                         m_MutexcmdQueRet.ReleaseMutex();
+                        bRetHeld = false;
                     }
                 }
             }
             catch (Exception ex)
             {
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, ex.ToString(), false, "business");
-                m_MutexcmdQueRet.ReleaseMutex();
+                if (bRetHeld)
+                {
+                    m_MutexcmdQueRet.ReleaseMutex();
+                }
+                if (bQueHeld)
+                {
+                    m_MutexcmdQue.ReleaseMutex();
+                }
             }
         }
         public static void sendother(object o)
         {
+            bool bQueHeld = false;
+            bool bRetHeld = false;
             WorkCmd cmd = (WorkCmd)o;
 
             try
@@ -704,8 +758,10 @@ namespace SoldeMex
                             if (cmd.sendtype != 2)
                             {
                                 m_MutexcmdQue.WaitOne();
+                                bQueHeld = true;
                                 m_queCmd.Enqueue(cmd);
                                 m_MutexcmdQue.ReleaseMutex();
+                                bQueHeld = false;
                                 cmd.nRetry++;
 
                                 // nRetry reaches 3 right after the third resend is queued, so
@@ -720,15 +776,19 @@ namespace SoldeMex
                         else
                         {
                             m_MutexcmdQueRet.WaitOne();
+                            bRetHeld = true;
                             m_queRet.Enqueue(cmd);
                             m_MutexcmdQueRet.ReleaseMutex();
+                            bRetHeld = false;
                         }
                     }
                     else
                     {
                         m_MutexcmdQueRet.WaitOne();
+                        bRetHeld = true;
                         m_queRet.Enqueue(cmd);
                         m_MutexcmdQueRet.ReleaseMutex();
+                        bRetHeld = false;
                     }
 
                     Thread.Sleep(10);
@@ -737,7 +797,14 @@ namespace SoldeMex
             catch (Exception ex)
             {
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, ex.ToString(), false, "business");
-                m_MutexcmdQueRet.ReleaseMutex();
+                if (bRetHeld)
+                {
+                    m_MutexcmdQueRet.ReleaseMutex();
+                }
+                if (bQueHeld)
+                {
+                    m_MutexcmdQue.ReleaseMutex();
+                }
             }
 
 
