@@ -1076,8 +1076,10 @@ namespace SoldeMex
             try
             {
                 var reader = new ZXing.BarcodeReader();
-                Bitmap bmp = new Bitmap(filename);
-                zresult = reader.Decode(bmp);
+                using (Bitmap bmp = new Bitmap(filename))
+                {
+                    zresult = reader.Decode(bmp);
+                }
             }
             catch (Exception)
             {
@@ -1134,6 +1136,7 @@ namespace SoldeMex
                         }
                     }
                     resizedBitmap.Dispose();
+                    zt.Dispose();
                     GC.Collect();
                 }
                 catch (Exception eb)
@@ -1156,6 +1159,7 @@ namespace SoldeMex
                         zresult = readerd.Decode(resizedBitmap);
                         resizedBitmap.Dispose();
                     }
+                    zt.Dispose();
                     GC.Collect();
                 }
                 catch (Exception)
@@ -1176,6 +1180,7 @@ namespace SoldeMex
                         , (int)(0.2070 * zt.Height), (int)(0.3850 * zt.Width), (int)(0.3900 * zt.Width)));
                         zresult = readerd.Decode(img);
                     }
+                    zt.Dispose();
                 }
                 catch (Exception)
                 {
@@ -1204,13 +1209,12 @@ namespace SoldeMex
         {
 
             string returnstr = null;
-            System.Drawing.Image image;
             List<ZBar.Symbol> symbols;
             Stopwatch stopwatch;
             TimeSpan ts;
             try
             {
-                image = System.Drawing.Image.FromFile(fileName);
+                using (System.Drawing.Image image = System.Drawing.Image.FromFile(fileName))
                 using (ZBar.ImageScanner scanner = new ZBar.ImageScanner())
                 {
                     scanner.SetConfiguration(ZBar.SymbolType.QRCODE, ZBar.Config.Enable, 1);

@@ -344,10 +344,10 @@ namespace SoldeMex
 
             Stream ss = null;
             Image imagetemp = null;
+            Image image = null;
 
             try
             {
-                Image image = null;
 
                 ss = File.Open(strFileName, FileMode.Open);
                 image = Image.FromStream(ss);
@@ -393,6 +393,8 @@ namespace SoldeMex
                 // This is the same "Th" name that AddThumbFile and LoadExist use, so a locally
                 // made thumbnail is found as if it had been downloaded.
                 imagetemp.Save(m_strCachePath + "\\" + Path.GetFileName(strFileName) + "Th" + timeStamp);
+                imagetemp.Dispose();
+                image.Dispose();
                 ss.Close();
                 imagetemp = null;
 
@@ -402,6 +404,14 @@ namespace SoldeMex
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception,"====保存缩略图异常==== : " + strFileName, false, "business");
                 try
                 {
+                    if (null != imagetemp && imagetemp != image)
+                    {
+                        imagetemp.Dispose();
+                    }
+                    if (null != image)
+                    {
+                        image.Dispose();
+                    }
                     if (null != ss)
                     {
                         ss.Close();
@@ -430,10 +440,10 @@ namespace SoldeMex
 
             Stream ss = null;
             Image imagetemp = null;
+            Image image = null;
 
             try
             {
-                Image image = null;
 
                 ss = File.Open(strFileName, FileMode.Open);
                 image = Image.FromStream(ss);
@@ -473,11 +483,11 @@ namespace SoldeMex
 
                     //构造绘图环境
                     imagetemp = new System.Drawing.Bitmap(imagewidth, imageheight);
-                    Graphics g = Graphics.FromImage(imagetemp);
-
-                    // 将指定的 System.Drawing.Image 绘制到此 System.Drawing.Graphics 的指定位置
-                    g.DrawImage(image, new Rectangle(0, 0, imagewidth, imageheight));
-                    g.Dispose();
+                    using (Graphics g = Graphics.FromImage(imagetemp))
+                    {
+                        // 将指定的 System.Drawing.Image 绘制到此 System.Drawing.Graphics 的指定位置
+                        g.DrawImage(image, new Rectangle(0, 0, imagewidth, imageheight));
+                    }
                 }
 
                 // The high-resolution copy uses "ThHigh", so it never overwrites the "Th"
@@ -494,6 +504,11 @@ namespace SoldeMex
                 // caller's value.
                 thumbnailpath = m_strCachePath + "\\" + Path.GetFileName(strFileName) + "ThHigh" + timeStamp;
 
+                if (imagetemp != image)
+                {
+                    imagetemp.Dispose();
+                }
+                image.Dispose();
                 ss.Close();
                 imagetemp = null;
             }
@@ -502,6 +517,14 @@ namespace SoldeMex
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception,"====保存缩略图异常==== : " + strFileName, false, "business");
                 try
                 {
+                    if (null != imagetemp && imagetemp != image)
+                    {
+                        imagetemp.Dispose();
+                    }
+                    if (null != image)
+                    {
+                        image.Dispose();
+                    }
                     if (null != ss)
                     {
                         ss.Close();
@@ -530,10 +553,10 @@ namespace SoldeMex
 
             Stream ss = null;
             Image imagetemp = null;
+            Image image = null;
 
             try
             {
-                Image image = null;
 
                 ss = File.Open(strFileName, FileMode.Open);
                 image = Image.FromStream(ss);
@@ -582,6 +605,11 @@ namespace SoldeMex
                 // lowthumbnailpath is set only after a successful save.
                 lowthumbnailpath = m_strCachePath + "\\" + Path.GetFileName(strFileName) + "Th" + timeStamp;
 
+                if (imagetemp != image)
+                {
+                    imagetemp.Dispose();
+                }
+                image.Dispose();
                 ss.Close();
                 imagetemp = null;
 
@@ -591,6 +619,14 @@ namespace SoldeMex
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Exception,"====保存缩略图异常==== : " + strFileName, false, "business");
                 try
                 {
+                    if (null != imagetemp && imagetemp != image)
+                    {
+                        imagetemp.Dispose();
+                    }
+                    if (null != image)
+                    {
+                        image.Dispose();
+                    }
                     if (null != ss)
                     {
                         ss.Close();
