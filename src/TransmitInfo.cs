@@ -142,16 +142,34 @@ namespace SoldeMex
         /// <returns>操作成功true或false</returns>
         public bool DeleteFile(baseFile newFile)
         {
-            // Removes the file from the list only. Its dictionary entries stay, so lookups by path
-            // can still return it.
+            // Removes the file from the list and the dictionary entries that point to it.
             bool IsSucc = false;
             if (m_listTransmitFile.Contains(newFile))
             {
                 m_listTransmitFile.Remove(newFile);//删除该文件
+                UploadFile tempUpFile = newFile as UploadFile;
+                DownloadFile tempDnFile = newFile as DownloadFile;
+                if (tempUpFile != null || tempDnFile != null)
+                {
+                    string strSrcPath = tempUpFile != null ? tempUpFile.GetSrcPath() : tempDnFile.GetSrcPath();
+                    string strDestPath = tempUpFile != null ? tempUpFile.GetDestPath() : tempDnFile.GetDestPath();
+                    RemoveMapEntry(m_TransMapOfSrcAndDest, strSrcPath + "|" + strDestPath, newFile);
+                    RemoveMapEntry(m_TransMapOfSrcPath, strSrcPath, newFile);
+                    RemoveMapEntry(m_TransMapOfDestPath, strDestPath, newFile);
+                }
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "传输列表删除文件aaa:" + newFile.FileFullPath(), false, "business");
                 IsSucc = true;
             }
             return IsSucc;
+        }
+
+        private void RemoveMapEntry(Dictionary<string, baseFile> map, string strKey, baseFile file)
+        {
+            baseFile mapped;
+            if (strKey != null && map.TryGetValue(strKey, out mapped) && mapped == file)
+            {
+                map.Remove(strKey);
+            }
         }
 
         /// <summary>
@@ -323,8 +341,7 @@ namespace SoldeMex
         public void DeleteAllRunningFile()
         {
             // Works on a copy and empties the live list first. Entries that are not removed below
-            // are not added back, so the live list ends up holding only what was re-added
-            // elsewhere.
+            // are added back in their original order.
             LinkedList<baseFile> temp = new LinkedList<baseFile>(m_listTransmitFile);
             m_listTransmitFile.Clear();
             LinkedListNode<baseFile> templist = temp.First;
@@ -381,6 +398,7 @@ namespace SoldeMex
                         }
                         else
                         {
+                            m_listTransmitFile.AddLast(templist.Value);
                             templist = templist.Next;
                         }
                     }
@@ -414,6 +432,7 @@ namespace SoldeMex
                         }
                         else
                         {
+                            m_listTransmitFile.AddLast(templist.Value);
                             templist = templist.Next;
                         }
                     }
