@@ -44,7 +44,7 @@ namespace SoldeMex
 					translen = 0L;
 					string downurl = DataInfoManager.m_NewversionInfo.m_Downurl;
 					string text2 = Application.StartupPath + "\\update\\new.exe";
-					FileStream fileStream = File.OpenWrite(text2);
+					FileStream fileStream = File.Create(text2);
 					HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(downurl);
 					httpWebRequest.Timeout = 3000;
 					Stream responseStream = httpWebRequest.GetResponse().GetResponseStream();
