@@ -189,6 +189,7 @@ namespace SoldeMex
                     try
                     {
                         m_progOrbweb.Kill();
+                        m_progOrbweb.WaitForExit(5000);
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "杀掉orbweb", false, "business");
                     }
                     catch (System.Exception ex)
@@ -284,6 +285,7 @@ namespace SoldeMex
                     if (prog.ProcessName.Equals("hiko", System.StringComparison.CurrentCultureIgnoreCase))
                     {
                         prog.Kill();
+                        prog.WaitForExit(3000);
                     }
                 }
                 foreach (Process prog in aryProcess)

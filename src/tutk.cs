@@ -163,6 +163,7 @@ namespace SoldeMex
 					if (process.ProcessName.Equals("hikt", StringComparison.CurrentCultureIgnoreCase))
 					{
 						process.Kill();
+						process.WaitForExit(3000);
 					}
 				}
 			}
