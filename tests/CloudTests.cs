@@ -153,8 +153,12 @@ namespace SoldeMex.Tests
         [Fact]
         public void ANewerClientInTheUpdateFolderIsOfferedWithItsMd5()
         {
-            MethodInfo newer = typeof(RequestManager).Assembly.GetType("SoldeMex.UpdateClass").GetMethod("versioncompare");
+            Type update = typeof(RequestManager).Assembly.GetType("SoldeMex.UpdateClass");
             string file = Path.Combine(CloudDir("update"), "SoldeMexSetup_99.1.0.0.exe");
+            // a longer package left by an earlier download
+            string local = Path.Combine(System.Windows.Forms.Application.StartupPath, "update", "new.exe");
+            Directory.CreateDirectory(Path.GetDirectoryName(local));
+            File.WriteAllBytes(local, new byte[1000]);
             byte[] bytes = Guid.NewGuid().ToByteArray();
             File.WriteAllBytes(file, bytes);
             try
@@ -162,17 +166,16 @@ namespace SoldeMex.Tests
                 RequestManager.GetNewVersionMsg();
                 NewversionInfo info = DataInfoManager.m_NewversionInfo;
                 Assert.Equal("99.1.0.0", info.m_Version);
-                Assert.True((bool)newer.Invoke(null, new object[] { info.m_Version }));
+                Assert.True((bool)update.GetMethod("versioncompare").Invoke(null, new object[] { info.m_Version }));
                 string md5 = string.Concat(MD5.Create().ComputeHash(bytes).Select(b => b.ToString("x2")));
                 Assert.Equal(md5, info.m_MD5);
-                using (var web = new WebClient())
-                {
-                    Assert.Equal(bytes, web.DownloadData(info.m_Downurl));
-                }
+                update.GetMethod("downloadNewEXE").Invoke(null, null);
+                Assert.Equal(bytes, File.ReadAllBytes(local));
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(local);
             }
         }
 

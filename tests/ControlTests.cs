@@ -87,6 +87,46 @@ namespace SoldeMex.Tests
         }
 
         [Fact]
+        public void TheHeaderBoxOfTheSharedSpaceSelectsEveryRowAndThenNone()
+        {
+            ActiveDataSource source = DataInfoManager.GetCurrentDataSource();
+            DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_PUBLIC);
+            try
+            {
+                using (Form form = new Form())
+                {
+                    DorderixListView list = FileList(form);
+                    System.Drawing.Rectangle head = list.m_listHead.m_listHeadCells[0].m_rectHeadCell;
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, head.X + 12, head.Y + 9, 0);
+                    System.Reflection.MethodInfo down = typeof(DorderixListView).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+                        null, new[] { typeof(object), typeof(MouseEventArgs) }, null);
+                    down.Invoke(list, new object[] { list, click });
+                    Assert.Equal(4, list.GetSelectFileIndex().Length);
+                    down.Invoke(list, new object[] { list, click });
+                    Assert.Empty(list.GetSelectFileIndex());
+                }
+            }
+            finally
+            {
+                DataInfoManager.SetCurrentDataSource(source);
+            }
+        }
+
+        [Fact]
+        public void ARowCopyStillPaintsItsIconAfterTheOtherCopyGetsANewOne()
+        {
+            Item row = new Item();
+            row.AddCell("a.txt", new System.Drawing.Bitmap(10, 10), new System.Drawing.Rectangle(0, 0, 100, 20), CellStyle.IMAGELEFT_TXTRIGHT, TextAlignment.TXT_LEFT);
+            Item copy = row.Clone();
+            copy.SetCellImage(0, new System.Drawing.Bitmap(20, 20));
+            using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(100, 20))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+            {
+                g.DrawImage(row.m_listCell[0].GetImage(), 0, 0);
+            }
+        }
+
+        [Fact]
         public void APasswordBoxMasksButGivesBackTheRealText()
         {
             DorderixPassWord box = new DorderixPassWord();

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
+using ParseManage;
 using SoldeMex;
 using Xunit;
 
@@ -82,6 +86,53 @@ namespace SoldeMex.Tests
             Assert.Equal("a.txt", file.FileName());
             Assert.Equal(5, file.Size());
             Assert.Equal("Sub", DataInfoManager.GetCurrentFilesList().Single(f => f.IsDirectory()).FileName());
+        }
+
+        [Fact]
+        public void TheParserReadsASizeInExponentFormAndAListShorterThanItsCount()
+        {
+            WorkCmd cmd = new WorkCmd();
+            cmd.strRet = "{\"dir_count\": 3, \"file_count\": 1, \"path\": \"\\/sd\\/4\", \"total_size\": 1.306796e+07}";
+            ParseManager.ParseDirInfo(cmd);
+            Assert.Equal(cmd.strRet.Length, cmd.nParsePos);
+            List<baseFile> files = new List<baseFile>();
+            Assert.True(ParseManager.ParseFileList("{\"code\": 0, \"count\": 2, \"list\": [{\"isdir\": 0, \"size\": 5, \"ctime\": 1, \"mtime\": 1, \"writeable\": 1, \"name\": \"a.txt\"}]}", ACTION_FROM.FROM_NONE, files));
+            Assert.Equal("a.txt", files.Single().FileName());
+        }
+
+        [Fact]
+        public void AListRequestReplacesOnlyTheListRequestsStillQueued()
+        {
+            BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
+            Mutex gate = (Mutex)typeof(ThreadManager).GetField("m_MutexcmdQue", hidden).GetValue(null);
+            ConcurrentQueue<WorkCmd> queue = (ConcurrentQueue<WorkCmd>)typeof(ThreadManager).GetField("m_queCmd", hidden).GetValue(null);
+            WorkCmd delete = new WorkCmd { actionType = ACTION_TYPE.DELETE, actionFrom = ACTION_FROM.FROM_DEFAULT };
+            WorkCmd oldList = new WorkCmd { actionType = ACTION_TYPE.GET_LIST, actionFrom = ACTION_FROM.FROM_FILELIST };
+            WorkCmd newList = new WorkCmd { actionType = ACTION_TYPE.GET_LIST, actionFrom = ACTION_FROM.FROM_FILELIST };
+            // the worker thread dequeues under the same mutex, so nothing leaves the queue meanwhile
+            gate.WaitOne();
+            try
+            {
+                ThreadManager.AddRequest(delete);
+                ThreadManager.AddRequest(oldList);
+                ThreadManager.AddRequest(newList);
+                WorkCmd[] queued = queue.ToArray();
+                Assert.Contains(delete, queued);
+                Assert.DoesNotContain(oldList, queued);
+                Assert.Contains(newList, queued);
+            }
+            finally
+            {
+                WorkCmd cmd;
+                for (int n = queue.Count; n > 0 && queue.TryDequeue(out cmd); n--)
+                {
+                    if (cmd != delete && cmd != oldList && cmd != newList)
+                    {
+                        queue.Enqueue(cmd);
+                    }
+                }
+                gate.ReleaseMutex();
+            }
         }
 
         [Fact]
