@@ -37,7 +37,7 @@ namespace SoldeMex.Tests
 
         /// <summary>
         /// Lists a new device folder holding a.mp4 and b.mp4 as My space does and opens a.mp4 with the
-        /// URL and arguments of MySpaceForm.7.cs.
+        /// URL and arguments of MySpaceForm.OpenAndClipboard.cs.
         /// </summary>
         static TransForm OpenVideo(out string folder)
         {
