@@ -1907,9 +1907,9 @@ namespace SoldeMex
                 {
                     int nRet = FileRequest.GetLastCode();
                     string strErrPath = _str.Replace("%2f", "\\");
-                    // On -2009 the history steps forward again to match the shown folder and nothing is reloaded. In the
-                    // public source, the share root in the message is replaced by the localized
-                    // share space name.
+                    // On -2009 the history steps forward again to match the shown folder and
+                    // nothing is reloaded. In the public source, the share root in the message is
+                    // replaced by the localized share space name.
                     if (nRet == -2009)
                     {
                         if (DataInfoManager.GetCurrentDataSource() == ActiveDataSource.DATA_PUBLIC)

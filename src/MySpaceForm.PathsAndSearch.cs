@@ -43,8 +43,9 @@ namespace SoldeMex
                         }
                         // 网络请求后发现不存在刷新我的空间页面 然后弹框方式容易出卡到弹框方式
                         DorderixMessageBox.ShowWarningMessageBox(strLastPath + LanguageResx.GetLanResx("invalidPathTipMsf"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
-                        // The path record steps forward again here to match the shown folder. The returned path is never
-                        // requested, because the method returns right after this block.
+                        // The path record steps forward again here to match the shown folder. The
+                        // returned path is never requested, because the method returns right after
+                        // this block.
                         strPath = DataInfoManager.MoveCurrentPath(false);
                     }
                     else if (iErrorCode == -2025)
