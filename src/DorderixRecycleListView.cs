@@ -2428,7 +2428,7 @@ namespace SoldeMex
         {
             Color foreColor = Color.FromArgb(255, 76, 96, 122);
             Pen borderPen = new Pen(Color.FromArgb(255, 227, 232, 238));
-            Font font = new Font("宋体", (float)9);
+            Font font = new Font("宋体", 9);
             ListHead listHead = m_listHead.Clone();
             listHead.m_rectHead.X += m_nHViewOfset;
             listHead.UpdateHeadCellRect(listHead.m_rectHead);

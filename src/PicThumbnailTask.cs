@@ -36,7 +36,7 @@ namespace SoldeMex
             if (File.Exists(strPathDest))
             {
                 FileInfo fileInfo = new FileInfo(strPathDest);
-                if (fileInfo.Length == (long)0)
+                if (fileInfo.Length == 0)
                 {
                     WinApi.DeleteLocalFile(strPathDest);
                 }
@@ -50,7 +50,7 @@ namespace SoldeMex
                 m_fileStream = new FileStream(string.Concat(m_strPathDest, "DorderixTmp"), FileMode.Create);
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, string.Concat("CreateThumnbail : ", m_strPathDest, "DorderixTmp"), false, "business");
                 m_nTotalSize = m_fileStream.Length;
-                m_nTransmitLen = (long)0;
+                m_nTransmitLen = 0;
                 right = true;
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, string.Concat("Init --- ", strFilePath), false, "business");
             }
@@ -72,7 +72,7 @@ namespace SoldeMex
             if (File.Exists(thumbFile.m_originalImage.GetDestPath()))
             {
                 FileInfo fileInfo = new FileInfo(thumbFile.m_originalImage.GetDestPath());
-                if (fileInfo.Length == (long)0)
+                if (fileInfo.Length == 0)
                 {
                     WinApi.DeleteLocalFile(thumbFile.m_originalImage.GetDestPath());
                 }
@@ -84,7 +84,7 @@ namespace SoldeMex
                 m_strPath = thumbFile.m_originalImage.GetSrcPath();
                 m_strPathDest = thumbFile.m_originalImage.GetDestPath();
                 m_fileStream = null;
-                m_nTransmitLen = (long)0;
+                m_nTransmitLen = 0;
                 right = true;
                 m_thumbFile.m_originalImage.SetTaskID(nID);
                 m_thumbFile.m_originalImage.SetFileStatus(FileStatus.TRANS_INIT);
@@ -186,9 +186,9 @@ namespace SoldeMex
             long currentTimeMillis = startMillis;
             long lastSpeedMillis = currentTimeMillis;
             int readCount = 0;
-            long readLen = (long)0;
+            long readLen = 0;
             HttpWebResponse response = null;
-            m_nTotalSize = (long)2097152;
+            m_nTotalSize = 2097152;
             if (m_fileStream == null)
             {
                 try
@@ -210,7 +210,7 @@ namespace SoldeMex
                 {
                     Thread.Sleep(50);
                 }
-                if (m_nTransmitLen == (long)0)
+                if (m_nTransmitLen == 0)
                 {
                     STR_URL url = new STR_URL();
                     if (WinApi.IsVideo(m_strPath))
@@ -220,7 +220,7 @@ namespace SoldeMex
                     }
                     else if (ContainsUnable(m_strPath) || m_strPath.Contains(".heic"))
                     {
-                        url = RequestManager.MakeDownLoadUrl(m_strPath, (long)0);
+                        url = RequestManager.MakeDownLoadUrl(m_strPath, 0);
                         if (HttpUtility.GetBaseOneSta())
                         {
                             HttpUtility.RequestMaker(ref m_WebRequest, url.GetUrl(0), true, true);
@@ -284,10 +284,10 @@ namespace SoldeMex
                         readLen = (long)m_HttpStream.Read(m_fileBuffer, 0, m_nTmpFileSize);
                         m_fileStream.Write(m_fileBuffer, 0, (int)readLen);
                         m_nTransmitLen = m_nTransmitLen + readLen;
-                        if (readLen == (long)0)
+                        if (readLen == 0)
                         {
                             m_nTotalSize = m_nTransmitLen;
-                            if (m_nTotalSize < (long)64 && m_strPath.Contains("%"))
+                            if (m_nTotalSize < 64 && m_strPath.Contains("%"))
                             {
                                 DownloadError(m_strPath);
                             }
@@ -326,9 +326,9 @@ namespace SoldeMex
                     m_fileStream.Close();
                     timeSpan = DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
                     currentTimeMillis = (long)timeSpan.TotalMilliseconds;
-                    if (currentTimeMillis - lastSpeedMillis > (long)0)
+                    if (currentTimeMillis - lastSpeedMillis > 0)
                     {
-                        m_nAverageSpeed = (int)(m_nTransmitLen * (long)1000 / (currentTimeMillis - startMillis));
+                        m_nAverageSpeed = (int)(m_nTransmitLen * 1000 / (currentTimeMillis - startMillis));
                     }
                     string moduleName3 = string.Concat("AverageSpeed : ", (int)m_nAverageSpeed / 1024, "KB/s");
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, moduleName3, false, "business");
@@ -363,15 +363,15 @@ namespace SoldeMex
                 }
                 else
                 {
-                    m_nSpeed = (int)(readLen * (readCount + 1) * (long)1000 / (currentTimeMillis - lastSpeedMillis));
+                    m_nSpeed = (int)(readLen * (readCount + 1) * 1000 / (currentTimeMillis - lastSpeedMillis));
                     string strSpeed = string.Concat("Speed: ", (int)m_nSpeed / 1024, "KB/s");
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, strSpeed, false, "business");
                     lastSpeedMillis = currentTimeMillis;
                     readCount = 0;
                 }
-                if (m_nTotalSize != (long)0)
+                if (m_nTotalSize != 0)
                 {
-                    m_nProgress = (int)((m_nTransmitLen * (long)1000) / m_nTotalSize);
+                    m_nProgress = (int)((m_nTransmitLen * 1000) / m_nTotalSize);
                 }
                 else
                 {
