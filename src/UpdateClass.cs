@@ -32,35 +32,35 @@ namespace SoldeMex
 				downfinsh = false;
 				if (!string.IsNullOrEmpty(DataInfoManager.m_NewversionInfo.m_Downurl))
 				{
-					string text = Application.StartupPath + "\\update";
-					if (!Directory.Exists(text))
+					string strUpdateDir = Application.StartupPath + "\\update";
+					if (!Directory.Exists(strUpdateDir))
 					{
-						Directory.CreateDirectory(text);
+						Directory.CreateDirectory(strUpdateDir);
 					}
-					int num = 1024 * 1024;
+					int nBufSize = 1024 * 1024;
 					m_Mutexdownupdate.WaitOne();
 					isdowning = true;
 					m_Mutexdownupdate.ReleaseMutex();
 					translen = 0L;
 					string downurl = DataInfoManager.m_NewversionInfo.m_Downurl;
-					string text2 = Application.StartupPath + "\\update\\new.exe";
-					FileStream fileStream = File.Create(text2);
+					string strNewExePath = Application.StartupPath + "\\update\\new.exe";
+					FileStream fileStream = File.Create(strNewExePath);
 					HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(downurl);
 					httpWebRequest.Timeout = 3000;
 					Stream responseStream = httpWebRequest.GetResponse().GetResponseStream();
 					responseStream.ReadTimeout = 5000;
-					byte[] array = new byte[num];
-					int num2 = 0;
-					num2 = responseStream.Read(array, 0, num);
-					fileStream.Write(array, 0, num2);
-					translen += num2;
-					while (num2 > 0 && autodown)
+					byte[] buffer = new byte[nBufSize];
+					int nReadLen = 0;
+					nReadLen = responseStream.Read(buffer, 0, nBufSize);
+					fileStream.Write(buffer, 0, nReadLen);
+					translen += nReadLen;
+					while (nReadLen > 0 && autodown)
 					{
 						try
 						{
-							num2 = responseStream.Read(array, 0, num);
-							fileStream.Write(array, 0, num2);
-							translen += num2;
+							nReadLen = responseStream.Read(buffer, 0, nBufSize);
+							fileStream.Write(buffer, 0, nReadLen);
+							translen += nReadLen;
 						}
 						catch (Exception)
 						{
@@ -90,23 +90,23 @@ namespace SoldeMex
 			{
 				string startupPath = Application.StartupPath;
 				RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "tt获取当前路径：" + startupPath, false, "business");
-				string text = DataInfoManager.IniReadValue("CommonSetting", "softwareAutoUpdate");
-				if (text != "False")
+				string strAutoUpdate = DataInfoManager.IniReadValue("CommonSetting", "softwareAutoUpdate");
+				if (strAutoUpdate != "False")
 				{
-					string text2 = DataInfoManager.IniReadValue("updateinfo", "version");
-					if (!string.IsNullOrEmpty(text2) && versioncompare(text2))
+					string strVersion = DataInfoManager.IniReadValue("updateinfo", "version");
+					if (!string.IsNullOrEmpty(strVersion) && versioncompare(strVersion))
 					{
-						RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "version：" + text2 + "  tt=" + Assembly.GetExecutingAssembly().GetName().Version, false, "business");
+						RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "version：" + strVersion + "  tt=" + Assembly.GetExecutingAssembly().GetName().Version, false, "business");
 						string fileName = startupPath + "\\update\\new.exe";
 						if (File.Exists(fileName))
 						{
 							string mD5HashFromFile = GetMD5HashFromFile(fileName);
-							string text3 = DataInfoManager.IniReadValue("updateinfo", "file");
-							RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "本地文件md5：" + mD5HashFromFile + "  服务器md5=" + text3, false, "business");
-							if (mD5HashFromFile == text3)
+							string strServerMD5 = DataInfoManager.IniReadValue("updateinfo", "file");
+							RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "本地文件md5：" + mD5HashFromFile + "  服务器md5=" + strServerMD5, false, "business");
+							if (mD5HashFromFile == strServerMD5)
 							{
-								string text4 = startupPath + "\\hikstorageupdate.exe";
-								if (File.Exists(text4))
+								string strUpdaterPath = startupPath + "\\hikstorageupdate.exe";
+								if (File.Exists(strUpdaterPath))
 								{
 									result = true;
 								}
@@ -128,23 +128,23 @@ namespace SoldeMex
 			try
 			{
 				Version version = new Version(Application.ProductVersion);
-				int num = int.Parse(version.Major.ToString());
-				int num2 = int.Parse(version.Minor.ToString());
-				int num3 = int.Parse(version.Build.ToString());
-				string[] array = newversion.Split('.');
-				if (array.Length == 4)
+				int nMajor = int.Parse(version.Major.ToString());
+				int nMinor = int.Parse(version.Minor.ToString());
+				int nBuild = int.Parse(version.Build.ToString());
+				string[] strNewParts = newversion.Split('.');
+				if (strNewParts.Length == 4)
 				{
-					if (int.Parse(array[0]) > num)
+					if (int.Parse(strNewParts[0]) > nMajor)
 					{
 						return true;
 					}
-					if (int.Parse(array[0]) == num)
+					if (int.Parse(strNewParts[0]) == nMajor)
 					{
-						if (int.Parse(array[1]) > num2)
+						if (int.Parse(strNewParts[1]) > nMinor)
 						{
 							return true;
 						}
-						if (int.Parse(array[1]) == num2 && int.Parse(array[2]) > num3)
+						if (int.Parse(strNewParts[1]) == nMinor && int.Parse(strNewParts[2]) > nBuild)
 						{
 							return true;
 						}
@@ -162,13 +162,13 @@ namespace SoldeMex
 			try
 			{
 				FileStream inputStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-				MD5 mD = new MD5CryptoServiceProvider();
-				byte[] array = mD.ComputeHash(inputStream);
+				MD5 md5 = new MD5CryptoServiceProvider();
+				byte[] hashBytes = md5.ComputeHash(inputStream);
 				inputStream.Close();
 				StringBuilder stringBuilder = new StringBuilder();
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < hashBytes.Length; i++)
 				{
-					stringBuilder.Append(array[i].ToString("x2"));
+					stringBuilder.Append(hashBytes[i].ToString("x2"));
 				}
 				return stringBuilder.ToString();
 			}
@@ -180,10 +180,10 @@ namespace SoldeMex
 
 		public static void downloadthread()
 		{
-			string text = DataInfoManager.IniReadValue("CommonSetting", "softwareAutoUpdate");
+			string strAutoUpdate = DataInfoManager.IniReadValue("CommonSetting", "softwareAutoUpdate");
 			GetNewversionMsg();
-			bool flag = false;
-			if (text != "False")
+			bool bDownload = false;
+			if (strAutoUpdate != "False")
 			{
 				if (DataInfoManager.m_NewversionInfo != null && !string.IsNullOrEmpty(DataInfoManager.m_NewversionInfo.m_Version) && !versioncompare(DataInfoManager.m_NewversionInfo.m_Version))
 				{
@@ -195,8 +195,8 @@ namespace SoldeMex
 					if (File.Exists(fileName))
 					{
 						string mD5HashFromFile = GetMD5HashFromFile(fileName);
-						string mD = DataInfoManager.m_NewversionInfo.m_MD5;
-						if (mD5HashFromFile == mD)
+						string strServerMD5 = DataInfoManager.m_NewversionInfo.m_MD5;
+						if (mD5HashFromFile == strServerMD5)
 						{
 							return;
 						}
@@ -207,18 +207,18 @@ namespace SoldeMex
 						catch
 						{
 						}
-						flag = true;
+						bDownload = true;
 					}
 					else
 					{
-						flag = true;
+						bDownload = true;
 					}
 				}
 				else
 				{
-					flag = true;
+					bDownload = true;
 				}
-				if (flag)
+				if (bDownload)
 				{
 					downupdatetask();
 				}
@@ -247,13 +247,13 @@ namespace SoldeMex
 			{
 				string fileName = Application.StartupPath + "\\update\\new.exe";
 				m_Mutexdownupdate.WaitOne();
-				bool flag = isdowning;
+				bool bDowning = isdowning;
 				m_Mutexdownupdate.ReleaseMutex();
-				if (File.Exists(fileName) && !flag)
+				if (File.Exists(fileName) && !bDowning)
 				{
 					string mD5HashFromFile = GetMD5HashFromFile(fileName);
-					string mD = DataInfoManager.m_NewversionInfo.m_MD5;
-					if (mD5HashFromFile == mD)
+					string strServerMD5 = DataInfoManager.m_NewversionInfo.m_MD5;
+					if (mD5HashFromFile == strServerMD5)
 					{
 						result = true;
 					}
