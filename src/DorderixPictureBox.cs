@@ -92,30 +92,30 @@ namespace SoldeMex
                 openFileDialog.Filter = "图片文件(*.jpg;*.png;*.jpeg)|*.jpg;*.png;*.jpeg|所有文件|*.*";
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    string text = openFileDialog.FileName.ToString();
+                    string strFileName = openFileDialog.FileName.ToString();
                     // The same file can't fill two slots. The check runs against the list shared
                     // by all slots, and it returns before the folder is remembered.
-                    if (DataInfoManager.picturepathlist.Contains(text))
+                    if (DataInfoManager.picturepathlist.Contains(strFileName))
                     {
                         DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("picture_tips6"), LanguageResx.GetLanResx("promptMsf"), DorderixMessageBoxButtons.OK);
                         return;
                     }
                     // The folder is remembered before the type and size checks, so even a rejected
                     // file sets where the next dialog opens.
-                    DataInfoManager.feedpicpath = DataInfoManager.GetDirectoryName(text);
-                    if (!string.IsNullOrEmpty(text) && text.Contains("."))
+                    DataInfoManager.feedpicpath = DataInfoManager.GetDirectoryName(strFileName);
+                    if (!string.IsNullOrEmpty(strFileName) && strFileName.Contains("."))
                     {
-                        string[] array = text.Split(new char[]
+                        string[] strParts = strFileName.Split(new char[]
                         {
                             '.'
                         });
-                        if (array.Length != 0)
+                        if (strParts.Length != 0)
                         {
                             // The extension is whatever follows the last dot in the full path,
                             // case-folded. For example, "a.v2.PNG" gives "png". A dot only in a
                             // folder name, as in "C:\a.b\img", gives "b\img", which is rejected.
-                            string text2 = array[array.Length - 1].ToLower();
-                            if (!(text2 == "jpg") && !(text2 == "png") && !(text2 == "jpeg"))
+                            string strExt = strParts[strParts.Length - 1].ToLower();
+                            if (!(strExt == "jpg") && !(strExt == "png") && !(strExt == "jpeg"))
                             {
                                 PicfaildtipForm picfaildtipForm = new PicfaildtipForm
                                 {
@@ -123,28 +123,28 @@ namespace SoldeMex
                                 };
                                 picfaildtipForm.Show();
                             }
-                            else if (File.Exists(text))
+                            else if (File.Exists(strFileName))
                             {
-                                long length = new FileInfo(text).Length;
+                                long length = new FileInfo(strFileName).Length;
                                 // 10485760 is 10 * 1024 * 1024. A file of exactly 10 MB is still
                                 // accepted.
                                 if (length <= 10485760L)
                                 {
                                     // The path joins the shared list before the file is read or
                                     // decoded.
-                                    DataInfoManager.picturepathlist.Add(text);
+                                    DataInfoManager.picturepathlist.Add(strFileName);
                                     // The bytes are copied into memory and decoded from a
                                     // MemoryStream, so the Image doesn't keep the file itself
                                     // open. The int cast can't overflow because the size is at
                                     // most 10 MB.
-                                    FileStream fileStream = new FileStream(text, FileMode.Open, FileAccess.Read);
-                                    int num = (int)fileStream.Length;
-                                    byte[] array2 = new byte[num];
-                                    fileStream.Read(array2, 0, num);
+                                    FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
+                                    int nLen = (int)fileStream.Length;
+                                    byte[] imageBytes = new byte[nLen];
+                                    fileStream.Read(imageBytes, 0, nLen);
                                     fileStream.Close();
                                     this.pictureBox_in.BackgroundImageLayout = ImageLayout.Stretch;
-                                    this.pictureBox_in.BackgroundImage = Image.FromStream(new MemoryStream(array2));
-                                    this.Picturepath = text;
+                                    this.pictureBox_in.BackgroundImage = Image.FromStream(new MemoryStream(imageBytes));
+                                    this.Picturepath = strFileName;
                                     // Switch to the filled state: hide the add button and hints,
                                     // and show the frame and the close button.
                                     this.setAddbtnVisible(false);
