@@ -99,10 +99,10 @@ namespace SoldeMex
             this.timer1.Start();
             // The area text is sent without its leading character, see GetAreacode.
             string area = this.GetAreacode(this.dorderixTelphoneText1.areatext);
-            string text = this.dorderixTelphoneText1.GetText();
+            string strTel = this.dorderixTelphoneText1.GetText();
             List<string> list = new List<string>();
             list.Add(area);
-            list.Add(text);
+            list.Add(strTel);
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(this.SendVerification));
             // Background threads do not keep the process alive if the dialog closes mid-request.
             thread.IsBackground = true;
@@ -210,12 +210,12 @@ namespace SoldeMex
 
         private void dorderixButton2_Click(object sender, EventArgs e)
         {
-            string text = this.dorderixTelphoneText1.GetText();
+            string strTel = this.dorderixTelphoneText1.GetText();
             string area = this.GetAreacode(this.dorderixTelphoneText1.areatext);
-            string text2 = this.dorderixConfirmCode1.GetText();
+            string strConfirmCode = this.dorderixConfirmCode1.GetText();
             List<string> list = new List<string>();
-            list.Add(text);
-            list.Add(text2);
+            list.Add(strTel);
+            list.Add(strConfirmCode);
             list.Add(area);
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(this.SendRegist));
             thread.IsBackground = true;
