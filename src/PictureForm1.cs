@@ -296,13 +296,13 @@ namespace SoldeMex
                     path = path.Replace(@"\", "%2f");
                 }
                 this.picpath = path;
-                string[] array = this.picpath.Split(new string[]
+                string[] arrPathParts = this.picpath.Split(new string[]
                 {
                     "%2f"
                 }, StringSplitOptions.None);
-                if (array.Length > 1 && array[array.Length - 1] != null)
+                if (arrPathParts.Length > 1 && arrPathParts[arrPathParts.Length - 1] != null)
                 {
-                    this.picname = array[array.Length - 1];
+                    this.picname = arrPathParts[arrPathParts.Length - 1];
                 }
                 if (this.thisPicFileDiy.ContainsKey(this.picname))
                 {
@@ -319,8 +319,8 @@ namespace SoldeMex
             this.labelpicname.Text = this.picname.Replace("%25", "%");
             // The title label ends 48 px to the left of the minimize button.
             this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-            string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-            this.labelpicname.Text = text;
+            string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+            this.labelpicname.Text = strTitle;
             this.init();
             // The bars hide 3 s after opening unless the cursor is on them.
             this.dispearthread = new Thread(new ThreadStart(this.threaddispoint));
@@ -365,17 +365,17 @@ namespace SoldeMex
             {
                 for (int i = 0; i < this.fileitem.Count; i++)
                 {
-                    string s = this.fileitem[i].m_ItemInfo["IsDir"];
-                    if (s == "False")
+                    string strIsDir = this.fileitem[i].m_ItemInfo["IsDir"];
+                    if (strIsDir == "False")
                     {
-                        string text = this.fileitem[i].m_ItemInfo["Name"];
-                        if (WinApi.IsPiclist(text))
+                        string strName = this.fileitem[i].m_ItemInfo["Name"];
+                        if (WinApi.IsPiclist(strName))
                         {
-                            this.thisPicFile.Add(text);
-                            if (!this.thisPicFileDiy.ContainsKey(text))
+                            this.thisPicFile.Add(strName);
+                            if (!this.thisPicFileDiy.ContainsKey(strName))
                             {
                                 baseFile basefile = DataInfoManager.GetFileByIndex(i);
-                                this.thisPicFileDiy.Add(text, basefile);
+                                this.thisPicFileDiy.Add(strName, basefile);
                             }
                         }
                     }
@@ -521,8 +521,8 @@ namespace SoldeMex
                 panel2.Location = new Point(panel2x, panel2y);
             }
             this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-            string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-            this.labelpicname.Text = text;
+            string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+            this.labelpicname.Text = strTitle;
         }
 
         private void ResizeWindow() //对窗体缩放调节
@@ -544,7 +544,7 @@ namespace SoldeMex
                         // right and the top edge follows the mouse.
                         if (base.Cursor == Cursors.SizeNESW)
                         {
-                            int num = Control.MousePosition.Y;
+                            int nTop = Control.MousePosition.Y;
                             if (Control.MousePosition.X - base.Left < 625)
                             {
                                 this.Width = 625;
@@ -561,7 +561,7 @@ namespace SoldeMex
                                 this.panel2.Height = this.Height;
                                 // At the minimum height the top is pinned at bottomvalue - 500, so
                                 // the bottom edge does not move.
-                                num = this.bottomvalue - 500;
+                                nTop = this.bottomvalue - 500;
                             }
                             else
                             {
@@ -569,19 +569,19 @@ namespace SoldeMex
                                 this.panel2.Height = this.Height;
                                 this.panel2.Height = this.Height;
                             }
-                            this.Location = new Point(base.Left, num);
+                            this.Location = new Point(base.Left, nTop);
                         }
                         else if (base.Cursor == Cursors.SizeNWSE)
                         {
                             // Top-left corner: left and top both follow the mouse, anchored on
                             // rightvalue and bottomvalue. Example: rightvalue 1200 with the mouse
                             // at X 400 gives a width of 800 and a left edge at 400.
-                            int num2 = Control.MousePosition.Y;
-                            int num3 = Control.MousePosition.X;
+                            int nTop = Control.MousePosition.Y;
+                            int nLeft = Control.MousePosition.X;
                             if (this.rightvalue - Control.MousePosition.X < 625)
                             {
                                 this.Width = 625;
-                                num3 = this.rightvalue - 625;
+                                nLeft = this.rightvalue - 625;
                                 this.panel2.Width = this.Width;
                             }
                             else
@@ -592,7 +592,7 @@ namespace SoldeMex
                             if (this.bottomvalue - Control.MousePosition.Y < 500)
                             {
                                 this.Height = 500;
-                                num2 = this.bottomvalue - 500;
+                                nTop = this.bottomvalue - 500;
                                 this.panel2.Height = this.Height;
                             }
                             else
@@ -600,7 +600,7 @@ namespace SoldeMex
                                 this.Height = this.bottomvalue - Control.MousePosition.Y;
                                 this.panel2.Height = this.Height;
                             }
-                            this.Location = new Point(num3, num2);
+                            this.Location = new Point(nLeft, nTop);
                         }
                     }
                     else if (base.Cursor == Cursors.SizeNWSE)
@@ -632,11 +632,11 @@ namespace SoldeMex
                     {
                         // Bottom-left corner: the left edge follows the mouse against rightvalue,
                         // and the height is measured from the current top.
-                        int num4 = Control.MousePosition.X;
+                        int nLeft = Control.MousePosition.X;
                         if (base.Right - Control.MousePosition.X < 625)
                         {
                             this.Width = 625;
-                            num4 = this.rightvalue - 625;
+                            nLeft = this.rightvalue - 625;
                             this.panel2.Width = this.Width;
                         }
                         else
@@ -654,7 +654,7 @@ namespace SoldeMex
                             this.Height = Control.MousePosition.Y - base.Top;
                             this.panel2.Height = this.Height;
                         }
-                        this.Location = new Point(num4, base.Top);
+                        this.Location = new Point(nLeft, base.Top);
                     }
                 }
                 else if (this.direction == PictureForm1.MouseDirection.Herizontal)
@@ -1044,7 +1044,7 @@ namespace SoldeMex
 
         public int AddHighfile(int filepos)
         {
-            int num = 0;
+            int nTaskID = 0;
             try
             {
                 // Out-of-range positions and names missing from thisPicFileDiy are skipped.
@@ -1054,14 +1054,14 @@ namespace SoldeMex
                 {
                     if (filepos < this.thisPicFile.Count)
                     {
-                        string text = this.thisPicFile[filepos];
-                        if (!string.IsNullOrEmpty(text) && this.thisPicFileDiy.ContainsKey(text))
+                        string strName = this.thisPicFile[filepos];
+                        if (!string.IsNullOrEmpty(strName) && this.thisPicFileDiy.ContainsKey(strName))
                         {
-                            baseFile temp = this.thisPicFileDiy[text];
-                            string text2 = PictureForm1.m_strCachePath + @"\" + temp.FileName() + "HighTh" + temp.ModifyTime();
-                            if (!File.Exists(text2) && !PictureForm1.m_HighThumbMap.ContainsKey(text2))
+                            baseFile basefile = this.thisPicFileDiy[strName];
+                            string strThumbPath = PictureForm1.m_strCachePath + @"\" + basefile.FileName() + "HighTh" + basefile.ModifyTime();
+                            if (!File.Exists(strThumbPath) && !PictureForm1.m_HighThumbMap.ContainsKey(strThumbPath))
                             {
-                                num = this.AddHighthumbnail(temp as RemoteFile);
+                                nTaskID = this.AddHighthumbnail(basefile as RemoteFile);
                             }
                         }
                     }
@@ -1070,37 +1070,37 @@ namespace SoldeMex
             catch
             {
             }
-            return num;
+            return nTaskID;
         }
 
         public int AddSourcefile(int filepos)
         {
-            int num = 0;
+            int nTaskID = 0;
             try
             {
                 if (filepos >= 0)
                 {
                     if (filepos < this.thisPicFile.Count)
                     {
-                        string text = this.thisPicFile[filepos];
-                        if (!string.IsNullOrEmpty(text) && this.thisPicFileDiy.ContainsKey(text))
+                        string strName = this.thisPicFile[filepos];
+                        if (!string.IsNullOrEmpty(strName) && this.thisPicFileDiy.ContainsKey(strName))
                         {
-                            baseFile temp = this.thisPicFileDiy[text];
+                            baseFile basefile = this.thisPicFileDiy[strName];
                             // Setting thumbdown makes AddHighthumbnail queue the original under
                             // its "yuantu" name. The new task id is kept in m_SourceID, so
                             // downloadpic can still find it when a later call returns 0 because
                             // the task exists.
-                            temp.setthumbdown(true);
-                            string text2 = PictureForm1.m_strCachePath + @"\" + temp.FileName() + "yuantu" + temp.ModifyTime();
-                            if (!File.Exists(text2) && !PictureForm1.m_HighThumbMap.ContainsKey(text2))
+                            basefile.setthumbdown(true);
+                            string strSourcePath = PictureForm1.m_strCachePath + @"\" + basefile.FileName() + "yuantu" + basefile.ModifyTime();
+                            if (!File.Exists(strSourcePath) && !PictureForm1.m_HighThumbMap.ContainsKey(strSourcePath))
                             {
-                                num = this.AddHighthumbnail(temp as RemoteFile);
+                                nTaskID = this.AddHighthumbnail(basefile as RemoteFile);
 
-                                if (!m_SourceID.ContainsKey(text2))
+                                if (!m_SourceID.ContainsKey(strSourcePath))
                                 {
-                                    if (num != 0)
+                                    if (nTaskID != 0)
                                     {
-                                        m_SourceID.Add(text2, num);
+                                        m_SourceID.Add(strSourcePath, nTaskID);
                                     }
                                 }
                             }
@@ -1111,7 +1111,7 @@ namespace SoldeMex
             catch
             {
             }
-            return num;
+            return nTaskID;
         }
 
         public string Getfilename(string devpath)
@@ -1123,13 +1123,13 @@ namespace SoldeMex
             {
                 return result;
             }
-            string[] array = devpath.Split(new string[]
+            string[] arrPathParts = devpath.Split(new string[]
             {
                 "%2f"
             }, StringSplitOptions.None);
-            if (array.Length > 1 && array[array.Length - 1] != null)
+            if (arrPathParts.Length > 1 && arrPathParts[arrPathParts.Length - 1] != null)
             {
-                result = array[array.Length - 1];
+                result = arrPathParts[arrPathParts.Length - 1];
             }
             return result;
         }
@@ -1144,29 +1144,29 @@ namespace SoldeMex
             // "HighTh" preview name; when it is set (AddSourcefile sets it), the key is the
             // "yuantu" original name. Both end in ModifyTime(), so a file whose modify time
             // changes gets a new cache name.
-            string text = "";
+            string strLocalPath = "";
             if (!file.getthumbdown()) {
-                text = PictureForm1.m_strCachePath + @"\" + file.FileName() + "HighTh" + file.ModifyTime();
+                strLocalPath = PictureForm1.m_strCachePath + @"\" + file.FileName() + "HighTh" + file.ModifyTime();
             }
             else {
-                text = PictureForm1.m_strCachePath + @"\" + file.FileName() + "yuantu" + file.ModifyTime();
+                strLocalPath = PictureForm1.m_strCachePath + @"\" + file.FileName() + "yuantu" + file.ModifyTime();
             }
             // Serialises registration between the preload thread and the show-original thread,
             // which can ask for the same key at the same moment. The key is the local cache file
             // path, so one cache file never has two queued transfers.
             lock (PictureForm1.m_HighlockList) {
-                if (!PictureForm1.m_HighThumbMap.ContainsKey(text)) {
+                if (!PictureForm1.m_HighThumbMap.ContainsKey(strLocalPath)) {
                     int returnValue;
                     string remotepath = file.FileFullPath();
                     // A bare name with no "%2f" separator is made absolute by putting the current
                     // folder path in front, e.g. "x.jpg" becomes current + "%2f" + "x.jpg".
                     if (!file.FileFullPath().Contains("%2f"))
                     {
-                        string text2 = DataInfoManager.GetCurrentPath();
-                        string currentpath = text2 + "%2f" + file.FileFullPath();
+                        string strCurDir = DataInfoManager.GetCurrentPath();
+                        string currentpath = strCurDir + "%2f" + file.FileFullPath();
                         remotepath = currentpath;
                     }
-                    ThumbFile thumbfile = FileFactory.Instance().CreateThumbFile(text, remotepath);
+                    ThumbFile thumbfile = FileFactory.Instance().CreateThumbFile(strLocalPath, remotepath);
                     thumbfile.setthumbdown(file.getthumbdown());
                     // A result of 0 means nothing was queued. Nothing is recorded in that case, so
                     // the next preload pass tries again.
@@ -1176,8 +1176,8 @@ namespace SoldeMex
                         // C# lock is re-entrant, so taking the same monitor again on this thread
                         // does not block.
                         lock (PictureForm1.m_HighlockList) {
-                            PictureForm1.m_listHighThumbFile.Add(text);
-                            PictureForm1.m_HighThumbMap.Add(text, thumbfile);
+                            PictureForm1.m_listHighThumbFile.Add(strLocalPath);
+                            PictureForm1.m_HighThumbMap.Add(strLocalPath, thumbfile);
                         }
                     }
                     // The task id goes back to the caller so AddSourcefile can keep it for
@@ -1188,11 +1188,11 @@ namespace SoldeMex
                 // An entry whose transfer is TRANS_DONE but whose file is not on disk is dropped
                 // here. The next call for this key then queues a new task instead of being skipped
                 // for good. This path returns 0.
-                if (!File.Exists(text)) {
-                    if (PictureForm1.m_HighThumbMap.ContainsKey(text)) {
-                        if (PictureForm1.m_HighThumbMap[text].GetFileStatus() == FileStatus.TRANS_DONE) {
-                            PictureForm1.m_listHighThumbFile.Remove(text);
-                            PictureForm1.m_HighThumbMap.Remove(text);
+                if (!File.Exists(strLocalPath)) {
+                    if (PictureForm1.m_HighThumbMap.ContainsKey(strLocalPath)) {
+                        if (PictureForm1.m_HighThumbMap[strLocalPath].GetFileStatus() == FileStatus.TRANS_DONE) {
+                            PictureForm1.m_listHighThumbFile.Remove(strLocalPath);
+                            PictureForm1.m_HighThumbMap.Remove(strLocalPath);
                         }
                     }
                 }
@@ -1216,12 +1216,12 @@ namespace SoldeMex
 
         public void HighThread()
         {
-            Thread thread = new Thread(new ThreadStart(this.PicdownloadmanageTask));
-            thread.IsBackground = true;
-            thread.Start();
-            Thread thread2 = new Thread(new ThreadStart(this.Highthumbnailthread));
-            thread2.IsBackground = true;
-            thread2.Start();
+            Thread threadManage = new Thread(new ThreadStart(this.PicdownloadmanageTask));
+            threadManage.IsBackground = true;
+            threadManage.Start();
+            Thread threadPreload = new Thread(new ThreadStart(this.Highthumbnailthread));
+            threadPreload.IsBackground = true;
+            threadPreload.Start();
         }
         #endregion
 
@@ -1235,14 +1235,14 @@ namespace SoldeMex
             // when the name was found in thisPicFileDiy.
             if (!string.IsNullOrEmpty(this.currentloacalpath) && !string.IsNullOrEmpty(this.sourcepicpath))
             {
-                string text = this.isoutsidedevice();
+                string strDevicePath = this.isoutsidedevice();
                 if (File.Exists(this.sourcepicpath))
                 {
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "开始显示原图" + this.sourcepicpath, false, "business");
                     Stream stream = null;
                     this.label1.Visible = false;
                     this.panel2.Refresh();
-                    string text2 = this.sourcepicpath;
+                    string strShowPath = this.sourcepicpath;
                     try
                     {
                         // An .ico is converted once into a .png beside it, and the .png is shown;
@@ -1250,34 +1250,34 @@ namespace SoldeMex
                         // path, and Replace changes every occurrence.
                         if (this.sourcepicpath.Contains(".ico"))
                         {
-                            string text3 = this.sourcepicpath.Replace(".ico", ".png");
-                            if (File.Exists(text3))
+                            string strPngPath = this.sourcepicpath.Replace(".ico", ".png");
+                            if (File.Exists(strPngPath))
                             {
-                                text2 = text3;
+                                strShowPath = strPngPath;
                             }
                             else
                             {
-                                this.changpng(this.sourcepicpath, text3);
-                                text2 = text3;
+                                this.changpng(this.sourcepicpath, strPngPath);
+                                strShowPath = strPngPath;
                             }
                         }
                         else if (this.sourcepicpath.Contains(".heic"))
                         {
-                            string text4 = this.sourcepicpath.Replace(".heic", ".jpg");
-                            if (File.Exists(text4))
+                            string strJpgPath = this.sourcepicpath.Replace(".heic", ".jpg");
+                            if (File.Exists(strJpgPath))
                             {
-                                text2 = text4;
+                                strShowPath = strJpgPath;
                             }
                             else
                             {
                                 // The converted .jpg is only picked up on the next tick, so this
                                 // tick ends without showing anything.
-                                this.changeheic(this.sourcepicpath, text4);
+                                this.changeheic(this.sourcepicpath, strJpgPath);
                                 return;
                             }
                         }
-                        WinApi.changedegree(text2);
-                        stream = File.Open(text2, FileMode.Open);
+                        WinApi.changedegree(strShowPath);
+                        stream = File.Open(strShowPath, FileMode.Open);
                         Image image = Image.FromStream(stream);
                         stream.Close();
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "开始显示原图11" + this.sourcepicpath, false, "business");
@@ -1382,14 +1382,14 @@ namespace SoldeMex
                     // until the original exists.
                     if (File.Exists(this.currentloacalpath))
                     {
-                        Stream stream2 = null;
+                        Stream streamThumb = null;
                         try
                         {
-                            stream2 = File.Open(this.currentloacalpath, FileMode.Open);
-                            Image image2 = Image.FromStream(stream2);
-                            stream2.Close();
-                            this.picrealwidth = image2.Width;
-                            this.picrealheight = image2.Height;
+                            streamThumb = File.Open(this.currentloacalpath, FileMode.Open);
+                            Image imageThumb = Image.FromStream(streamThumb);
+                            streamThumb.Close();
+                            this.picrealwidth = imageThumb.Width;
+                            this.picrealheight = imageThumb.Height;
                             this.panel2.Location = new Point((this.Width - this.panel2.Width) / 2, (this.Height - this.panel2.Height) / 2);
                             if (this.picrealwidth < 200 && this.panel2.Location.X >= 0 && this.panel2.Location.Y >= 0)
                             {
@@ -1401,8 +1401,8 @@ namespace SoldeMex
                             }
                             this.pictureBox1.Visible = false;
                             Image oldimage = this.panel2.BackgroundImage;
-                            this.panel2.BackgroundImage = image2;
-                            if (oldimage != null && oldimage != image2)
+                            this.panel2.BackgroundImage = imageThumb;
+                            if (oldimage != null && oldimage != imageThumb)
                             {
                                 oldimage.Dispose();
                             }
@@ -1433,9 +1433,9 @@ namespace SoldeMex
                             this.panel2.BackgroundImage = null;
                             this.label1.Visible = true;
                             this.AddSourcefile(this.index);
-                            if (stream2 != null)
+                            if (streamThumb != null)
                             {
-                                stream2.Close();
+                                streamThumb.Close();
                             }
                             try
                             {
@@ -1447,18 +1447,18 @@ namespace SoldeMex
                     }
                     else
                     {
-                        // text is empty unless the picture lies on a "usb_" or "sd_" device (see
-                        // isoutsidedevice).
-                        if (!string.IsNullOrEmpty(text) && File.Exists(text))
+                        // strDevicePath is empty unless the picture lies on a "usb_" or "sd_"
+                        // device (see isoutsidedevice).
+                        if (!string.IsNullOrEmpty(strDevicePath) && File.Exists(strDevicePath))
                         {
-                            Stream stream3 = null;
+                            Stream streamDevice = null;
                             try
                             {
-                                stream3 = File.Open(text, FileMode.Open);
-                                Image image3 = Image.FromStream(stream3);
-                                stream3.Close();
-                                this.picrealwidth = image3.Width;
-                                this.picrealheight = image3.Height;
+                                streamDevice = File.Open(strDevicePath, FileMode.Open);
+                                Image imageDevice = Image.FromStream(streamDevice);
+                                streamDevice.Close();
+                                this.picrealwidth = imageDevice.Width;
+                                this.picrealheight = imageDevice.Height;
                                 this.panel2.Location = new Point((this.Width - this.panel2.Width) / 2, (this.Height - this.panel2.Height) / 2);
                                 if (this.picrealwidth < 200 && this.panel2.Location.X >= 0 && this.panel2.Location.Y >= 0)
                                 {
@@ -1469,7 +1469,7 @@ namespace SoldeMex
                                     this.panel2.BackgroundImageLayout = ImageLayout.Zoom;
                                 }
                                 this.pictureBox1.Visible = false;
-                                this.panel2.BackgroundImage = image3;
+                                this.panel2.BackgroundImage = imageDevice;
                                 this.label1.Visible = false;
                                 this.buttonShowpic.Visible = false;
                                 this.issource = true;
@@ -1484,17 +1484,17 @@ namespace SoldeMex
                                     this.buttondownload.BackgroundImage = Resources.downloadnormal;
                                 }
                                 this.Showtimer.Enabled = false;
-                                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "外接设备缩略图显示成功" + text, false, "business");
+                                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "外接设备缩略图显示成功" + strDevicePath, false, "business");
                             }
                             catch (Exception)
                             {
                                 this.issource = false;
-                                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "外接设备缩略图显示失败" + text, false, "business");
+                                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "外接设备缩略图显示失败" + strDevicePath, false, "business");
                                 this.panel2.BackgroundImage = null;
                                 this.label1.Visible = true;
-                                if (stream3 != null)
+                                if (streamDevice != null)
                                 {
-                                    stream3.Close();
+                                    streamDevice.Close();
                                 }
                             }
                             return;
@@ -1540,24 +1540,24 @@ namespace SoldeMex
             // division throws; the catch then leaves the ref values as passed and returns 0.
             try
             {
-                int num = this.picrealwidth;
-                int num2 = this.picrealheight;
-                double num3 = (double)num / (double)this.panel2.Width;
-                double num4 = (double)num2 / (double)this.panel2.Height;
-                if (num3 > num4)
+                int nRealWidth = this.picrealwidth;
+                int nRealHeight = this.picrealheight;
+                double dWidthRatio = (double)nRealWidth / (double)this.panel2.Width;
+                double dHeightRatio = (double)nRealHeight / (double)this.panel2.Height;
+                if (dWidthRatio > dHeightRatio)
                 {
                     result = 1;
-                    height = this.panel2.Height - this.panel2.Width * num2 / num;
+                    height = this.panel2.Height - this.panel2.Width * nRealHeight / nRealWidth;
                     width = 0;
                     picwidth = this.panel2.Width;
-                    picheight = this.panel2.Width * num2 / num;
+                    picheight = this.panel2.Width * nRealHeight / nRealWidth;
                 }
                 else
                 {
                     result = 0;
-                    width = this.panel2.Width - this.panel2.Height * num / num2;
+                    width = this.panel2.Width - this.panel2.Height * nRealWidth / nRealHeight;
                     height = 0;
-                    picwidth = this.panel2.Height * num / num2;
+                    picwidth = this.panel2.Height * nRealWidth / nRealHeight;
                     picheight = this.panel2.Height;
                 }
             }
@@ -1625,7 +1625,7 @@ namespace SoldeMex
                 }
                 else
                 {
-                    double num4 = 1.0;
+                    double dAspect = 1.0;
                     this.panelshow(false);
                     // Zooming out is allowed only while panel2 is larger than the window on both
                     // axes. Zooming in stops once panel2 reaches 5 times the window in either
@@ -1637,14 +1637,14 @@ namespace SoldeMex
                         // 120 gives a ratio of 1.577, so the panel becomes 1198×760.
                         if (this.panel2.Width > this.panel2.Height)
                         {
-                            num4 = (double)this.panel2.Width / (double)this.panel2.Height;
-                            this.panel2.Width += (int)((double)e.Delta * num4);
+                            dAspect = (double)this.panel2.Width / (double)this.panel2.Height;
+                            this.panel2.Width += (int)((double)e.Delta * dAspect);
                             this.panel2.Height += e.Delta;
                         }
                         else
                         {
-                            num4 = (double)this.panel2.Height / (double)this.panel2.Width;
-                            this.panel2.Height += (int)((double)e.Delta * num4);
+                            dAspect = (double)this.panel2.Height / (double)this.panel2.Width;
+                            this.panel2.Height += (int)((double)e.Delta * dAspect);
                             this.panel2.Width += e.Delta;
                         }
                         // Zooming out never leaves panel2 smaller than the window.
@@ -1704,9 +1704,9 @@ namespace SoldeMex
             this.pictureBox1.Location = new Point(this.panel3.Location.X + (this.panel3.Width - this.pictureBox1.Width) / 2, this.Panel1.Location.Y + (this.panel3.Location.Y - this.Panel1.Location.Y - this.pictureBox1.Height) / 2);
             this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
             Font titlefont = new Font("微软雅黑", 13f, FontStyle.Bold);
-            string text = this.changsinglestring(this.picname.Replace("%25", "%"), titlefont, this.labelpicname.Width);
+            string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), titlefont, this.labelpicname.Width);
             titlefont.Dispose();
-            this.labelpicname.Text = text;
+            this.labelpicname.Text = strTitle;
         }
 
         public void panelshow(bool status)
@@ -1740,40 +1740,40 @@ namespace SoldeMex
                 Bitmap bitmap = new Bitmap(targetWidth, targetHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
                 graphics.Clear(Color.White);
-                int num;
-                int num2;
+                int nDrawWidth;
+                int nDrawHeight;
                 if (sourceImage.Width > targetWidth && sourceImage.Height <= targetHeight)
                 {
-                    num = targetWidth;
-                    num2 = num * sourceImage.Height / sourceImage.Width;
+                    nDrawWidth = targetWidth;
+                    nDrawHeight = nDrawWidth * sourceImage.Height / sourceImage.Width;
                 }
                 else
                 {
                     if (sourceImage.Width <= targetWidth && sourceImage.Height > targetHeight)
                     {
-                        num2 = targetHeight;
-                        num = num2 * sourceImage.Width / sourceImage.Height;
+                        nDrawHeight = targetHeight;
+                        nDrawWidth = nDrawHeight * sourceImage.Width / sourceImage.Height;
                     }
                     else
                     {
                         if (sourceImage.Width <= targetWidth && sourceImage.Height <= targetHeight)
                         {
-                            num = sourceImage.Width;
-                            num2 = sourceImage.Height;
+                            nDrawWidth = sourceImage.Width;
+                            nDrawHeight = sourceImage.Height;
                         }
                         else
                         {
-                            num = targetWidth;
-                            num2 = num * sourceImage.Height / sourceImage.Width;
-                            if (num2 > targetHeight)
+                            nDrawWidth = targetWidth;
+                            nDrawHeight = nDrawWidth * sourceImage.Height / sourceImage.Width;
+                            if (nDrawHeight > targetHeight)
                             {
-                                num2 = targetHeight;
-                                num = num2 * sourceImage.Width / sourceImage.Height;
+                                nDrawHeight = targetHeight;
+                                nDrawWidth = nDrawHeight * sourceImage.Width / sourceImage.Height;
                             }
                         }
                     }
                 }
-                graphics.DrawImage(sourceImage, (targetWidth - num) / 2, (targetHeight - num2) / 2, num, num2);
+                graphics.DrawImage(sourceImage, (targetWidth - nDrawWidth) / 2, (targetHeight - nDrawHeight) / 2, nDrawWidth, nDrawHeight);
 
                 sourceImage.Dispose();
                 result = bitmap;
@@ -1801,99 +1801,99 @@ namespace SoldeMex
             this.panel2.Focus();
             if (this.isMove)
             {
-                int num3 = 0;
-                int num4 = 0;
-                int num5 = 0;
-                int num6 = 0;
-                this.Getimagesizechangetype(ref num3, ref num4, ref num5, ref num6);
+                int nBarWidth = 0;
+                int nBarHeight = 0;
+                int nPicWidth = 0;
+                int nPicHeight = 0;
+                this.Getimagesizechangetype(ref nBarWidth, ref nBarHeight, ref nPicWidth, ref nPicHeight);
                 // Case where panel2 reaches past the window on both axes. The deltas are measured
                 // from the last move, because mouseDownPoint is moved after every step.
                 if (this.panel2.Location.X <= 0 && this.panel2.Location.Y <= 0)
                 {
-                    int num = Cursor.Position.X - this.mouseDownPoint.X;
-                    int num2 = Cursor.Position.Y - this.mouseDownPoint.Y;
-                    // When the zoomed picture has bars at its sides (num3 > 0), half of num3 is
-                    // the gap left of the picture. These checks stop the picture's edges from
-                    // being pulled inside the window.
-                    if (num3 > 0)
+                    int nDeltaX = Cursor.Position.X - this.mouseDownPoint.X;
+                    int nDeltaY = Cursor.Position.Y - this.mouseDownPoint.Y;
+                    // When the zoomed picture has bars at its sides (nBarWidth > 0), half of
+                    // nBarWidth is the gap left of the picture. These checks stop the picture's
+                    // edges from being pulled inside the window.
+                    if (nBarWidth > 0)
                     {
-                        if (this.panel2.Location.X + num3 / 2 > 0 && num > 0)
+                        if (this.panel2.Location.X + nBarWidth / 2 > 0 && nDeltaX > 0)
                         {
-                            num = 0;
+                            nDeltaX = 0;
                         }
-                        if (this.panel2.Location.X + num3 / 2 + num5 <= this.Width && num < 0)
+                        if (this.panel2.Location.X + nBarWidth / 2 + nPicWidth <= this.Width && nDeltaX < 0)
                         {
-                            num = 0;
+                            nDeltaX = 0;
                         }
                     }
-                    if (num4 > 0)
+                    if (nBarHeight > 0)
                     {
-                        if (this.panel2.Location.Y + num4 / 2 > 0 && num2 > 0)
+                        if (this.panel2.Location.Y + nBarHeight / 2 > 0 && nDeltaY > 0)
                         {
-                            num2 = 0;
+                            nDeltaY = 0;
                         }
-                        if (this.panel2.Location.Y + num4 / 2 + num6 <= this.Height && num2 < 0)
+                        if (this.panel2.Location.Y + nBarHeight / 2 + nPicHeight <= this.Height && nDeltaY < 0)
                         {
-                            num2 = 0;
+                            nDeltaY = 0;
                         }
                     }
-                    int num8 = this.panel2.Location.X + num;
-                    int num9 = this.panel2.Location.Y + num2;
+                    int nNewX = this.panel2.Location.X + nDeltaX;
+                    int nNewY = this.panel2.Location.Y + nDeltaY;
                     // panel2 never starts right of or below the window origin, and never ends
                     // short of the window's right or bottom edge.
-                    if (num8 >= 0)
+                    if (nNewX >= 0)
                     {
-                        num8 = 0;
+                        nNewX = 0;
                     }
-                    if (num9 >= 0)
+                    if (nNewY >= 0)
                     {
-                        num9 = 0;
+                        nNewY = 0;
                     }
-                    int num10 = this.Height - (this.panel2.Height + this.panel2.Location.Y);
-                    int num11 = this.Width - (this.panel2.Width + this.panel2.Location.X);
-                    if (num10 > 0)
+                    int nGapBottom = this.Height - (this.panel2.Height + this.panel2.Location.Y);
+                    int nGapRight = this.Width - (this.panel2.Width + this.panel2.Location.X);
+                    if (nGapBottom > 0)
                     {
-                        num9 = this.Height - this.panel2.Height;
+                        nNewY = this.Height - this.panel2.Height;
                     }
-                    if (num11 > 0)
+                    if (nGapRight > 0)
                     {
-                        num8 = this.Width - this.panel2.Width;
+                        nNewX = this.Width - this.panel2.Width;
                     }
-                    if (num < 0)
+                    if (nDeltaX < 0)
                     {
-                        int num12 = this.Width - (num3 / 2 + num5);
-                        if (num8 < num12)
+                        int nMinX = this.Width - (nBarWidth / 2 + nPicWidth);
+                        if (nNewX < nMinX)
                         {
-                            num8 = num12;
+                            nNewX = nMinX;
                         }
                     }
-                    // A rightward drag caps X at -num3/2, so the picture's left edge stops at the
-                    // window's left edge. With num3 = 156, X is capped at -78.
-                    if (num > 0)
+                    // A rightward drag caps X at -nBarWidth/2, so the picture's left edge stops at
+                    // the window's left edge. With nBarWidth = 156, X is capped at -78.
+                    if (nDeltaX > 0)
                     {
-                        int num13 = -num3 / 2;
-                        if (num8 > num13)
+                        int nMaxX = -nBarWidth / 2;
+                        if (nNewX > nMaxX)
                         {
-                            num8 = num13;
+                            nNewX = nMaxX;
                         }
                     }
-                    if (num2 < 0)
+                    if (nDeltaY < 0)
                     {
-                        int num14 = this.Height - (num4 / 2 + num6);
-                        if (num9 < num14)
+                        int nMinY = this.Height - (nBarHeight / 2 + nPicHeight);
+                        if (nNewY < nMinY)
                         {
-                            num9 = num14;
+                            nNewY = nMinY;
                         }
                     }
-                    if (num2 > 0)
+                    if (nDeltaY > 0)
                     {
-                        int num15 = -num4 / 2;
-                        if (num9 > num15)
+                        int nMaxY = -nBarHeight / 2;
+                        if (nNewY > nMaxY)
                         {
-                            num9 = num15;
+                            nNewY = nMaxY;
                         }
                     }
-                    this.panel2.Location = new Point(num8, num9);
+                    this.panel2.Location = new Point(nNewX, nNewY);
                     this.mouseDownPoint.X = Cursor.Position.X;
                     this.mouseDownPoint.Y = Cursor.Position.Y;
                 }
@@ -1901,19 +1901,19 @@ namespace SoldeMex
                 {
                     // panel2 is wider than the window only, so the drag pans horizontally and
                     // keeps Y.
-                    int num = Cursor.Position.X - this.mouseDownPoint.X;
-                    int num8 = this.panel2.Location.X + num;
-                    int num9 = this.panel2.Location.Y;
-                    if (num8 >= 0)
+                    int nDeltaX = Cursor.Position.X - this.mouseDownPoint.X;
+                    int nNewX = this.panel2.Location.X + nDeltaX;
+                    int nNewY = this.panel2.Location.Y;
+                    if (nNewX >= 0)
                     {
-                        num8 = 0;
+                        nNewX = 0;
                     }
-                    int num11 = this.Width - (this.panel2.Width + this.panel2.Location.X);
-                    if (num11 > 0)
+                    int nGapRight = this.Width - (this.panel2.Width + this.panel2.Location.X);
+                    if (nGapRight > 0)
                     {
-                        num8 = this.Width - this.panel2.Width;
+                        nNewX = this.Width - this.panel2.Width;
                     }
-                    this.panel2.Location = new Point(num8, num9);
+                    this.panel2.Location = new Point(nNewX, nNewY);
                     this.mouseDownPoint.X = Cursor.Position.X;
                     this.mouseDownPoint.Y = Cursor.Position.Y;
                 }
@@ -1921,19 +1921,19 @@ namespace SoldeMex
                 {
                     // panel2 is taller than the window only, so the drag pans vertically and keeps
                     // X.
-                    int num2 = Cursor.Position.Y - this.mouseDownPoint.Y;
-                    int num8 = this.panel2.Location.X;
-                    int num9 = this.panel2.Location.Y + num2;
-                    if (num9 >= 0)
+                    int nDeltaY = Cursor.Position.Y - this.mouseDownPoint.Y;
+                    int nNewX = this.panel2.Location.X;
+                    int nNewY = this.panel2.Location.Y + nDeltaY;
+                    if (nNewY >= 0)
                     {
-                        num9 = 0;
+                        nNewY = 0;
                     }
-                    int num10 = this.Height - (this.panel2.Height + this.panel2.Location.Y);
-                    if (num10 > 0)
+                    int nGapBottom = this.Height - (this.panel2.Height + this.panel2.Location.Y);
+                    if (nGapBottom > 0)
                     {
-                        num9 = this.Height - this.panel2.Height;
+                        nNewY = this.Height - this.panel2.Height;
                     }
-                    this.panel2.Location = new Point(num8, num9);
+                    this.panel2.Location = new Point(nNewX, nNewY);
                     this.mouseDownPoint.X = Cursor.Position.X;
                     this.mouseDownPoint.Y = Cursor.Position.Y;
                 }
@@ -1943,11 +1943,11 @@ namespace SoldeMex
                 // Hidden bars raise no mouse events, so when not dragging, their screen rectangles
                 // are tested here to bring them back. The form is borderless, so its Location is
                 // also its client origin.
-                Point location = base.Location;
-                Point point = new Point(base.Location.X, base.Location.Y + this.Height - this.panel3.Height);
+                Point panel1Location = base.Location;
+                Point panel3Location = new Point(base.Location.X, base.Location.Y + this.Height - this.panel3.Height);
 
-                Rectangle panel1Rect = new Rectangle(location.X, location.Y, this.Panel1.Width, this.Panel1.Height);
-                Rectangle panel3Rect = new Rectangle(point.X, point.Y, this.panel3.Width, this.panel3.Height);
+                Rectangle panel1Rect = new Rectangle(panel1Location.X, panel1Location.Y, this.Panel1.Width, this.Panel1.Height);
+                Rectangle panel3Rect = new Rectangle(panel3Location.X, panel3Location.Y, this.panel3.Width, this.panel3.Height);
 
                 Point mp2 = new Point(base.Location.X+this.Width-this.mypanel1.Width, base.Location.Y+this.Panel1.Height);
                 Point lp2 = new Point(base.Location.X, base.Location.Y + this.Panel1.Height);
@@ -2030,8 +2030,8 @@ namespace SoldeMex
                         this.Text = this.picname.Replace("%25", "%");
                         this.labelpicname.Text = this.picname.Replace("%25", "%");
                         this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-                        string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-                        this.labelpicname.Text = text;
+                        string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+                        this.labelpicname.Text = strTitle;
                         // Restarting the timer sends the new picture through the original,
                         // preview, device order again.
                         this.Showtimer.Enabled = true;
@@ -2086,8 +2086,8 @@ namespace SoldeMex
                     this.labelpicname.Text = this.picname.Replace("%25", "%");
                     this.Showtimer.Enabled = true;
                     this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-                    string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-                    this.labelpicname.Text = text;
+                    string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+                    this.labelpicname.Text = strTitle;
                     BuriedPoint.updatePicTypeInfo(this.picname);
                 }
             }
@@ -2219,35 +2219,35 @@ namespace SoldeMex
             // Runs on a background thread. A 0 from AddSourcefile means the original is already
             // queued or already on disk; the id is then taken from m_SourceID while the task is
             // still in the map. With no id, nothing is tracked.
-            int num = this.AddSourcefile(this.index);
-            if (num == 0)
+            int nTaskID = this.AddSourcefile(this.index);
+            if (nTaskID == 0)
             {
                 if (m_SourceID.ContainsKey(this.sourcepicpath) && m_HighThumbMap.ContainsKey(this.sourcepicpath))
                 {
-                    num = m_SourceID[this.sourcepicpath];
+                    nTaskID = m_SourceID[this.sourcepicpath];
                 }
             }
-            bool flag = true;
+            bool bContinue = true;
             this.downprocess = 0;
-            if (num != 0){
+            if (nTaskID != 0){
                 // Polls progress every 10 ms and pushes each value to the UI thread with Invoke.
                 // The loop ends at 100 or on the first failed query.
-                while (flag){
+                while (bContinue){
                     try{
-                        int num2 = 0;
-                        bool flag2 = FileTransmit.gethignthunmdownprocess(num, ref num2);
-                        if (flag2){
-                            this.downprocess = num2;
+                        int nProgress = 0;
+                        bool bRet = FileTransmit.gethignthunmdownprocess(nTaskID, ref nProgress);
+                        if (bRet){
+                            this.downprocess = nProgress;
                             this.downloadUI = new PictureForm1.InitMainUI(this.downuichange);
                             base.Invoke(this.downloadUI);
-                            if (num2 == 100){
-                                flag = false;
+                            if (nProgress == 100){
+                                bContinue = false;
                             }
                         }
                         else{
                             this.downloadFaildUI = new PictureForm1.InitMainUI(this.downuifailed);
                             base.Invoke(this.downloadFaildUI);
-                            flag = false;
+                            bContinue = false;
                             // On failure the original's entry is dropped, so another click can
                             // queue a new transfer.
                             if (PictureForm1.m_HighThumbMap.ContainsKey(this.sourcepicpath))
@@ -2256,7 +2256,7 @@ namespace SoldeMex
                             }
                         }
                     }
-                    catch { flag = false; }
+                    catch { bContinue = false; }
                     Thread.Sleep(10);
                 }
             }
@@ -2266,9 +2266,9 @@ namespace SoldeMex
         {
             // Shows the progress as "NN%" on the show-original button. At 100 the button hides and
             // its label is reset.
-            int num = this.downprocess;
-            this.buttonShowpic.Text = num.ToString() + "%";
-            if (num == 100)
+            int nProgress = this.downprocess;
+            this.buttonShowpic.Text = nProgress.ToString() + "%";
+            if (nProgress == 100)
             {
                 this.buttonShowpic.Visible = false;
                 this.buttonShowpic.Text = LanguageResx.GetLanResx("picturescansourceAf");
@@ -2283,12 +2283,12 @@ namespace SoldeMex
             try
             {
                 // Drops both the map entry and the list entry for the current picture's original.
-                string text = this.thisPicFile[this.index];
-                if (!string.IsNullOrEmpty(text) && this.thisPicFileDiy.ContainsKey(text))
+                string strName = this.thisPicFile[this.index];
+                if (!string.IsNullOrEmpty(strName) && this.thisPicFileDiy.ContainsKey(strName))
                 {
-                    baseFile val = this.thisPicFileDiy[text];
-                    string text2 = PictureForm1.m_strCachePath + @"\" + text + "yuantu" + val.ModifyTime();
-                    this.deletelist(text2);
+                    baseFile basefile = this.thisPicFileDiy[strName];
+                    string strSourcePath = PictureForm1.m_strCachePath + @"\" + strName + "yuantu" + basefile.ModifyTime();
+                    this.deletelist(strSourcePath);
                 }
             }
             catch
@@ -2324,8 +2324,8 @@ namespace SoldeMex
             {
                 // Waits up to 3 s for the deletion to be confirmed. On timeout the picture stays
                 // in the list.
-                bool flag = WaitHandle.WaitAll(this.waithandle, 3000);
-                if (flag)
+                bool bConfirmed = WaitHandle.WaitAll(this.waithandle, 3000);
+                if (bConfirmed)
                 {
                     this.downloadUI = new PictureForm1.InitMainUI(this.deteleUI);
                     base.Invoke(this.downloadUI);
@@ -2557,8 +2557,8 @@ namespace SoldeMex
                 panel2.Location = new Point(panel2x, panel2y);
             }
             this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-            string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-            this.labelpicname.Text = text;
+            string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+            this.labelpicname.Text = strTitle;
         }
 
         public static long GetTimeStamp()
@@ -2597,8 +2597,8 @@ namespace SoldeMex
         {
             try
             {
-                IntPtr zero = IntPtr.Zero;
-                IntPtr zero2 = IntPtr.Zero;
+                IntPtr pHeicPath = IntPtr.Zero;
+                IntPtr pTempPath = IntPtr.Zero;
                 string directoryName = Path.GetDirectoryName(heicpath);
                 // The native converter writes to a time-stamped temp file in the same folder,
                 // which is then moved to the .jpg name, so the .jpg only appears once complete.
@@ -2606,20 +2606,20 @@ namespace SoldeMex
                 // is only logged; if no temp file appears, no .jpg is made and a later tick
                 // converts again.
                 string repPath = directoryName + @"\" + WinApi.GetTimemsecStamp(DateTime.Now) + "temp.jpg";
-                byte[] bytes = Encoding.UTF8.GetBytes(heicpath);
-                zero = Marshal.AllocHGlobal(bytes.Length + 1);
-                Marshal.Copy(bytes, 0, zero, bytes.Length);
-                Marshal.WriteByte(zero, bytes.Length, 0);
-                byte[] bytes2 = Encoding.UTF8.GetBytes(repPath);
-                zero2 = Marshal.AllocHGlobal(bytes2.Length + 1);
-                Marshal.Copy(bytes2, 0, zero2, bytes2.Length);
-                Marshal.WriteByte(zero2, bytes2.Length, 0);
-                int num = heic_convert(zero, zero2, -1);
+                byte[] bytesHeicPath = Encoding.UTF8.GetBytes(heicpath);
+                pHeicPath = Marshal.AllocHGlobal(bytesHeicPath.Length + 1);
+                Marshal.Copy(bytesHeicPath, 0, pHeicPath, bytesHeicPath.Length);
+                Marshal.WriteByte(pHeicPath, bytesHeicPath.Length, 0);
+                byte[] bytesTempPath = Encoding.UTF8.GetBytes(repPath);
+                pTempPath = Marshal.AllocHGlobal(bytesTempPath.Length + 1);
+                Marshal.Copy(bytesTempPath, 0, pTempPath, bytesTempPath.Length);
+                Marshal.WriteByte(pTempPath, bytesTempPath.Length, 0);
+                int nRet = heic_convert(pHeicPath, pTempPath, -1);
                 if (File.Exists(repPath))
                 {
                     File.Move(repPath, jpgpath);
                 }
-                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "转换heic结果=" + num.ToString() + "   spurce=" + heicpath, false, "business");
+                RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "转换heic结果=" + nRet.ToString() + "   spurce=" + heicpath, false, "business");
             }
             catch
             {
@@ -2635,8 +2635,8 @@ namespace SoldeMex
             StringFormat format = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
             SizeF sizeF = graphics.MeasureString(strstring, font, new PointF(0f, 0f), format);
             format.Dispose();
-            string text = "";
-            int num = 0;
+            string strShort = "";
+            int nCharIdx = 0;
             if (sizeF.Width <= (float)length)
             {
                 result = strstring;
@@ -2644,15 +2644,15 @@ namespace SoldeMex
             else
             {
                 length -= 15;
-                sizeF = graphics.MeasureString(text, ft);
+                sizeF = graphics.MeasureString(strShort, ft);
                 while (sizeF.Width < (float)length)
                 {
-                    string text2 = text;
-                    text = text2 + strstring[num];
-                    sizeF = graphics.MeasureString(text + "...", ft);
-                    num++;
+                    string strPrev = strShort;
+                    strShort = strPrev + strstring[nCharIdx];
+                    sizeF = graphics.MeasureString(strShort + "...", ft);
+                    nCharIdx++;
                 }
-                result = text + "...";
+                result = strShort + "...";
             }
             graphics.Dispose();
             bitmap.Dispose();
@@ -2717,8 +2717,8 @@ namespace SoldeMex
                     this.panel2.Width = this.Width;
                     this.panel2.Height = this.Height;
                     this.labelpicname.Width = this.dorderixButton_min.Location.X - 48 - this.labelpicname.Location.X;
-                    string text = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
-                    this.labelpicname.Text = text;
+                    string strTitle = this.changsinglestring(this.picname.Replace("%25", "%"), new Font("微软雅黑", 13f, FontStyle.Bold), this.labelpicname.Width);
+                    this.labelpicname.Text = strTitle;
                     return;
                 }
             }
@@ -2732,8 +2732,8 @@ namespace SoldeMex
                     {
                         return;
                     }
-                    EventArgs e2 = new EventArgs();
-                    this.buttonLast_Click(sender, e2);
+                    EventArgs eventArgs = new EventArgs();
+                    this.buttonLast_Click(sender, eventArgs);
                     return;
                 }
                 else if (e.KeyData == Keys.Right)
@@ -2742,8 +2742,8 @@ namespace SoldeMex
                     {
                         return;
                     }
-                    EventArgs e3 = new EventArgs();
-                    this.buttonNext_Click(sender, e3);
+                    EventArgs eventArgs = new EventArgs();
+                    this.buttonNext_Click(sender, eventArgs);
                 }
             }
         }
@@ -2819,14 +2819,14 @@ namespace SoldeMex
                 // picture is on an external device and its thumbnail is cached with the suffix
                 // "Th". The path needs more than three segments, e.g. "x%2fy%2fusb_1%2fa.jpg" has
                 // four. Any error gives "".
-                string[] array = this.picpath.Split(new string[]
+                string[] arrPathParts = this.picpath.Split(new string[]
                 {
                     "%2f"
                 }, StringSplitOptions.None);
-                if (array.Length > 3 && array[2] != null)
+                if (arrPathParts.Length > 3 && arrPathParts[2] != null)
                 {
-                    string text = array[2];
-                    if (text.Contains("usb_") || text.Contains("sd_"))
+                    string strStorage = arrPathParts[2];
+                    if (strStorage.Contains("usb_") || strStorage.Contains("sd_"))
                     {
                         result = PictureForm1.m_strCachePath + @"\" + this.picname + "Th" + this.thisPicFileDiy[this.picname].ModifyTime();
                     }
@@ -2846,8 +2846,8 @@ namespace SoldeMex
             {
                 if (PictureForm1.m_SourceImage.Count > 6)
                 {
-                    string text = PictureForm1.m_SourceImage.ElementAt(0).Key;
-                    PictureForm1.m_SourceImage.Remove(text);
+                    string strFirstPath = PictureForm1.m_SourceImage.ElementAt(0).Key;
+                    PictureForm1.m_SourceImage.Remove(strFirstPath);
                     PictureForm1.m_SourceImage.Add(path, image);
                 }
                 else
