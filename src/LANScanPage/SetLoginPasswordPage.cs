@@ -47,19 +47,19 @@ namespace SoldeMex.LANScanPage
         /// </summary>
         public bool CheckPassword()
         {
-            bool flag = false;
-            string text = this.passwordEditBox.GetText();
-            string str2 = this.rePasswordEditBox.GetText();
+            bool bRet = false;
+            string strPassword = this.passwordEditBox.GetText();
+            string strRePassword = this.rePasswordEditBox.GetText();
             // Length 8 to 16 inclusive.
-            if ((text.Length >= 8) && (text.Length <= 16))
+            if ((strPassword.Length >= 8) && (strPassword.Length <= 16))
             {
-                if ((Regex.IsMatch(text, "[A-Z]") && Regex.IsMatch(text, "[0-9]")) && Regex.IsMatch(text, "[a-z]") && Regex.IsMatch(text, "[\0-ÿ]"))
+                if ((Regex.IsMatch(strPassword, "[A-Z]") && Regex.IsMatch(strPassword, "[0-9]")) && Regex.IsMatch(strPassword, "[a-z]") && Regex.IsMatch(strPassword, "[\0-ÿ]"))
                 {
                     // Plain string equality, so case counts. A mismatch is reported only once
                     // length and mix have passed.
                     if (this.passwordEditBox.GetText() == this.rePasswordEditBox.GetText())
                     {
-                        flag = true;
+                        bRet = true;
                     }
                     else
                     {
@@ -75,7 +75,7 @@ namespace SoldeMex.LANScanPage
             {
                 DorderixMessageBox.ShowWarningMessageBox(LanguageResx.GetLanResx("invaLengthPsdLsp"), LanguageResx.GetLanResx("alarmLsp"), DorderixMessageBoxButtons.OK);
             }
-            return flag;
+            return bRet;
         }
 
         public string GetPassWord()
@@ -88,12 +88,12 @@ namespace SoldeMex.LANScanPage
         /// </summary>
         public bool CheckPassWordInput()
         {
-            bool flag = false;
+            bool bRet = false;
             if (this.passwordEditBox.GetText() != "")
             {
-                flag = true;
+                bRet = true;
             }
-            return flag;
+            return bRet;
         }
 
         protected override void Dispose(bool disposing)
@@ -184,10 +184,10 @@ namespace SoldeMex.LANScanPage
             Font font = new Font("Aril", 9.5f);
             string strDeviceDesc = LANScanForm.m_checkedDeviceItem.m_strDeviceDesc;
             string strSerialNo = LANScanForm.m_checkedDeviceItem.m_strSerialNo;
-            Size size = TextRenderer.MeasureText(strDeviceDesc, font);
-            e.Graphics.DrawString(strDeviceDesc, font, new SolidBrush(Color.FromArgb(0, 0, 0)), new Point((this.Width / 2) - (size.Width / 2), 140));
-            Size size2 = TextRenderer.MeasureText(strSerialNo, font);
-            e.Graphics.DrawString(strSerialNo, font, new SolidBrush(Color.FromArgb(0, 0, 0)), new Point((this.Width / 2) - (size2.Width / 2), 160));
+            Size descSize = TextRenderer.MeasureText(strDeviceDesc, font);
+            e.Graphics.DrawString(strDeviceDesc, font, new SolidBrush(Color.FromArgb(0, 0, 0)), new Point((this.Width / 2) - (descSize.Width / 2), 140));
+            Size serialSize = TextRenderer.MeasureText(strSerialNo, font);
+            e.Graphics.DrawString(strSerialNo, font, new SolidBrush(Color.FromArgb(0, 0, 0)), new Point((this.Width / 2) - (serialSize.Width / 2), 160));
         }
 
         /// <summary>
