@@ -92,8 +92,7 @@ namespace SoldeMex
             return m_strCurrentFile.Replace("\\/", "\\");
         }
         /// <summary>
-        /// Created unsignaled and never reset. Once the first poll's callback sets it, later
-        /// WaitOne calls return at once.
+        /// Reset before each status poll, so WaitOne waits for that poll's callback.
         /// </summary>
         private ManualResetEvent allDone = new ManualResetEvent(false);
         /// <summary>
@@ -343,9 +342,8 @@ namespace SoldeMex
                                 Thread.Sleep(500);
                         }
                     }
-                    // If this throws, the exception is only logged and response stays null. The
-                    // next block then fails with a logged NullReferenceException, and m_HttpStream
-                    // keeps its earlier value.
+                    // If this throws, the job ends as failed (-1); the task was already sent, so it is
+                    // not sent again.
                     response = m_WebRequest.GetResponse() as HttpWebResponse;
                 }
                 catch (System.Net.WebException e)
@@ -353,6 +351,8 @@ namespace SoldeMex
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, "class [" +
                         MethodBase.GetCurrentMethod().DeclaringType.FullName + "] -- Funcation : [" + MethodBase.GetCurrentMethod().Name
                         + " Line:" + new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber() + "] : " + e.Message, false, "business");
+                    m_nProgress = -1;
+                    return;
                 }
                 try
                 {
@@ -369,6 +369,7 @@ namespace SoldeMex
                 // from the progress stream. The loop exits on a success code, a non-continuable
                 // code, an empty line, or -403 progress set by the callback together with later
                 // stream data.
+                StreamReader streamRead = null;
                 while (m_taskStatus != FileTask.TaskStatus.TASK_DONE && m_taskStatus != FileTask.TaskStatus.TASK_BREAK)
                 {
                     //URL
@@ -388,6 +389,7 @@ namespace SoldeMex
 
                         RequestState myRequestState = new RequestState();
                         myRequestState.request = m_WebRequest1;
+                        allDone.Reset();
                         // The callback runs on a pool thread and writes nRetErrorValue and
                         // m_nProgress, which this method and the collection read.
                         IAsyncResult asyncResult = (IAsyncResult)m_WebRequest1.BeginGetResponse(new AsyncCallback(RespCallback), myRequestState);
@@ -402,9 +404,9 @@ namespace SoldeMex
                             + " Line:" + new StackTrace(new StackFrame(true)).GetFrame(0).GetFileLineNumber() + "] : " + e.Message, false, "business");
                     }
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "查询进度", false, "business");
-                    // A new reader is made over the same stream on every pass. Any data it has
-                    // buffered but not returned is lost with it.
-                    StreamReader streamRead = new StreamReader(m_HttpStream);
+                    // One reader serves every pass, so lines it has buffered are read on the next.
+                    if (streamRead == null)
+                        streamRead = new StreamReader(m_HttpStream);
                     string readStr = "";
                     try
                     {
@@ -413,6 +415,9 @@ namespace SoldeMex
                     }
                     catch (Exception)
                     {
+                        // A read error ends the job as failed, not as finished.
+                        m_nProgress = -1;
+                        break;
                     }
 
                     if (!string.IsNullOrEmpty(readStr))
@@ -500,8 +505,8 @@ namespace SoldeMex
                 try
                 {
                     // Paths are compared with "%2f" replaced by backslashes, so encoded and plain
-                    // forms match.
-                    if (DataInfoManager.GetCurrentPath().Replace("%2f", "\\") == DataInfoManager.GetDirectoryName(m_strPathDest.Replace("%2f", "\\")))
+                    // forms match. A failed job (negative progress) changes no list.
+                    if (m_nProgress >= 0 && DataInfoManager.GetCurrentPath().Replace("%2f", "\\") == DataInfoManager.GetDirectoryName(m_strPathDest.Replace("%2f", "\\")))
                     {
                         // If the destination is the folder on screen, the clipboard item is added
                         // to the list of the active data source.
@@ -528,10 +533,11 @@ namespace SoldeMex
                         msg.from = ACTION_FROM.FROM_FILETRANS;
                         MessageManager.AddMsg(msg);
                     }
-                    else if (DataInfoManager.GetCurrentPath().Replace("%2f", "\\") == DataInfoManager.GetDirectoryName(m_strPath.Replace("%2f", "\\")))
+                    else if (m_nProgress >= 0 && DataInfoManager.GetCurrentPath().Replace("%2f", "\\") == DataInfoManager.GetDirectoryName(m_strPath.Replace("%2f", "\\")))
                     {
                         baseFile file = DataInfoManager.GetClipboardFileItem(m_strPath);
-                        if (file != null)
+                        // Only a move takes the source out of the folder on screen.
+                        if (file != null && m_bMove)
                         {
                             if (null != file.FileName())
                                 DataInfoManager.DeleteFileItem(file.FileName(), null, ActiveDataSource.DATA_NORMAL);
@@ -547,7 +553,7 @@ namespace SoldeMex
                     }
                     // If the source folder is not shown and the clipboard was a cut, the item is
                     // dropped from the cached source folder and cleared from the clipboard.
-                    if (DataInfoManager.GetCurrentPath().Replace("%2f", "\\") != DataInfoManager.GetDirectoryName(m_strPath.Replace("%2f", "\\")))
+                    if (m_nProgress >= 0 && DataInfoManager.GetCurrentPath().Replace("%2f", "\\") != DataInfoManager.GetDirectoryName(m_strPath.Replace("%2f", "\\")))
                     {
                         baseFile file1 = DataInfoManager.GetClipboardFileItem(m_strPath);     //移动的文件
                         if (file1 != null)

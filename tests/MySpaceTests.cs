@@ -231,6 +231,35 @@ namespace SoldeMex.Tests
         }
 
         [Fact]
+        public void AFailedMoveReportsNoSuccessAndACopyKeepsItsSourceOnScreen()
+        {
+            Login();
+            string name = DeviceFolder(), to = DeviceFolder();
+            string dir = Root + "%2f" + name;
+            DataInfoManager.SetCurrentDataSource(ActiveDataSource.DATA_NORMAL);
+            DataInfoManager.SetPathMove(DataInfoManager.PATHMOVE.Stop);
+            DataInfoManager.SetCurrentPath(dir, ACTION_FROM.FROM_FILELIST);
+            RequestManager.GetFileList(dir, ACTION_FROM.FROM_FILELIST);
+            Assert.True(Stand.WaitFor(() => DataInfoManager.GetCurrentFilesList().Count == 2));
+            Func<MSG> dequeue = () => (MSG)Call(Internal("MessageManager"), "DeQueueMsg");
+            while (dequeue().cmdType != CmdType.INVALID_CMD)
+            {
+            }
+            // a folder into its own subfolder: the device streams the bytes done, then its error code
+            FileTransmit.AddFileMoveCopyTask(new Dictionary<int, string> { { 0, dir + "%2fSub" } },
+                new Dictionary<int, string> { { 0, dir + "%2fSub%2fSub" } }, new Dictionary<int, bool> { { 0, true } }, Copystatus.Retain, true);
+            Assert.False(Stand.WaitFor(() => dequeue().actionType == ACTION_TYPE.COPY, 3000));
+            Assert.True(Directory.Exists(Path.Combine(Disk, name, "Sub")));
+
+            DataInfoManager.ClipboardInfoInsert(DataInfoManager.GetFileItemByName("a.txt"));
+            DataInfoManager.SetClipboardCut(false);
+            FileTransmit.AddFileMoveCopyTask(new Dictionary<int, string> { { 0, dir + "%2fa.txt" } },
+                new Dictionary<int, string> { { 0, Root + "%2f" + to + "%2fa.txt" } }, new Dictionary<int, bool> { { 0, false } }, Copystatus.Cover, false);
+            Assert.Equal(ERR_CODE.OPERATION_SUCCESS, Stand.WaitForMsg(ACTION_TYPE.COPY).errCode);
+            Assert.NotNull(DataInfoManager.GetFileItemByName("a.txt"));
+        }
+
+        [Fact]
         public void SearchFindsNamesInSubfoldersWithTheirFullPath()
         {
             Login();

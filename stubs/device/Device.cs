@@ -13,7 +13,7 @@ public static class Device
     const int MaxTries = 5;
     static string LanIp;
     static readonly ConcurrentDictionary<string, long> Tokens = new();   // md5(code+time) -> login time
-    static readonly ConcurrentDictionary<int, int> TaskResults = new();
+    static readonly ConcurrentDictionary<int, (int Code, long Size)> TaskResults = new();
     static readonly ConcurrentQueue<string> Log = new();
     static int lastTask, tries = MaxTries;
     static long lockedUntil;
@@ -79,7 +79,7 @@ public static class Device
             ("file", "get_thumbnail") => await Thumb(c, q["path"], q["quality"], false),
             ("file", "moviethumb_download") => await Thumb(c, q["path"], "3", true),
             ("task", "add_multi_task") => AddTasks(await new StreamReader(c.Request.Body, Encoding.UTF8).ReadToEndAsync()),
-            ("task", "get_task_process") => Js.Obj(true, ("code", TaskResults.TryGetValue(int.TryParse(q["task_id"], out int t) ? t : -1, out int rc) ? rc : -2005)),
+            ("task", "get_task_process") => TaskProcess(q["task_id"]),
             ("task", "get_task_status") => Js.Obj(true, ("errmsg", 0)),
             _ => Js.Obj(true, ("code", -2605))
         };
@@ -441,6 +441,7 @@ public static class Device
     static string AddTasks(string body)
     {
         int id = Interlocked.Increment(ref lastTask), code = 0;
+        long size = 0;
         string atid = "";
         try
         {
@@ -456,14 +457,19 @@ public static class Device
                     if (S("mode") == "2") continue;                 // skip
                     if (S("mode") == "1") Remove(to); else to = Unique(to);   // cover, else keep both
                 }
+                size += Directory.Exists(from) ? DirSize(new DirectoryInfo(from)) : new FileInfo(from).Length;
                 if (S("action") == "move") MoveTo(from, to); else CopyTo(from, to);
             }
         }
         catch (IOException) { code = -2040; }
         catch (Exception) { code = -2009; }
-        TaskResults[id] = code;
+        TaskResults[id] = (code, size);
         return Js.Obj(true, ("code", 0), ("task_id", id), ("atid", atid));
     }
+
+    // The progress stream: the bytes done, then the result, sent together as one chunk.
+    static string TaskProcess(string taskId) => TaskResults.TryGetValue(int.TryParse(taskId, out int t) ? t : -1, out var r)
+        ? Js.Obj(true, ("complete_size", r.Size), ("size", r.Size)) + "\n" + Js.Obj(true, ("code", r.Code)) : Js.Obj(true, ("code", -2005));
 
     public static string ReadableShareFile(string dev) { var (_, p) = Map(dev); return File.Exists(p) ? p : null; }
 }
