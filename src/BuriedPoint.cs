@@ -266,7 +266,7 @@ namespace SoldeMex
 
         /// <summary>
         /// Runs for the life of the process. Each pass takes one sample, logs over-threshold values
-        /// as Exception entries, then sleeps for delaytime.
+        /// as Exception entries, then sleeps for delaytime, also after a failed sample.
         /// </summary>
         public static void checkCPUthread()  //统计用户系统cpu和内存状审 异常使用情况（存在死循环）
         {
@@ -295,11 +295,11 @@ namespace SoldeMex
                     // Passing false here sends the routine CPU figure on a different path from the
                     // threshold warnings above, which pass true.
                     RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, context2, false, "business");
-                    Thread.Sleep(delaytime);
                 }
                 catch (Exception ex)
                 {
                 }
+                Thread.Sleep(delaytime);
             }
 
         }

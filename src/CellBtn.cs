@@ -12,11 +12,12 @@ namespace SoldeMex
         public string m_btnName;
         public bool CheckBtnState(Point p, BtnState state)
         {
-            // Always returns false. On a hit, only m_state changes.
+            // On a hit, m_state changes and true is returned.
             bool breturn = false;
             if (true == m_rect.Contains(p))
             {
                 m_state = state;
+                breturn = true;
             }
             return breturn;
         }

@@ -130,9 +130,6 @@ namespace SoldeMex
                                 // accepted.
                                 if (length <= 10485760L)
                                 {
-                                    // The path joins the shared list before the file is read or
-                                    // decoded.
-                                    DataInfoManager.picturepathlist.Add(strFileName);
                                     // The bytes are copied into memory and decoded from a
                                     // MemoryStream, so the Image doesn't keep the file itself
                                     // open. The int cast can't overflow because the size is at
@@ -144,6 +141,9 @@ namespace SoldeMex
                                     fileStream.Close();
                                     this.pictureBox_in.BackgroundImageLayout = ImageLayout.Stretch;
                                     this.pictureBox_in.BackgroundImage = Image.FromStream(new MemoryStream(imageBytes));
+                                    // The path joins the shared list only once the file has been
+                                    // decoded.
+                                    DataInfoManager.picturepathlist.Add(strFileName);
                                     this.Picturepath = strFileName;
                                     // Switch to the filled state: hide the add button and hints,
                                     // and show the frame and the close button.

@@ -606,7 +606,7 @@ namespace SoldeMex
         public void AddCopyFile(baseFile basefile, string strCopyPath)
         {            
             // Unlike AddDownLoadFile, this branch never updates m_listDestPath, so the listing is
-            // fetched again on every call. lFile must not be null.
+            // fetched again on every call. Without a listing the item is dropped.
             if (null == m_listDestPath || strCopyPath != m_listDestPath)
             {
                 fileNames.Clear();
@@ -620,6 +620,10 @@ namespace SoldeMex
                 else
                 {
                     lFile = FileRequest.GetFileList(strCopyPath);
+                }
+                if (lFile == null)
+                {
+                    return;
                 }
 
                 for (int c = 0; c < lFile.Count; c++)
@@ -672,18 +676,20 @@ namespace SoldeMex
                     foreach (string file in filelistMap)
                     {
                         // The child destination is built as parent plus "%2f" plus the encoded
-                        // name. The objects created below are not added to any bucket.
+                        // name. Each child is sorted against the listing of that folder.
                         string destFile = filepath.GetDestPath() + "%2f" + Path.GetFileName(file).Replace("%", "%25");
 
                         if (Directory.Exists(file))
                         {
                             UploadDirectory uploadDirectory = FileFactory.Instance().CreateUploadDirectory(file, destFile);
+                            AddCopyFile(uploadDirectory, destPath);
 
                         }
                         else if (File.Exists(file))
                         {
                             UploadFile uploadFile = FileFactory.Instance().CreateUploadFile(file, true);
                             uploadFile.SetDestPath(destFile);
+                            AddCopyFile(uploadFile, destPath);
 
                         }
                     }                  

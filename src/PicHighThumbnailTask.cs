@@ -49,6 +49,7 @@ namespace SoldeMex
                 m_nTaskID = nID;
                 m_strPath = strFilePath;
                 m_strPathDest = strPathDest;
+                m_thumbFile = FileFactory.Instance().CreateThumbFile(strPathDest, strFilePath);
                 m_fileStream = new FileStream(m_strPathDest + "HighDorderixTmp", FileMode.Create);
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, "CreateHighThumnbail : " + m_strPathDest + "HighDorderixTmp");
                 m_nTotalSize = m_fileStream.Length;
@@ -272,6 +273,12 @@ namespace SoldeMex
                         {
                             m_fileStream.Close();
                             m_taskStatus = TaskStatus.TASK_BREAK;
+                        }
+                        else
+                        {
+                            m_fileStream.Close();
+                            m_taskStatus = TaskStatus.TASK_DONE;
+                            m_thumbFile.m_originalImage.SetFileStatus(FileStatus.TRANS_DONE);
                         }
                         RuntimeLog.WriteLine(RuntimeLog.LogType.Exception, ex.ToString());
                         Thread.Sleep(10);

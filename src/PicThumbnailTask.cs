@@ -47,6 +47,7 @@ namespace SoldeMex
                 m_nTaskID = nID;
                 m_strPath = strFilePath;
                 m_strPathDest = strPathDest;
+                m_thumbFile = FileFactory.Instance().CreateThumbFile(strPathDest, strFilePath);
                 m_fileStream = new FileStream(string.Concat(m_strPathDest, "DorderixTmp"), FileMode.Create);
                 RuntimeLog.WriteLine(RuntimeLog.LogType.Normal, string.Concat("CreateThumnbail : ", m_strPathDest, "DorderixTmp"), false, "business");
                 m_nTotalSize = m_fileStream.Length;
@@ -251,6 +252,9 @@ namespace SoldeMex
                     catch (WebException webException)
                     {
                         response = webException.Response as HttpWebResponse;
+                        m_taskStatus = TaskStatus.TASK_DONE;
+                        m_thumbFile.m_originalImage.SetFileStatus(FileStatus.TRANS_DONE);
+                        m_fileStream.Close();
                         continue;
                     }
                     try
